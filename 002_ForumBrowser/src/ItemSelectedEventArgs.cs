@@ -1,0 +1,22 @@
+using System;
+public sealed class ItemSelectedEventArgs : EventArgs
+{
+    private DralaTia.HyperlinkListBoxItem item;
+    /// <summary>
+    /// The item is stored as given, with no null check, and GetItem returns that same reference.
+    /// </summary>
+    public ItemSelectedEventArgs(DralaTia.HyperlinkListBoxItem e)
+    {
+        SetItem(e);
+    }
+    [System.Diagnostics.DebuggerNonUserCode()]
+    public DralaTia.HyperlinkListBoxItem GetItem()
+    {
+        return this.item;
+    }
+    [System.Diagnostics.DebuggerNonUserCode()]
+    private void SetItem(DralaTia.HyperlinkListBoxItem e)
+    {
+        this.item = e;
+    }
+}

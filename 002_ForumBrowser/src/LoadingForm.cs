@@ -1,0 +1,46 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+public sealed partial class LoadingForm : FadingForm
+{
+
+    #region Form Designer Generated Code
+    private IContainer components;
+    private System.Windows.Forms.Label messageLabel;
+
+    private System.Windows.Forms.Label statusLabel;
+    public delegate void ResultHandler(object sender, ClientSession session);
+
+    private ResultHandler resultHandler;
+    /// <summary>
+    /// The session is stored only once the layout is built; nothing in this constructor checks it
+    /// for null.
+    /// </summary>
+    public LoadingForm(string userName, ClientSession session)
+    {
+        BuildFormLayout();
+        // Assigning default sets each label's Visible to false, so only the title and the message
+        // label are shown.
+        HintLabel.Visible = DetailLabel.Visible = CaptionLabel.Visible = default;
+        NoteLabel.Visible = ValueLabel.Visible = FooterLabel.Visible = default;
+        // The user name is placed between quotes exactly as passed, so an empty name shows as a
+        // pair of empty quotes.
+        messageLabel.Text = "Adding new user \"" + userName + "\"...";
+        this.session = session;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough()]
+    protected override void Dispose(bool e)
+    {
+        if (e)
+        {
+            if (components != null)
+            {
+                components.Dispose();
+            }
+        }
+        base.Dispose(e);
+    }
+    private ClientSession session;
+    #endregion
+
+}
