@@ -570,3 +570,35 @@ namespace DralaTia
 
 	}
 }
+
+namespace DralaTia
+{
+	/// <summary>
+	/// The Win32 COMBOBOXINFO layout that GetComboBoxInfo fills.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential)]
+	internal struct ComboBoxInfo
+	{
+		public int cbSize;
+		public int itemLeft, itemTop, itemRight, itemBottom;
+		public int buttonLeft, buttonTop, buttonRight, buttonBottom;
+		public int stateButton;
+		public IntPtr hwndCombo;
+		public IntPtr hwndEdit;
+		public IntPtr hwndList;
+	}
+
+	/// <summary>
+	/// The SHAutoComplete flags.
+	/// </summary>
+	[Flags]
+	public enum AutoCompleteFlags
+	{
+		FileSystem = 0x1,
+		URLHistory = 0x2,
+		URLMRU = 0x4,
+		AutoSuggest = 0x10000000,
+		Suggest = AutoSuggest,
+		AutoAppend = 0x40000000
+	}
+}
