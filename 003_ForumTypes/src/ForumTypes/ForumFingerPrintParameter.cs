@@ -12,6 +12,10 @@ namespace ForumTypes
         /// <param name="valueRegEx">Regular expression to match the value.</param>
         /// <param name="isRequired">Is the parameter required?</param>
         /// <param name="score">Matching score.</param>
+        public ForumFingerPrintParameter(string name, string valueRegEx, bool isRequired)
+            : this(name, valueRegEx, isRequired, 0)
+        { }
+
         public ForumFingerPrintParameter(string name, string valueRegEx, bool isRequired, int score)
         {
             // Nothing is checked here, so null or empty values are stored as given, and the public

@@ -257,7 +257,7 @@ namespace ForumTypes.ForumStructure
                         if (aNewThread.Name == anOrigionalThread.Name)
                         {
                             //if the thread is not new, its old and no action is performed
-                            someNewThreads.Remove(aNewThread);
+                            someNewThreads.RemoveAt(anIndex);
                             aThreadExists = true;
                             break;
                         }
@@ -320,9 +320,8 @@ namespace ForumTypes.ForumStructure
 
             if (!anEmptyFlag)
             {
-                // This loop stops only at a "ForumPage" node; any other element name would leave
-                // the reader in place and loop forever.
-                while (reader.LocalName != "ForumPage")
+                // This loop stops at this page's end tag.
+                while (reader.NodeType != System.Xml.XmlNodeType.EndElement)
                 {
                     if (reader.LocalName == "Forum")
                     {

@@ -51,10 +51,9 @@ namespace ForumTypes.ForumStructure {
             set { _URL = value; }
         }
 
-        private Forum _parentForum = null;
         public Forum Parent {
-            get { return _parentForum; }
-            set { _parentForum = value; }
+            get { return _parent; }
+            set { _parent = value; }
         }
 
         private string _parentReference;

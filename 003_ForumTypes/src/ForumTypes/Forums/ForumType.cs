@@ -246,9 +246,7 @@ namespace ForumTypes.Forums
             Match match = threadMatcher.Match(rawHtml);
             if (match != null)
             {
-                // The pattern has no group named "Name", so this group value is always empty and
-                // the method returns an empty string rather than the title.
-                pageName = RemoveTagsFromTitles(match.Groups["Name"].Value);
+                pageName = RemoveTagsFromTitles(match.Value);
             }
 
             return pageName;

@@ -18,5 +18,19 @@ namespace ForumTypes.Forums
 
         #endregion
 
+        public override System.Uri GetLastPageURL(string rawHtml, System.Uri pageURL)
+        {
+            return pageURL;
+        }
+
+        public override string GetPageReference(string rawAddress)
+        {
+            return rawAddress;
+        }
+
+        public override System.Collections.Generic.List<ForumPost> GetPosts(string rawHtml, System.Uri pageURL)
+        {
+            return new System.Collections.Generic.List<ForumPost>();
+        }
     }
 }

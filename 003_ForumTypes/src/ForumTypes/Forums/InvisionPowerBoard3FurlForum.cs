@@ -6,6 +6,8 @@ using System.Web;
 using ForumTypes;
 using ForumTypes.Forums;
 
+namespace ForumTypes.Forums
+{
 /// <summary>
 /// Identifies the friendly-address form of the board, where paths such as forum123/ or
 /// topic-entry45/ appear, as well as classic query-string addresses.
@@ -160,4 +162,5 @@ internal sealed class InvisionPowerBoard3FurlForum : ForumType
         // them match.
         return pagePair1 + pagePair2 + threadPair;
     }
+}
 }

@@ -6,6 +6,8 @@ using System.Web;
 using ForumTypes;
 using ForumTypes.Forums;
 
+namespace ForumTypes.Forums
+{
 /// <summary>
 /// Identifies the classic query-string form of the board, where showforum, showtopic, s and act
 /// appear as parameters.
@@ -168,4 +170,5 @@ internal sealed class InvisionPowerBoard3Forum : ForumType
         // found add an empty string.
         return sessionId + groupIDString + pageIDString;
     }
+}
 }
