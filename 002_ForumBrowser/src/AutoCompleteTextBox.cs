@@ -8,6 +8,25 @@ public sealed partial class AutoCompleteTextBox : TextBox
     private bool autoCompleteRequested;
     private bool handleReady;
     /// <summary>
+    /// The SHAutoComplete flags.
+    /// </summary>
+    [Flags]
+    public enum AutoCompleteOptions
+    {
+        FileSystemOnly = 0x10
+    }
+    /// <summary>
+    /// Turns completion on now if the handle exists, or else once it is created.
+    /// </summary>
+    public void EnableAutoComplete()
+    {
+        autoCompleteRequested = true;
+        if (handleReady)
+        {
+            SHAutoComplete(Handle, autoCompleteOptions);
+        }
+    }
+    /// <summary>
     /// Without options, file-system completion is stored, yet it is never requested, so the
     /// parameterless constructor turns on no auto-complete.
     /// </summary>

@@ -5,6 +5,8 @@ using Microsoft.Win32;
 
 sealed partial class BrowserRegistration
 {
+    public enum IntegrationOptions { Enable, Disable }
+
     private string installDirectory;
 
     public BrowserRegistration()

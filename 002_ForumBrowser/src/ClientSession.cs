@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 using ForumBrowser;
 using ForumTypes;
+using Normeria;
 
 using ICSharpCode.SharpZipLib.Zip;
 

@@ -1,18 +1,22 @@
     internal sealed partial class FolderNodeInfo
   {
+    /// <summary>
+    /// The kind of folder a tree node stands for: the static folders, or a site of the tree.
+    /// </summary>
+    public enum FolderType {Statistics, Running, Stopped, TreeView}
     private string label;
     private int level;
-    private Category category;
-    public FolderNodeInfo(string label,int level,Category category) {SetLabel(label);SetLevel(level);SetCategory(category);}
-    public string GetLabel() {return label;}
+    private FolderType category;
+    public FolderNodeInfo(string label,int level,FolderType category) {SetLabel(label);SetCount(level);SetCategory(category);}
+    public string GetDomain() {return label;}
     public void SetLabel(string e) {label = e;}
-    public int GetLevel() {return level;}
-    public void SetLevel(int e) {level = e;}
-    public Category GetCategory() {return category;}
-    public void SetCategory(Category e) {category = e;}
+    public int GetCount() {return level;}
+    public void SetCount(int e) {level = e;}
+    public FolderType GetFolderType() {return category;}
+    public void SetCategory(FolderType e) {category = e;}
     /// <summary>
-    /// The stored format text receives the label as {0} and the level as {1}; a null label prints
+    /// The stored format text receives the label as {0} and the count as {1}; a null label prints
     /// as empty.
     /// </summary>
-    public string Describe() {return string.Format(StringResources.GetResourceString(-1017181015),GetLabel(),GetLevel());}
+    public string GetString() {return string.Format(StringResources.GetResourceString(-1017181015),GetDomain(),GetCount());}
   }

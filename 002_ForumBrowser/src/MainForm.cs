@@ -84,7 +84,7 @@ public sealed partial class MainForm : Form
     RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemoteComms), "RemoteComms", WellKnownObjectMode.Singleton);
 
     // React on new sites added remotely.
-    RemoteComms.NewSiteAdded += new RemoteComms.CallBackOnNewSite(this.RemoteComms_NewSiteAdded);
+    RemoteComms.NewSiteAdded += new RemoteComms.NewSite(this.RemoteComms_NewSiteAdded);
 
     Microsoft.Win32.SystemEvents.SessionSwitch += new Microsoft.Win32.SessionSwitchEventHandler(this.onSessionSwitch);
 
@@ -154,11 +154,11 @@ public sealed partial class MainForm : Form
   /// When a parameter was passed to Normeria while running, the new instance will notify
   /// its main instance about the new url via a delegate call.
   /// </summary>
-  private void RemoteComms_NewSiteAdded(object sender, TextEventArgs e)
+  private void RemoteComms_NewSiteAdded(object sender, NewSiteEventArgs e)
   {
     // Remoting calls arrive on a channel thread, so the work is marshalled to the UI thread.
     // Invoke blocks the calling instance until the dialog closes.
-    this.Invoke(new StatusAction(this.AskToAddUrl), new object[] { e.GetText(), true });
+    this.Invoke(new StatusAction(this.AskToAddUrl), new object[] { e.NewSiteName, true });
   }
 
   /// <summary>
@@ -1137,7 +1137,7 @@ public sealed partial class MainForm : Form
     else
       this.lb_DetailsStatusDesc.Text = "-";
 
-    if (item.GetPage().LastError == ForumPage.ForumError.NoError)
+    if (item.GetPage().LastError == ForumPage.ForumError.None)
       this.lb_InfoStatus.Text = "-";
     else
       this.lb_InfoStatus.Text = ErrorMessages.GetMessage(item.GetPage().LastError);
@@ -1228,7 +1228,7 @@ public sealed partial class MainForm : Form
 
     switch (forum.ForumType.TypeOfPage)
     {
-      case ForumTypes.Forums.ForumType.IdentityType.Site:
+      case ForumTypes.Forums.ForumType.IdentityType.Forum:
         DialogResult answer = MessageBox.Show(StringResources.GetResourceString(-1017171130) + Environment.NewLine + Environment.NewLine +
           StringResources.GetResourceString(-1017170989), StringResources.GetResourceString(-1017170827),
           MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
@@ -1244,10 +1244,10 @@ public sealed partial class MainForm : Form
             break;
         }
         break;
-      case ForumTypes.Forums.ForumType.IdentityType.Forum:
+      case ForumTypes.Forums.ForumType.IdentityType.SubForum:
         watcher = new ForumWatcher(forum);
         break;
-      case ForumTypes.Forums.ForumType.IdentityType.Topic:
+      case ForumTypes.Forums.ForumType.IdentityType.Thread:
         // For a topic the first thread of the parsed structure is watched, so a topic page must
         // yield at least one thread.
         watcher = new ForumWatcher((ForumPage)forum.ForumThreads[0]);
@@ -1325,14 +1325,14 @@ public sealed partial class MainForm : Form
 
     this.mi_Updating = true;
     ClientSession session = new ClientSession();
-    session.SetCompletedHandler(new ClientSession.CompletedHandler(this.OnUpdateCheckCompleted));
-    session.SetApplicationVersion(System.Reflection.Assembly.GetEntryAssembly().GetName().Version);
-    session.SetLibraryVersion(ForumTypes.VersionInfo.Version);
-    session.SetShowMessage(showmessage);
-    session.SetAutomatic(automatic);
+    session.AddCheckCompleted(new ClientSession.CheckCompletedHandler(this.OnUpdateCheckCompleted));
+    session.SetCurrentVersion(System.Reflection.Assembly.GetEntryAssembly().GetName().Version);
+    session.SetLatestVersion(ForumTypes.VersionInfo.Version);
+    session.SetCheckEnabled(showmessage);
+    session.SetIsDownloading(automatic);
     TrialLicenseManager license = new TrialLicenseManager();
-    session.SetLicenseKey(license.GetStoredKeyValue().ToString());
-    session.BeginCheck();
+    session.SetChannel(license.GetStoredKeyValue().ToString());
+    session.StartCheck();
   }
 
   /// <summary>
@@ -1343,19 +1343,19 @@ public sealed partial class MainForm : Form
   {
     this.mi_Updating = false;
 
-    if (!session.IsLibraryUpdateAvailable() && !session.IsApplicationUpdateAvailable())
+    if (!session.IsInstallPending() && !session.IsUpdateAvailable())
     {
-      if (session.GetShowMessage())
+      if (session.GetCheckEnabled())
         MessageBox.Show(StringResources.GetResourceString(-1017170864), StringResources.GetResourceString(-1017170781),
           MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
       return;
     }
 
     string updates = string.Empty;
-    if (session.IsApplicationUpdateAvailable())
+    if (session.IsUpdateAvailable())
       updates = StringResources.GetResourceString(-1017175964);
 
-    if (session.IsLibraryUpdateAvailable())
+    if (session.IsInstallPending())
     {
       if (updates.Length > 0)
         updates += StringResources.GetResourceString(-1017170807);
@@ -1365,9 +1365,9 @@ public sealed partial class MainForm : Form
 
     // Automatic checks never show a dialog; they queue an Update alert that carries the session in
     // its tag for OnUpdateSessionSelected.
-    if (session.IsAutomatic())
+    if (session.GetIsDownloading())
     {
-      this.checkqueue.Enqueue(new QueuedAlert(session.GetNewVersion().ToString(), string.Empty,
+      this.checkqueue.Enqueue(new QueuedAlert(session.GetUpdateVersion().ToString(), string.Empty,
         new Uri(StringResources.GetResourceString(-1017170691)), QueuedAlert.AlertType.Update, session));
       return;
     }

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
 using ForumTypes;
+using ForumStructure = ForumTypes.ForumStructure;
 using ForumBrowser;
 
 /// <summary>
@@ -191,7 +192,7 @@ public sealed partial class MainForm2 : Form
         ForumWatcher found = null;
 
         // Go through all monitored items.
-        foreach (ForumWatcher m in monitoredItems.Items)
+        foreach (ForumWatcher m in monitoredItems.GetList())
         {
             // A match needs the same page type, host and Reference. The scheme and path are not
             // compared, so http and https copies of one page count as the same item.
@@ -211,7 +212,7 @@ public sealed partial class MainForm2 : Form
     /// </summary>
     private void parsingFinished()
     {
-        DialogResult dr = MessageBox.Show(ErrorMessages.WordWrap(forum.LastError), "Normeria Monitor Selection", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        DialogResult dr = MessageBox.Show(ErrorMessages.GetMessage(forum.LastError), "Normeria Monitor Selection", MessageBoxButtons.OK, MessageBoxIcon.Warning);
     }
 
     /// <summary>
@@ -479,7 +480,7 @@ public sealed partial class MainForm2 : Form
         TrialLicenseManager license = new TrialLicenseManager();
         // The limit applies only when ticking. Unticking is always allowed. With two items
         // watched, an unregistered copy refuses a third and reverts the tick.
-        if (license.GetRegistrationStatus() != TrialLicenseManager.LicenseStatus.Registered && monitoredItems.Items.Count >= 2 && node.Checked == true)
+        if (license.GetRegistrationStatus() != TrialLicenseManager.LicenseStatus.Registered && monitoredItems.GetList().Count >= 2 && node.Checked == true)
         {
             // If the user's trying to exceed 2 items, give them a little notice about upgrading, then uncheck the item.
             MessageDialog upgrade = new MessageDialog(StringResources.GetResourceString(-1017174634));
@@ -506,7 +507,7 @@ public sealed partial class MainForm2 : Form
     {
         // Check if we've got a slot
         TrialLicenseManager license = new TrialLicenseManager();
-        if (license.GetRegistrationStatus() != TrialLicenseManager.LicenseStatus.Registered && monitoredItems.Items.Count >= 2 && item.Checked == true)
+        if (license.GetRegistrationStatus() != TrialLicenseManager.LicenseStatus.Registered && monitoredItems.GetList().Count >= 2 && item.Checked == true)
         {
             // If the user's trying to exceed 2 items, give them a little notice about upgrading, then uncheck the item.
             MessageDialog upgrade = new MessageDialog(StringResources.GetResourceString(-1017174634));
@@ -534,7 +535,7 @@ public sealed partial class MainForm2 : Form
         if (Checked)
         {
             // Add the item.
-            this.monitoredItems.Items.Add(item);
+            this.monitoredItems.GetList().Add(item);
         }
         else
         {
@@ -544,7 +545,7 @@ public sealed partial class MainForm2 : Form
             // Removal goes by page identity from FindMonitoredItem, not by reference, since the
             // watcher passed in is newly created.
             if (i != null)
-                monitoredItems.Items.Remove(i);
+                monitoredItems.GetList().Remove(i);
         }
     }
 

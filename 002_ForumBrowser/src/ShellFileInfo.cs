@@ -5,6 +5,15 @@ using System.Windows.Forms;
 	
 public sealed partial class ShellFileInfo
 {
+	/// <summary>
+	/// The SHGetFileInfo flags: the icon, display name and type name, here with the small icon.
+	/// </summary>
+	[Flags]
+	public enum FileInfoFlags : uint
+	{
+		FileIconSmall = 0x100 | 0x200 | 0x400 | 0x1
+	}
+
 	[DllImport("shell32", EntryPoint = "SHGetFileInfo")]
 	private static extern int SHGetFileInfo(string pszPath, int dwFileAttributes, ref FileInfoBlock psfi, uint cbFileInfo, uint flags); 
 

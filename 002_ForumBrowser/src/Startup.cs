@@ -121,7 +121,7 @@ static class Startup
 			if (sinfo != TrialLicenseManager.LicenseStatus.NeedCreate)
 			{
 				MainForm _Application = new MainForm(notificationOnly, reply);
-				_Application.SetMutexObject(appIDMutex);
+				_Application.SetMutex(appIDMutex);
 				Application.Run(_Application);
 
 				// Make sure the mutex is not collected in this thread.

@@ -9,4 +9,15 @@ public sealed partial class StatusEventArgs : EventArgs
     {
         SetStatusCode(code);
     }
+    private void SetStatusCode(int code)
+    {
+        statusCode = code;
+    }
+    /// <summary>
+    /// The index of the new thread in the watcher's list, or int.MinValue for a new post.
+    /// </summary>
+    public int GetIndex()
+    {
+        return statusCode;
+    }
 }

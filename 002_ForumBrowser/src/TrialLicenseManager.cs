@@ -1,5 +1,17 @@
 public sealed partial class TrialLicenseManager
 {
+	/// <summary>
+	/// NeedCreate is the unlicensed state: no valid key and no running trial, so a licence has to
+	/// be created before the program may start.
+	/// </summary>
+	public enum LicenseStatus
+	{
+		Registered,
+		Trial,
+		Unlicensed,
+		NeedCreate = Unlicensed
+	}
+
 	private TrialLicenseManager.LicenseStatus status;
 
 	private int trialDays;

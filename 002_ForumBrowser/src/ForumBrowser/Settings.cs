@@ -4,7 +4,6 @@ namespace ForumBrowser {
     using System.Xml.Serialization;
     using DralaTia;
     using System.Collections.Generic;
-    using ForumBrowser.Properties;
     using System.Windows.Forms;
     using System.Runtime.InteropServices;
     /// <summary>
@@ -12,6 +11,7 @@ namespace ForumBrowser {
     /// attributes on a single root element, with URL history as child elements.
     /// </summary>
     [Serializable]
+    [XmlRoot("UserAgents")]
     public sealed class Settings : SaveableItem, IXmlSerializable {
         private bool _deleteIECacheOnExit;
         private bool _deleteAllIEFilesOnExit;
