@@ -418,7 +418,7 @@ public sealed class ClientSession : Form
 			{
 				// now attempt a restart of Normeria
 				System.Windows.Forms.Application.Exit();
-				System.Diagnostics.Process.Start(System.Windows.Forms.Application.ExecutablePath, @"/update " + tempDir + @" /delete");
+				System.Diagnostics.Process.Start(System.Windows.Forms.Application.ExecutablePath, @"""/deleteOld:" + tempDir + @"""");
 			}
 			else
 			{

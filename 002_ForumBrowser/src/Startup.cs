@@ -81,7 +81,7 @@ static class Startup
 
 				IpcClientChannel _ClientChannel = new IpcClientChannel();
 				ChannelServices.RegisterChannel(_ClientChannel, true);
-				RemotingConfiguration.RegisterWellKnownClientType(typeof(ForumBrowser.RemoteComms), "ipc://" + appIDGuid.ToString() + "/RC");
+				RemotingConfiguration.RegisterWellKnownClientType(typeof(ForumBrowser.RemoteComms), "ipc://" + appIDGuid.ToString() + "/RemoteComms");
 
 				try
 				{

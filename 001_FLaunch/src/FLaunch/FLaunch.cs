@@ -83,13 +83,13 @@ namespace FLaunch
                 string appPath = (string)forumBrowserExecuteRegKey.GetValue("InstallationPath");
                 // Path.Combine throws when InstallationPath is absent, since the value read is
                 // then null.
-                string browserExe =  Path.Combine(appPath,@"Normeria.exe");
+                string browserExe =  Path.Combine(appPath,@"ForumBrowser.exe");
 
                 // Quotes are percent-encoded so the address cannot end the quoted argument early.
-                // For example, a"b becomes a%22b and the arguments read -newSite "a%22b". A null
-                // address becomes an empty quoted argument.
+                // For example, a"b becomes a%22b and the arguments read "/replyTo:a%22b". A null
+                // address becomes an argument that the program ignores.
                 string safeUrl = targetUrl == null ? string.Empty : targetUrl.Replace("\"", "%22");
-                string arguments = @"-newSite """ + safeUrl + @"""";
+                string arguments = @"""/replyTo:" + safeUrl + @"""";
                 Process.Start(browserExe, arguments);
 
             }

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using DralaTia;
+using Xunit;
+
+namespace ForumBrowser.Tests
+{
+    public class ForumBrowserTests
+    {
+        static Settings Filled()
+        {
+            Settings settings = new Settings();
+            settings.ShowSignatures(true); settings.ShowAvatars(false); settings.ShowImages(true);
+            settings.ShowSmilies(false); settings.ShowSidebar(true);
+            settings.RefreshMode(0); settings.RefreshInterval(45);
+            settings.PostRefreshMode(2); settings.PostRefreshInterval(90);
+            settings.ZoomLevel(7); settings.OpenLinksInNewTab(true);
+            settings.HomePage("/sounds/new thread.wav"); settings.ProxyEnabled(false);
+            settings.ProxyHost("/sounds/post.wav"); settings.ConfirmExit(false);
+            settings.UserName("http://127.0.0.1:8080/"); settings.FontSize(8080);
+            settings.PlaySounds(false); settings.ShowNotifications(true); settings.AutoUpdate(true);
+            settings.PreferredBrowser(BrowserDetection.Browser.Firefox);
+            settings.StartupFlags(Settings.SettingFlags.None);
+            Icon icon;
+            using (Bitmap bmp = new Bitmap(16, 16))
+                icon = Icon.FromHandle(bmp.GetHicon());
+            settings.UrlHistory(new List<URLComboItem> {
+                new URLComboItem(new Uri("http://forum.example/index.php"), icon),
+                new URLComboItem(new Uri("http://board.example/viewforum.php?f=2"), icon) });
+            return settings;
+        }
+
+        [Fact]
+        public void Settings_SavedThenLoadedKeepEveryValue()
+        {
+            string file = Path.GetTempFileName();
+            Filled().Save(file);
+            Settings read = new Settings();
+            read.Load(file);
+            File.Delete(file);
+
+            Settings expected = Filled();
+            Assert.Equal(
+                new object[] { expected.ShowSignatures(), expected.ShowAvatars(), expected.ShowImages(), expected.ShowSmilies(),
+                    expected.ShowSidebar(), expected.RefreshMode(), expected.RefreshInterval(), expected.PostRefreshMode(),
+                    expected.PostRefreshInterval(), expected.ZoomLevel(), expected.OpenLinksInNewTab(), expected.HomePage(),
+                    expected.ProxyEnabled(), expected.ProxyHost(), expected.ConfirmExit(), expected.UserName(), expected.FontSize(),
+                    expected.PlaySounds(), expected.ShowNotifications(), expected.AutoUpdate(), expected.PreferredBrowser(),
+                    expected.StartupFlags() },
+                new object[] { read.ShowSignatures(), read.ShowAvatars(), read.ShowImages(), read.ShowSmilies(),
+                    read.ShowSidebar(), read.RefreshMode(), read.RefreshInterval(), read.PostRefreshMode(),
+                    read.PostRefreshInterval(), read.ZoomLevel(), read.OpenLinksInNewTab(), read.HomePage(),
+                    read.ProxyEnabled(), read.ProxyHost(), read.ConfirmExit(), read.UserName(), read.FontSize(),
+                    read.PlaySounds(), read.ShowNotifications(), read.AutoUpdate(), read.PreferredBrowser(),
+                    read.StartupFlags() });
+            Assert.Equal(new[] { "http://forum.example/index.php", "http://board.example/viewforum.php?f=2" },
+                read.UrlHistory().ConvertAll(item => item.ToString()).ToArray());
+        }
+
+        [Fact]
+        public void Settings_LoadRaisesShortIntervalsAndZeroZoom()
+        {
+            string file = Path.GetTempFileName();
+            Settings saved = Filled();
+            saved.RefreshInterval(10);
+            saved.PostRefreshMode(0);
+            saved.PostRefreshInterval(5);
+            saved.ZoomLevel(0);
+            saved.Save(file);
+            Settings read = new Settings();
+            read.Load(file);
+            File.Delete(file);
+
+            Assert.Equal(30, read.RefreshInterval());
+            Assert.Equal(30, read.PostRefreshInterval());
+            Assert.Equal(1, read.ZoomLevel());
+        }
+
+        [Fact]
+        public void Settings_MissingOrBrokenFileDeserializesToNull()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "<UserAgents DeleteIECacheOnExit=\"maybe\" />");
+            Assert.Null(new Settings().DeserializeFromXmlString(file));
+            File.Delete(file);
+            Assert.Null(new Settings().DeserializeFromXmlString(file));
+        }
+
+        static ListViewItem Row(string first, string second)
+        {
+            return new ListViewItem(new[] { first, second });
+        }
+
+        [Fact]
+        public void ListViewColumnSorter_OrdersByTheChosenColumnIgnoringCase()
+        {
+            ListViewColumnSorter sorter = new ListViewColumnSorter();
+            sorter.SetColumn(1);
+            ListViewItem apple = Row("z", "apple"), banana = Row("a", "Banana");
+
+            sorter.SetOrder(SortOrder.Ascending);
+            Assert.True(sorter.Compare(apple, banana) < 0);
+            Assert.Equal(0, sorter.Compare(Row("x", "APPLE"), apple));
+
+            sorter.SetOrder(SortOrder.Descending);
+            Assert.True(sorter.Compare(apple, banana) > 0);
+
+            sorter.SetOrder(SortOrder.None);
+            Assert.Equal(0, sorter.Compare(apple, banana));
+        }
+    }
+}
