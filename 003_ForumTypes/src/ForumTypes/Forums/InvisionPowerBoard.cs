@@ -25,11 +25,11 @@ namespace ForumTypes.Forums
             #region Regular Expressions
 
             // regex to find forum links for IPB
-            _findForumLinkRegEx = @"<[aA] [ ]{0,}href=""http://(?<URL>[^>]*showforum=[0-9]{1,}[^>]*)""[ ]{0,}>(?<Name>.*?)[ ]{0,}<[ ]{0,}/[ ]{0,}[aA][ ]{0,}>";
+            _findForumLinkRegEx = @"<[aA] [ ]{0,}href=""(?<URL>http://[^>]*showforum=[0-9]{1,}[^>]*)""[ ]{0,}>(?<Name>.*?)[ ]{0,}<[ ]{0,}/[ ]{0,}[aA][ ]{0,}>";
             _findForumLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // regex to find thread links for IPB
-            _findThreadLinkRegEx = @"<[aA] [ ]{0,}href=""http://(?<URL>[^>]*showtopic=[0-9]{1,}[^>]*)""[ ]{0,}>(?<Name>.*?)[ ]{0,}<[ ]{0,}/[ ]{0,}[aA][ ]{0,}>";
+            _findThreadLinkRegEx = @"<[aA] [ ]{0,}href=""(?<URL>http://[^>]*showtopic=[0-9]{1,}[^>]*)""[ ]{0,}>(?<Name>.*?)[ ]{0,}<[ ]{0,}/[ ]{0,}[aA][ ]{0,}>";
             _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // regex to find post IDs for IPB

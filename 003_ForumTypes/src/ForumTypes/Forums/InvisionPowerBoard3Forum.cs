@@ -27,7 +27,7 @@ internal sealed class InvisionPowerBoard3Forum : ForumType
         _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline |
                                     RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
-        _findPostIDRegEx = @"(?<ID>(?<=(id[0-9]+[\x22]{0,1}>){1}\d+(?=[<]{1})))";
+        _findPostIDRegEx = @"(?<ID>(?<=(id[0-9]+[\x22]{0,1}>){1})\d+(?=[<]{1}))";
         _findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Compiled |
                                     RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 

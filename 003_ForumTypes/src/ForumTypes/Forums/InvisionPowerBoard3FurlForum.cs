@@ -31,7 +31,7 @@ internal sealed class InvisionPowerBoard3FurlForum : ForumType
 
         // Captures only the digits between an "idNNN" or "idNNN\"" tag end and the next "<";
         // lookarounds keep the tag text out of the ID group.
-        _findPostIDRegEx = @"(?<ID>(?<=(id[0-9]+[\x22]{0,1}>){1}\d+(?=[<]{1})))";
+        _findPostIDRegEx = @"(?<ID>(?<=(id[0-9]+[\x22]{0,1}>){1})\d+(?=[<]{1}))";
         _findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Compiled |
                                     RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
@@ -139,20 +139,20 @@ internal sealed class InvisionPowerBoard3FurlForum : ForumType
     {
         // Each of the three patterns takes only its first match that is directly followed by '/';
         // a pattern with no match adds an empty string.
-        Regex regex = new Regex(@"page\_[\_a-zA-Z1-9]*\d(?=\/)", RegexOptions.IgnoreCase);
+        Regex regex = new Regex(@"page_[_a-zA-Z1-9]*\d(?=\/)", RegexOptions.IgnoreCase);
         MatchCollection matches = regex.Matches(htmlSource);
 
         string pagePair1 = string.Empty;
         if (matches.Count > 0)
             pagePair1 = matches[0].Value;
 
-        regex = new Regex(@"p[\_a-zA-Z1-9]*\d(?=\/)", RegexOptions.IgnoreCase);
+        regex = new Regex(@"p[_a-zA-Z1-9]*\d(?=\/)", RegexOptions.IgnoreCase);
         matches = regex.Matches(htmlSource);
         string pagePair2 = string.Empty;
         if (matches.Count > 0)
             pagePair2 = matches[0].Value;
 
-        regex = new Regex(@"[a-zA-Z][\_a-zA-Z1-9]*\d{1,}(?=\/)", RegexOptions.IgnoreCase);
+        regex = new Regex(@"[a-zA-Z][_a-zA-Z1-9]*\d{1,}(?=\/)", RegexOptions.IgnoreCase);
         matches = regex.Matches(htmlSource);
         string threadPair = string.Empty;
         if (matches.Count > 0)

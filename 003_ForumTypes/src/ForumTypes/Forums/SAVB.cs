@@ -28,7 +28,7 @@ namespace ForumTypes.Forums
             _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // Post numbers come from empty anchors of the form <a name="N"></a>.
-            _findPostIDRegEx = @"<a name=""(?<post>\d+?)""></a>";
+            _findPostIDRegEx = @"<a[ ]name=""(?<post>\d+?)""></a>";
             _findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
             #endregion
 

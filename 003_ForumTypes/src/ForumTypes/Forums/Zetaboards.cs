@@ -20,13 +20,13 @@ namespace ForumTypes.Forums
             // earlier types get the first chance to claim a page.
             IdentificationOrderIndex = ForumType.IdentificationOrder.ZetaBoards;
 
-            _findForumLinkRegEx = "<a href=\"(?<Address>http://zetaboards\\.com/(/(?<Name>([^./]*))/)?)\">(?<Title>([^<]))</a>";
+            _findForumLinkRegEx = "<a[ ]href=\"(?<URL>http://zetaboards\\.com/(/(?<Path>([^./]*))/)?)\">(?<Name>([^<]*))</a>";
             _findForumLinkOptions = RegexOptions.CultureInvariant | RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace | RegexOptions.Compiled;
 
-            _findThreadLinkRegEx = "<a href=\"(?<Address>http://zetaboards\\.com/(/(?<Name>([^./]*))/)?)\">(?<Title>[^<]*)</a>";
+            _findThreadLinkRegEx = "<a[ ]href=\"(?<URL>http://zetaboards\\.com/(/(?<Path>([^./]*))/)?)\">(?<Name>[^<]*)</a>";
             _findThreadLinkOptions = RegexOptions.CultureInvariant | RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace | RegexOptions.Compiled;
 
-            _findPostIDRegEx = "<tr class=\"postrow\\d+\" id=\"post(?<ID>(\\d+))\">";
+            _findPostIDRegEx = "<tr[ ]class=\"postrow\\d+\"[ ]id=\"post(?<ID>(\\d+))\">";
             _findPostIDOptions = RegexOptions.CultureInvariant | RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace | RegexOptions.Singleline | RegexOptions.Multiline | RegexOptions.Compiled;
 
             //Setup the identity of a ZetaBoards thread
@@ -63,7 +63,7 @@ namespace ForumTypes.Forums
             {
                 // Singleline lets the content group run across line breaks, and the greedy ".*"
                 // reaches the last "</span>" in the page, not the one that closes fast-nav.
-                Regex someInput = new Regex("<span id=\"fast-nav\"[^>]*>(?<Content>.*)</span>", RegexOptions.CultureInvariant | RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace | RegexOptions.Singleline | RegexOptions.Multiline | RegexOptions.Compiled);
+                Regex someInput = new Regex("<span[ ]id=\"fast-nav\"[^>]*>(?<Content>.*)</span>", RegexOptions.CultureInvariant | RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace | RegexOptions.Singleline | RegexOptions.Multiline | RegexOptions.Compiled);
                 MatchCollection someMatches = someInput.Matches(rawHtml);
                 if (someMatches.Count > 0)
                     anURL = new Uri(someMatches[0].Groups["Content"].Value);

@@ -19,21 +19,22 @@ namespace ForumTypes.Forums
 
             #region Regexes
 
-            // Forum links come in two forms: an href whose query ends in tab=topics, or the first
-            // href after a topicdesc marker. Each form captures its address in a different named
-            // group.
-            _findForumLinkRegEx = "\bhref=\"(?<foo>[^\"]+?)tab=topics[^\"]+\"|topicdesc[^>]+?href=\"(?<foobar>[^\"]+)";
+            // Forum links come in two forms: an href whose query ends in tab=topics, with its link
+            // text as the name, or the first href after a topicdesc marker. Both forms capture the
+            // address in the URL group.
+            _findForumLinkRegEx = "\\bhref=\"(?<URL>[^\"]+?tab=topics[^\"]+)\"[^>]*>(?<Name>[^<]+)|topicdesc[^>]+?href=\"(?<URL>[^\"]+)";
             _findForumLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // Thread links are href values ending in ?t= followed by digits. The quotes are
             // optional, so unquoted attributes also match, and the value stops at a space or '>'.
-            _findThreadLinkRegEx = "\bhref=\"?(?<foo>[^ >]+\\?t=\\d+\\b)\"?";
+            // The address is captured in "foobar" and the link text, the title, in "foo".
+            _findThreadLinkRegEx = "\\bhref=\"?(?<foobar>[^ >]+\\?t=\\d+\\b)\"?>(?<foo>[^<]+)";
             _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // Both alternatives capture the post number into "post": either p=N#M or
             // viewtopic.php?p=N. The lazy \d+? still takes every digit, because '#' has to follow
             // it.
-            _findPostIDRegEx = @"(?<p>p=(?<post>\d+?)#(?<comment>\d+)|viewtopic\.php\?p=(?<post>\d+))";
+            _findPostIDRegEx = @"(?<p>p=(?<post>\d+?)\#(?<comment>\d+)|viewtopic\.php\?p=(?<post>\d+))";
             _findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
             #endregion
 

@@ -16,15 +16,14 @@ namespace ForumTypes.Forums
             this.IdentificationOrderIndex = ForumType.IdentificationOrder.vBulletin;
             string baseTypeName = "vBulletin";
 
-            this._findForumLinkRegEx = "(\\b|<div>)Forum\\: </td>.*?<a href=\"(?<URL>.+?)\" class=\"(fjsel|fjdpth0|fjdpth1)\">(?<Name>.+?)</a>";
+            this._findForumLinkRegEx = "(\\b|<div>)Forum\\:[ ]</td>.*?<a[ ]href=\"(?<URL>.+?)\"[ ]class=\"(fjsel|fjdpth0|fjdpth1)\">(?<Name>.+?)</a>";
             this._findForumLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant | RegexOptions.Singleline;
 
-            this._findThreadLinkRegEx = @"<a id=""thread_title_(?<ID>\d+)"" href=""(?<URL>.+?showthread.php\?(p=\d+|t=\d+))(.+?)?"">(?<Name>.+?)</a>";
+            this._findThreadLinkRegEx = @"<a[ ]id=""thread_title_(?<ID>\d+)""[ ]href=""(?<URL>.+?showthread.php\?(p=\d+|t=\d+))(.+?)?"">(?<Name>.+?)</a>";
             this._findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
             
-            // The pattern names two groups ID, so Groups["ID"].Value gives the last capture, the
-            // gallery_message number, not the post_message one.
-            this._findPostIDRegEx = @"id=\""post_message_(?<ID>\d+)\""(.|\s)+?<div id=\""gallery_message_(?<ID>\d+)\""";
+            // The ID group holds the post_message number; the gallery_message div ends the post.
+            this._findPostIDRegEx = @"id=\""post_message_(?<ID>\d+)\""(.|\s)+?<div[ ]id=\""gallery_message_\d+\""";
             this._findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // "php?" makes the "p" optional and "?" is not a literal here, so this also matches

@@ -17,15 +17,15 @@ namespace ForumTypes.Forums
             this.IdentificationOrderIndex = ForumType.IdentificationOrder.vBulletinAdvancedFriendly;
             string baseTypeName = "vBulletinAdvancedFriendly";
 
-            this._findForumLinkRegEx = @"(\b|<div>)Forum\: </td>.*?<a href=""(?<URL>.+?)"" class=""(fjsel|fjdpth0|fjdpth1)"">(?<Name>.+?)</a>";
+            this._findForumLinkRegEx = @"(\b|<div>)Forum\:[ ]</td>.*?<a[ ]href=""(?<URL>.+?)""[ ]class=""(fjsel|fjdpth0|fjdpth1)"">(?<Name>.+?)</a>";
             this._findForumLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // The address must end the capture on "-", "/" or "?" straight after the thread
             // number, so "showthread.php/45/title" gives URL "…showthread.php/45/".
-            this._findThreadLinkRegEx = "<a id=\"thread_title_(?<ID>\\d+)\" href=\"(?<URL>.+?showthread.php(-|/|\\?)(\\d+)(-|/|\\?))(.+?)?\">(?<Name>.+?)</a>";
+            this._findThreadLinkRegEx = "<a[ ]id=\"thread_title_(?<ID>\\d+)\"[ ]href=\"(?<URL>.+?showthread.php(-|/|\\?)(\\d+)(-|/|\\?))(.+?)?\">(?<Name>.+?)</a>";
             this._findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
-            this._findPostIDRegEx = @"id=\""post_message_(?<ID>\d+)\""(.|\s)+?<div id=""gallery_message_(?<ID>\d+)\""";
+            this._findPostIDRegEx = @"id=\""post_message_(?<ID>\d+)\""(.|\s)+?<div[ ]id=""gallery_message_\d+\""";
             this._findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // In a verbatim string "\\?" is a literal backslash followed by an optional token, so
@@ -134,10 +134,10 @@ namespace ForumTypes.Forums
         /// </summary>
         protected override string GetBaseUrl(Forum parent)
         {
-            string baseUrl = parent.URL.AbsoluteUri;
+            string baseUrl = base.GetBaseUrl(parent);
 
             // Needs "--page=" or "page=" after an optional backslash, followed later by "&";
-            // without a later "&" there is no match and the full address is kept.
+            // without a later "&" there is no match and the parent folder is kept.
             Regex regex = new Regex(@"(--|\\?)page=.*?(&)(&)?", RegexOptions.IgnoreCase);
             if (regex.IsMatch(parent.URL.AbsoluteUri))
             {

@@ -18,13 +18,13 @@ namespace ForumTypes.Forums
 
             // Any link whose address holds "-f" and a digit counts as a forum link, so it relies
             // on running after stricter variants.
-            this._findForumLinkRegEx = @"<a href=""(?<URL>.+?-f(\d+).+?)"".+?>(?<Name>.+?)</a>";
+            this._findForumLinkRegEx = @"<a[ ]href=""(?<URL>.+?-f(\d+).+?)"".+?>(?<Name>.+?)</a>";
             this._findForumLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
-            this._findThreadLinkRegEx = @"<a id=""thread_title_(?<ID>\d+)"" href=""(?<URL>.+?)"">(?<Name>.+?)</a>";
+            this._findThreadLinkRegEx = @"<a[ ]id=""thread_title_(?<ID>\d+)""[ ]href=""(?<URL>.+?)"">(?<Name>.+?)</a>";
             this._findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
-            this._findPostIDRegEx = @"id=\""post_message_(?<ID>\d+)\""(.|\s)+?<div id=""gallery_message_(?<ID>\d+)\""";
+            this._findPostIDRegEx = @"id=\""post_message_(?<ID>\d+)\""(.|\s)+?<div[ ]id=""gallery_message_\d+\""";
             this._findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // Checked only against the end of the address, unlike the other variants which check

@@ -18,13 +18,13 @@ namespace ForumTypes.Forums
 
             // Accepts f, fa or v before "t" and digits, so any "/ft", "/fat" or "/vt" folder
             // counts as a forum link.
-            this._findForumLinkRegEx = "<a href=\"(?<URL>.+?/(f|fa|v)t\\d+/.+?)\".+?>(?<Name>.+?)</a>";
+            this._findForumLinkRegEx = "<a[ ]href=\"(?<URL>.+?/(f|fa|v)t\\d+/.+?)\".+?>(?<Name>.+?)</a>";
             this._findForumLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
-            this._findThreadLinkRegEx = @"<a id=""thread_title_(?<ID>\d+)"" href=""(?<URL>.+?/t\d+/.+?)"">(?<Name>.+?)</a>";
+            this._findThreadLinkRegEx = @"<a[ ]id=""thread_title_(?<ID>\d+)""[ ]href=""(?<URL>.+?/t\d+/.+?)"">(?<Name>.+?)</a>";
             this._findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
-            this._findPostIDRegEx = @"id=\""post_message_(?<ID>\d+)\""(.|\s)+?<div id=""gallery_message_(?<ID>\d+)\""";
+            this._findPostIDRegEx = @"id=\""post_message_(?<ID>\d+)\""(.|\s)+?<div[ ]id=""gallery_message_\d+\""";
             this._findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // Needs text and a closing slash after the forum number, so "/f12/" alone does not
@@ -127,7 +127,7 @@ namespace ForumTypes.Forums
 
         protected override string GetBaseUrl(Forum parent)
         {
-            string baseUrl = parent.URL.AbsoluteUri;
+            string baseUrl = base.GetBaseUrl(parent);
 
             // The lookbehind only fires after "?" or "&", and ".*?" adds nothing, so any "page="
             // with digits in the query triggers the trim.
