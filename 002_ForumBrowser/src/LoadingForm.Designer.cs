@@ -37,8 +37,6 @@ public sealed partial class LoadingForm
         this.statusLabel.AutoSize = true;
         this.statusLabel.Location = new System.Drawing.Point(8, 48);
         this.statusLabel.Name = "statusLabel";
-        this.statusLabel.Text = "Click here to install the update.";
-        this.statusLabel.Click += new System.EventHandler(this.messageLabel_Click);
         // 
         // LoadingForm
         // 

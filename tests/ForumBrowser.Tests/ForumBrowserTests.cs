@@ -89,6 +89,24 @@ namespace ForumBrowser.Tests
             Assert.Null(new Settings().DeserializeFromXmlString(file));
         }
 
+        [Fact]
+        public void PageNotifier_FadesInStaysThenFadesOutAndCloses()
+        {
+            PageNotifier popup = new PageNotifier("New topic", "General", "forum.example", new Uri("http://forum.example/t/1"));
+            popup.setVisiblePopupTime(100);
+            popup.ShowPopup();
+            Assert.True(popup.Visible);
+            double highest = 0;
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!popup.IsDisposed && DateTime.Now < end)
+            {
+                highest = Math.Max(highest, popup.Opacity);
+                Application.DoEvents();
+            }
+            Assert.Equal(0.9, highest, 3);
+            Assert.True(popup.IsDisposed);
+        }
+
         static ListViewItem Row(string first, string second)
         {
             return new ListViewItem(new[] { first, second });
