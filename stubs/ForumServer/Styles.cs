@@ -56,14 +56,14 @@ namespace ForumServer
                     "&view=findpost&p=" + post.Id + "\">#" + post.Id + "</a> " + text + "</div>",
                 Marks = "<a href=\"index.php\">Board index</a>", LatestOnIndex = true } },
             { "InvisionPowerBoard3Forum", new Style {
-                SampleHost = "ipb3.forum.test", Index = "/index.php",
+                SampleHost = "ipb3.board.test", Index = "/index.php",
                 ForumRoute = Route(@"showforum=(?<id>\d+)"), ThreadRoute = Route(@"showtopic=(?<id>\d+)"),
                 ForumLink = (root, id, name) => "<a href=\"" + root + "/index.php?showforum=" + id + "\">" + name + "</a>",
                 ThreadLink = (root, id, name) => "<a href=\"" + root + "/index.php?showtopic=" + id + "\">" + name + "</a>",
                 Post = InvisionPost,
                 Marks = "<a href=\"index.php?act=1\">Help</a> <a href=\"index.php?s=1\">Board index</a>", LatestOnIndex = true } },
             { "InvisionPowerBoard3FurlForum", new Style {
-                SampleHost = "ipb3furl.forum.test", Index = "/",
+                SampleHost = "ipb3furl.board.test", Index = "/",
                 ForumRoute = Route(@"^/forum(?<id>\d+)/"), ThreadRoute = Route(@"^/topic-entry(?<id>\d+)/"),
                 ForumLink = (root, id, name) => "<a href=\"" + root + "/forum" + id + "/\">" + name + "</a>",
                 ThreadLink = (root, id, name) => "<a href=\"" + root + "/topic-entry" + id + "/\">" + name + "</a>",
@@ -71,10 +71,11 @@ namespace ForumServer
                 Marks = "<a href=\"/index.php?act=1&s=1\">Help</a>" } },
             { "phpBB3", new Style {
                 SampleHost = "phpbb3.forum.test", Index = "/index.php",
-                ForumRoute = Route(@"^/index\.php\?forum&f=(?<id>\d+)"), ThreadRoute = Route(@"^/viewtopic\.php\?sid&t&id=(?<id>\d+)"),
-                ForumLink = (root, id, name) => "<a href=\"" + root + "/index.php?forum&f=" + id + "\">" + name + "</a>",
-                ThreadLink = (root, id, name) => "<a href=\"" + root + "/viewtopic.php?sid&t&id=" + id + "\">" + name + "</a>",
-                Post = (topic, post, text) => "<div class=\"post\" id=\"p" + post.Id + "\">" + text + "</div>",
+                ForumRoute = Route(@"^/index\.php\?forum&viewforum&f=(?<id>\d+)"), ThreadRoute = Route(@"^(/topic-t-\d+)?/viewtopic\.php\?sid&t&id=(?<id>\d+)"),
+                ForumLink = (root, id, name) => "<a href=\"" + root + "/index.php?forum&viewforum&f=" + id + "\">" + name + "</a>",
+                ThreadLink = (root, id, name) => "<a href=\"" + root + "/topic-t-" + id + "/viewtopic.php?sid&t&id=" + id + "\">" + name + "</a>",
+                Post = (topic, post, text) => "<div class=\"post\" id=\"p" + post.Id + "\"><a href=\"./viewtopic.php?p=" + post.Id + "#p" + post.Id + "\">#" +
+                    post.Id + "</a> " + text + "</div>",
                 Marks = "<a href=\"ucp.php\">User Control Panel</a> <a href=\"index.php?forum\">Board index</a>" } },
             { "phpBB2", new Style {
                 SampleHost = "phpbb2.forum.test", Index = "/index.php",
@@ -85,9 +86,9 @@ namespace ForumServer
                 Marks = "<a href=\"index.php?forum\">Board index</a> <a href=\"viewforum.php?f\">Forums</a>" } },
             { "SAVB", new Style {
                 SampleHost = "savb.forum.test", Index = "/index.php",
-                ForumRoute = Route(@"fid=(?<id>\d+)"), ThreadRoute = Route(@"^/view\.php\?showtopic\.php&view=(?<id>\d+)"),
+                ForumRoute = Route(@"fid=(?<id>\d+)"), ThreadRoute = Route(@"^/view\.php\?tid=\d+&showtopic\.php&view=(?<id>\d+)"),
                 ForumLink = (root, id, name) => "<a href=\"" + root + "/index.php?fid=" + id + "\">" + name + "</a>",
-                ThreadLink = (root, id, name) => "<a href=\"" + root + "/view.php?showtopic.php&view=" + id + "\">" + name + "</a>",
+                ThreadLink = (root, id, name) => "<a href=\"" + root + "/view.php?tid=" + id + "&showtopic.php&view=" + id + "\">" + name + "</a>",
                 Post = (topic, post, text) => "<div class=\"post\"><a name=\"" + post.Id + "\"></a>" + text + "</div>",
                 Marks = "<a href=\"groupicon.php?Expand&#32;forum\">Expand</a> <a href=\"subscriptions.php\">Subscriptions</a> <a href=\"quickreply.php\">Quick reply</a>" } },
             { "SMF", new Style {

@@ -56,11 +56,11 @@ namespace ForumBrowser.Tests
         private static readonly Dictionary<string, string[]> Pages = new Dictionary<string, string[]>
         {
             { "InvisionPowerBoard", new[] { "http://ipb.forum.test/index.php", "http://ipb.forum.test/index.php?showforum=20", "http://ipb.forum.test/index.php?showtopic=40" } },
-            { "InvisionPowerBoard3Forum", new[] { "http://ipb3.forum.test/index.php", "http://ipb3.forum.test/index.php?showforum=2", "http://ipb3.forum.test/index.php?showtopic=4" } },
-            { "InvisionPowerBoard3FurlForum", new[] { "http://ipb3furl.forum.test/", "http://ipb3furl.forum.test/forum2/", "http://ipb3furl.forum.test/topic-entry4/" } },
-            { "phpBB3", new[] { "http://phpbb3.forum.test/index.php", "http://phpbb3.forum.test/index.php?forum&f=2", "http://phpbb3.forum.test/viewtopic.php?sid&t&id=4" } },
+            { "InvisionPowerBoard3Forum", new[] { "http://ipb3.board.test/index.php", "http://ipb3.board.test/index.php?showforum=2", "http://ipb3.board.test/index.php?showtopic=4" } },
+            { "InvisionPowerBoard3FurlForum", new[] { "http://ipb3furl.board.test/", "http://ipb3furl.board.test/forum2/", "http://ipb3furl.board.test/topic-entry4/" } },
+            { "phpBB3", new[] { "http://phpbb3.forum.test/index.php", "http://phpbb3.forum.test/index.php?forum&viewforum&f=2", "http://phpbb3.forum.test/viewtopic.php?sid&t&id=4" } },
             { "phpBB2", new[] { "http://phpbb2.forum.test/index.php", "http://phpbb2.forum.test/viewforum.php?f&id=2&tab=topics&start=0", "http://phpbb2.forum.test/viewtopic.php?t&id=4" } },
-            { "SAVB", new[] { "http://savb.forum.test/index.php", "http://savb.forum.test/index.php?fid=2", "http://savb.forum.test/view.php?showtopic.php&view=4" } },
+            { "SAVB", new[] { "http://savb.forum.test/index.php", "http://savb.forum.test/index.php?fid=2", "http://savb.forum.test/view.php?tid=4&showtopic.php&view=4" } },
             { "SMF", new[] { "http://smf.forum.test/index.php", "http://smf.forum.test/index.php?board=2.0", "http://smf.forum.test/index.php?topic=4.0" } },
             { "vBulletinAdvancedFriendly", new[] { "http://vbadv.forum.test/index.php", "http://vbadv.forum.test/forumdisplay.php/2/", "http://vbadv.forum.test/showthread/hybrid/4/" } },
             { "vBulletinBasicFriendly", new[] { "http://vbbasic.forum.test/index.php", "http://vbbasic.forum.test/forumdisplay.phpsid=2-f2?page-1", "http://vbbasic.forum.test/showthread.phpsid=4?page-1" } },
@@ -69,10 +69,10 @@ namespace ForumBrowser.Tests
         };
 
         // Engines whose link patterns give each sub-forum and thread its name and address.
-        private static readonly string[] Listing = { "InvisionPowerBoard", "phpBB2", "vBulletinAdvancedFriendly", "vBulletinBasicFriendly", "vBulletinModRewriteFriendly", "Zetaboards" };
+        private static readonly string[] Listing = { "InvisionPowerBoard", "InvisionPowerBoard3Forum", "InvisionPowerBoard3FurlForum", "phpBB3", "phpBB2", "SAVB", "vBulletinAdvancedFriendly", "vBulletinBasicFriendly", "vBulletinModRewriteFriendly", "Zetaboards" };
 
         // Engines that read the posts of a thread.
-        private static readonly string[] Posting = { "InvisionPowerBoard", "InvisionPowerBoard3Forum", "InvisionPowerBoard3FurlForum", "phpBB2", "SAVB",
+        private static readonly string[] Posting = { "InvisionPowerBoard", "InvisionPowerBoard3Forum", "InvisionPowerBoard3FurlForum", "phpBB3", "phpBB2", "SAVB",
             "vBulletinAdvancedFriendly", "vBulletinBasicFriendly", "vBulletinModRewriteFriendly", "Zetaboards" };
 
         public static IEnumerable<object[]> Engines()

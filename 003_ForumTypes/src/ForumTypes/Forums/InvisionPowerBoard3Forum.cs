@@ -19,11 +19,11 @@ internal sealed class InvisionPowerBoard3Forum : ForumType
         IdentificationOrderIndex = IdentificationOrder.InvisionPowerBoard3;
 
         //these are the names (or should I say URLs) for the threads and forums pages...
-        _findForumLinkRegEx = ".*forum.*";
+        _findForumLinkRegEx = "href=\"(?<URL>[^\"]*forum[^\"]*)\"[^>]*>(?<Name>.*?)</a>";
         _findForumLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline |
                                     RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
-        _findThreadLinkRegEx = ".*topic.*";
+        _findThreadLinkRegEx = "href=\"(?<URL>[^\"]*topic[^\"]*)\"[^>]*>(?<Name>.*?)</a>";
         _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline |
                                     RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 

@@ -22,12 +22,12 @@ namespace ForumTypes.Forums
             // This matches viewforum links using either f= or the rewritten f- form. It also
             // matches the plain text "phpBB Debug" and "phpBB Mobile", so those pages match
             // without any forum link.
-            _findForumLinkRegEx = "(href=\"(.*?)viewforum(|.php).*?[\"&].*?f(=|-)(\\d+)|phpBB\\sDebug|phpBB\\sMobile)";
+            _findForumLinkRegEx = "(href=\"(?<URL>(.*?)viewforum(|.php).*?[\"&].*?f(=|-)(\\d+))\"[^>]*>(?<Name>.*?)</a>|phpBB\\sDebug|phpBB\\sMobile)";
             _findForumLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // A thread link is marked by t= after viewtopic.php, written either HTML-encoded as
             // &amp;t= or raw as &t=, or by -t- in rewritten addresses.
-            _findThreadLinkRegEx = @"(viewtopic.php.*?&amp;t=|viewtopic.php.*?&t=|-t-)";
+            _findThreadLinkRegEx = @"href=""(?<URL>[^""]*(viewtopic.php.*?&amp;t=|viewtopic.php.*?&t=|-t-)[^""]*)""[^>]*>(?<Name>.*?)</a>";
             _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // This is left empty because GetPosts here does not use a post-ID pattern.
@@ -96,13 +96,13 @@ namespace ForumTypes.Forums
                 int index;
                 foreach (Match match in matches)
                 {
-                    // Reset on every match, so an address without viewforum cannot reuse the
+                    // Reset on every match, so an address without #p cannot reuse the
                     // previous ID.
                     postID = int.MinValue;
-                    address = match.Groups["foobar"].Value;
-                    if (address.Contains("viewforum"))
+                    address = match.Groups["URL"].Value;
+                    if (address.Contains("#p"))
                     {
-                        index = address.IndexOf("viewforum", 0) + 2;
+                        index = address.IndexOf("#p", 0) + 2;
                         int.TryParse(address.Substring(index, address.Length - index), out postID);
                     }
 
