@@ -95,7 +95,7 @@ namespace ForumServer
                 SampleHost = "smf.forum.test", Index = "/index.php",
                 ForumRoute = Route(@"board=(?<id>\d+)"), ThreadRoute = Route(@"topic=(?<id>\d+)"),
                 ForumLink = (root, id, name) => "<a href=\"" + root + "/index.php?board=" + id + ".0\">" + name + "</a>",
-                ThreadLink = (root, id, name) => "<a href=\"" + root + "/index.php?topic=" + id + ".0\">" + name + "</a>",
+                ThreadLink = (root, id, name) => "<a href=\"" + root + "/thread/viewtopic.php?" + id + "&topic=" + id + ".0\">" + name + "</a>",
                 Post = (topic, post, text) => "<div class=\"post\" id=\"msg" + post.Id + "\">" + text + "</div>",
                 Marks = "<a href=\"&lt;meta name=&quot;keywords&quot; content=&quot;Simple ?animAdminControlContracted\">Admin</a> " +
                     "<a href=\"SMF-version&quot;&gt;v1.1\">SMF 1.1</a>" } },

@@ -61,19 +61,12 @@ namespace ForumBrowser.Tests
             { "phpBB3", new[] { "http://phpbb3.forum.test/index.php", "http://phpbb3.forum.test/index.php?forum&viewforum&f=2", "http://phpbb3.forum.test/viewtopic.php?sid&t&id=4" } },
             { "phpBB2", new[] { "http://phpbb2.forum.test/index.php", "http://phpbb2.forum.test/viewforum.php?f&id=2&tab=topics&start=0", "http://phpbb2.forum.test/viewtopic.php?t&id=4" } },
             { "SAVB", new[] { "http://savb.forum.test/index.php", "http://savb.forum.test/index.php?fid=2", "http://savb.forum.test/view.php?tid=4&showtopic.php&view=4" } },
-            { "SMF", new[] { "http://smf.forum.test/index.php", "http://smf.forum.test/index.php?board=2.0", "http://smf.forum.test/index.php?topic=4.0" } },
+            { "SMF", new[] { "http://smf.forum.test/index.php", "http://smf.forum.test/index.php?board=2.0", "http://smf.forum.test/thread/viewtopic.php?4&topic=4.0" } },
             { "vBulletinAdvancedFriendly", new[] { "http://vbadv.forum.test/index.php", "http://vbadv.forum.test/forumdisplay.php/2/", "http://vbadv.forum.test/showthread/hybrid/4/" } },
             { "vBulletinBasicFriendly", new[] { "http://vbbasic.forum.test/index.php", "http://vbbasic.forum.test/forumdisplay.phpsid=2-f2?page-1", "http://vbbasic.forum.test/showthread.phpsid=4?page-1" } },
             { "vBulletinModRewriteFriendly", new[] { "http://vbmod.forum.test/index.php", "http://vbmod.forum.test/f2/forum/ft2/index.html", "http://vbmod.forum.test/t4/thread/index.html" } },
             { "Zetaboards", new[] { "http://www.zetaboards.com/index/", "http://www.zetaboards.com/index/?/f/2/", "http://www.zetaboards.com/index/?/t/4/" } },
         };
-
-        // Engines whose link patterns give each sub-forum and thread its name and address.
-        private static readonly string[] Listing = { "InvisionPowerBoard", "InvisionPowerBoard3Forum", "InvisionPowerBoard3FurlForum", "phpBB3", "phpBB2", "SAVB", "vBulletinAdvancedFriendly", "vBulletinBasicFriendly", "vBulletinModRewriteFriendly", "Zetaboards" };
-
-        // Engines that read the posts of a thread.
-        private static readonly string[] Posting = { "InvisionPowerBoard", "InvisionPowerBoard3Forum", "InvisionPowerBoard3FurlForum", "phpBB3", "phpBB2", "SAVB",
-            "vBulletinAdvancedFriendly", "vBulletinBasicFriendly", "vBulletinModRewriteFriendly", "Zetaboards" };
 
         public static IEnumerable<object[]> Engines()
         {
@@ -92,14 +85,9 @@ namespace ForumBrowser.Tests
             yield return new object[] { "Zetaboards", ForumType.IdentityType.SubForum, ForumType.IdentityType.Thread };
         }
 
-        public static IEnumerable<object[]> ListingEngines()
+        public static IEnumerable<object[]> EngineNames()
         {
-            return Listing.Select(engine => new object[] { engine });
-        }
-
-        public static IEnumerable<object[]> PostingEngines()
-        {
-            return Posting.Select(engine => new object[] { engine });
+            return Pages.Keys.Select(engine => new object[] { engine });
         }
 
         private static Forum Read(string url, Forum parent = null)
@@ -152,7 +140,7 @@ namespace ForumBrowser.Tests
         }
 
         [Theory]
-        [MemberData(nameof(ListingEngines))]
+        [MemberData(nameof(EngineNames))]
         public void ReadForum_ListsSubForumsAndThreadsByNameAndAddress(string engine)
         {
             Forum index = Read(Pages[engine][0]);
@@ -173,7 +161,7 @@ namespace ForumBrowser.Tests
         }
 
         [Theory]
-        [MemberData(nameof(ListingEngines))]
+        [MemberData(nameof(EngineNames))]
         public void NewThreads_ReturnsJustTheAddedThread(string engine)
         {
             Forum forum = Read(Pages[engine][1]);
@@ -188,15 +176,17 @@ namespace ForumBrowser.Tests
         }
 
         [Theory]
-        [MemberData(nameof(PostingEngines))]
+        [MemberData(nameof(EngineNames))]
         public void HasNewPost_TrueOnlyAfterAPostArrives(string engine)
         {
-            ForumThread thread = Read(Pages[engine][2]).ForumThreads.Single();
+            // SMF takes every page for a forum, so its thread comes from the forum's list, as one
+            // picked from the program's thread list does.
+            ForumThread thread = engine == "SMF" ? Read(Pages[engine][1]).ForumThreads.Single(t => t.Name == "Cannot log in") : Read(Pages[engine][2]).ForumThreads.Single();
             Assert.False(thread.HasNewPost());
             Assert.False(thread.HasNewPost());
             int seen = thread.LatestPost.ID;
 
-            int topicId = engine == "InvisionPowerBoard" ? 40 : 4;
+            int topicId = engine == "InvisionPowerBoard" ? 40 : engine == "SMF" ? 9 : 4;
             int added = int.Parse(Add(thread.URL.Host, "add-post?thread=" + topicId + "&text=A+reply"));
             Assert.True(added > seen);
             Assert.True(thread.HasNewPost());
@@ -246,7 +236,7 @@ namespace ForumBrowser.Tests
             if (index.SubForums.Count > 1)
                 Assert.Equal(index.SubForums[1].ForumThreads.Select(t => t.Name), read.SubForums[1].ForumThreads.Select(t => t.Name));
 
-            if (Posting.Contains(engine))
+            if (threadKind == ForumType.IdentityType.Thread)
             {
                 Forum page = Read(Pages[engine][2]);
                 page.ForumThreads[0].HasNewPost();

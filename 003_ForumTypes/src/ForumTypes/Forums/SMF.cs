@@ -23,17 +23,17 @@ namespace ForumTypes.Forums
 
             #region Regexes
 
-            _findForumLinkRegEx = @"(href=""(.*?)board=\d+|href=""(.+?)action=forum)";
+            _findForumLinkRegEx = @"(href=""(?<URL>.*?board=\d+[^""]*)|href=""(?<URL>.+?action=forum))""[^>]*>(?<Name>.*?)</a>";
             _findForumLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // This captures the thread number after view.php, viewthread.php or viewtopic.php (or
             // .htm). An optional board=N. prefix, possibly with a decimal part, may come before
             // it.
-            _findThreadLinkRegEx = @"(?<begining>view(|thread|topic)\.(php|htm)\?)(?<argument>board=(|(|\?|!)\d+(|\.\d*?))\.)?(?<thread>\d+)";
+            _findThreadLinkRegEx = @"href=""(?<URL>[^""]*(?<begining>view(|thread|topic)\.(php|htm)\?)(?<argument>board=(|(|\?|!)\d+(|\.\d*?))\.)?(?<thread>\d+)[^""]*)""[^>]*>(?<Name>.*?)</a>";
             _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // This matches both name="N"> anchors and id="msgN" or name="msgN" attributes.
-            _findPostIDRegEx = @"(?<foo>name=""\d+"">|(id|name)=""msg(\d+)"")";
+            _findPostIDRegEx = @"(name=""(?<foo>\d+)"">|(id|name)=""msg(?<foo>\d+)"")";
             _findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
             #endregion
 
@@ -195,7 +195,7 @@ namespace ForumTypes.Forums
         private string GetTopicId(Uri pageURL)
         {
             string topicId = string.Empty;
-            Regex regex = new Regex(@"(?<=(.+?)-t(\d+)\.html)|(?<=(.+?)topic=\d.)\d+", RegexOptions.IgnoreCase);
+            Regex regex = new Regex(@"(?<=(.+?)-t)(?<foo>\d+)(?=\.html)|(?<=(.+?)topic=)(?<foo>\d+)", RegexOptions.IgnoreCase);
             MatchCollection matches = regex.Matches(pageURL.AbsoluteUri);
             if (matches.Count > 0)
             {
