@@ -174,6 +174,26 @@ namespace ForumBrowser.Tests
         }
 
         [Fact]
+        public void URLComboBox_KeepsValidatedAddressesNewestFirstWithHttp()
+        {
+            Form form = new Form();
+            URLComboBox box = new URLComboBox();
+            TextBox next = new TextBox { Top = 40 };
+            form.Controls.AddRange(new Control[] { box, next });
+            form.Show();
+            foreach (string typed in new[] { "http://forum.example/a", "forum.example/b" })
+            {
+                box.Focus();
+                box.Text = typed;
+                next.Focus();
+                Application.DoEvents();
+            }
+            Assert.Equal(new[] { "http://forum.example/b", "http://forum.example/a" },
+                new[] { box.Items[0].ToString(), box.Items[1].ToString() });
+            form.Close();
+        }
+
+        [Fact]
         public void MarqueeProgressBar_AdvancesOnItsTimerAndWraps()
         {
             MarqueeProgressBar bar = new MarqueeProgressBar { Value = 0, ScrollDelay = 1, Width = 100 };
