@@ -372,6 +372,13 @@ public sealed class ClientSession : Form
 					Close();
 				}
 			}
+			else
+			{
+				// The old files are kept in tempDir, so a failed install can be rolled back.
+				tempDir = CopyMainFilesToTemp();
+				ToggleButtons(false);
+				bgwDownload.RunWorkerAsync();
+			}
 		}
 	}
 

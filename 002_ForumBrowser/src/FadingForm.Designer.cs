@@ -93,11 +93,15 @@ public partial class FadingForm
         this.SuspendLayout();
         Label[] labels = { TitleLabel, HintLabel, DetailLabel, CaptionLabel, NoteLabel, ValueLabel, FooterLabel };
         string[] names = { "TitleLabel", "HintLabel", "DetailLabel", "CaptionLabel", "NoteLabel", "ValueLabel", "FooterLabel" };
+        // Five rows 17 px apart fit a 248x89 popup: NoteLabel stands beside DetailLabel and
+        // ValueLabel beside CaptionLabel.
+        int[] columns = { 8, 8, 8, 8, 64, 64, 8 };
+        int[] rows = { 0, 1, 2, 3, 2, 3, 4 };
         for (int i = 0; i < labels.Length; i++)
         {
             labels[i].AutoSize = true;
             labels[i].BackColor = System.Drawing.Color.Transparent;
-            labels[i].Location = new System.Drawing.Point(8, 8 + i * 16);
+            labels[i].Location = new System.Drawing.Point(columns[i], 4 + rows[i] * 17);
             labels[i].Name = names[i];
             labels[i].Click += new System.EventHandler(this.label_Click);
             this.Controls.Add(labels[i]);
@@ -120,7 +124,7 @@ public partial class FadingForm
         // FadingForm
         // 
         this.BackColor = System.Drawing.SystemColors.Info;
-        this.ClientSize = new System.Drawing.Size(248, 128);
+        this.ClientSize = new System.Drawing.Size(248, 89);
         this.Controls.Add(this.closeButton);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
         this.Name = "FadingForm";

@@ -543,9 +543,13 @@ public sealed partial class MainForm2 : Form
             ForumWatcher i = FindMonitoredItem(item.GetPage());
 
             // Removal goes by page identity from FindMonitoredItem, not by reference, since the
-            // watcher passed in is newly created.
+            // watcher passed in is newly created. The removed watcher is stopped, as a deleted
+            // watch is.
             if (i != null)
+            {
                 monitoredItems.GetList().Remove(i);
+                i.SetActive(false);
+            }
         }
     }
 

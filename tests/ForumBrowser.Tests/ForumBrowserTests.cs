@@ -107,6 +107,29 @@ namespace ForumBrowser.Tests
             Assert.True(popup.IsDisposed);
         }
 
+        [Fact]
+        public void Popups_ShowEveryVisibleLabelInsideTheirAreaWithoutOverlap()
+        {
+            Uri uri = new Uri("http://forum.example/t/1");
+            foreach (Form popup in new Form[] { new PageNotifier("New topic", "General", "forum.example", uri),
+                new LinkNotificationDialog("photo.jpg", "forum.example", uri), new NotificationDialog("notes.zip", "forum.example") })
+            {
+                popup.Show();
+                List<Label> shown = new List<Label>();
+                foreach (Control control in popup.Controls)
+                    if (control is Label && control.Visible)
+                        shown.Add((Label)control);
+                Assert.Equal(5, shown.Count);
+                foreach (Label label in shown)
+                {
+                    Assert.True(popup.ClientRectangle.Contains(label.Bounds), popup.Name + " " + label.Name + " " + label.Bounds);
+                    foreach (Label other in shown)
+                        Assert.True(other == label || !other.Bounds.IntersectsWith(label.Bounds), label.Name + " " + other.Name);
+                }
+                popup.Close();
+            }
+        }
+
         static ListViewItem Row(string first, string second)
         {
             return new ListViewItem(new[] { first, second });

@@ -266,5 +266,14 @@ namespace ForumBrowser.Tests
             Assert.False(forbidden.GetForumStructure());
             Assert.Equal(ForumPage.ForumError.ForbiddenDownloadFailure, forbidden.LastError);
         }
+
+        [Fact]
+        public void HasNewPost_RecordsAndRethrowsADownloadFailure()
+        {
+            ForumThread thread = new ForumThread { URL = new Uri("http://unreachable.forum.test/viewtopic.php?t=4") };
+            Assert.Throws<WebException>(() => thread.HasNewPost());
+            Assert.Equal(ForumPage.ForumError.DownloadFailure, thread.LastError);
+            Assert.IsType<WebException>(thread.LastException);
+        }
     }
 }

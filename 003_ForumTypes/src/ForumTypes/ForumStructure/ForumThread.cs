@@ -36,10 +36,10 @@ namespace ForumTypes.ForumStructure
         public bool HasNewPost()
         {
             ClearLastError();//clears any outstanding error message
-            string aRawHtml = NetAccess.Instance.DownloadPage(ref _URL);
+            string aRawHtml = DownloadPage(ref _URL);
             Uri aLastPage = ForumType.GetLastPageURL(aRawHtml, _URL);
             if (aLastPage != null && aLastPage != _URL)
-                aRawHtml = NetAccess.Instance.DownloadPage(ref aLastPage);
+                aRawHtml = DownloadPage(ref aLastPage);
             else
                 aLastPage = _URL;
 
@@ -58,6 +58,30 @@ namespace ForumTypes.ForumStructure
             return aNewPost;
         }
         #endregion
+
+        /// <summary>
+        /// Downloads a page of the thread; a failure is recorded in LastError and LastException
+        /// and rethrown, as Forum.GetNewThreads does.
+        /// </summary>
+        private string DownloadPage(ref Uri aUri)
+        {
+            try
+            {
+                return NetAccess.Instance.DownloadPage(ref aUri);
+            }
+            catch (Exception anException)
+            {
+                if (anException is TimeoutException)
+                    _lastError = ForumError.TimeoutDownloadFailure;
+                else if (anException.Message.Contains("(403) Forbidden"))
+                    _lastError = ForumError.ForbiddenDownloadFailure;
+                else
+                    _lastError = ForumError.DownloadFailure;
+
+                LastException = anException;
+                throw;
+            }
+        }
 
         #region XML IO
         public override void WriteXml(XmlWriter writer)
