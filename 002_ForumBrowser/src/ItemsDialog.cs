@@ -72,11 +72,22 @@ public sealed class ItemsDialog : Form
     }
 
     /// <summary>
-    /// Reads the typed address as MainForm.AskToAddUrl does: a sub-forum or a topic is watched
-    /// unless a watch of the same host, path and Reference exists; a board index is browsed.
+    /// Reads the typed address as MainForm.AskToAddUrl does, within the same two-watch limit: a
+    /// sub-forum or a topic is watched unless a watch of the same host, path and Reference exists;
+    /// a board index is browsed.
     /// </summary>
     private void addButton_Click(object sender, EventArgs e)
     {
+        // The caller checks the two-watch limit before the dialog opens; each Add keeps to it too.
+        TrialLicenseManager license = new TrialLicenseManager();
+        if (license.GetRegistrationStatus() != TrialLicenseManager.LicenseStatus.Registered && monitoredItems.GetList().Count >= 2)
+        {
+            MessageDialog limitDialog = new MessageDialog(StringResources.GetResourceString(-1017174634));
+            limitDialog.Text = StringResources.GetResourceString(-1017173286);
+            limitDialog.ShowDialog();
+            return;
+        }
+
         Uri uri;
         if (!Uri.TryCreate(addressBox.Text, UriKind.RelativeOrAbsolute, out uri))
             return;
