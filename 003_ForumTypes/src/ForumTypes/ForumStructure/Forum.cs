@@ -205,30 +205,9 @@ namespace ForumTypes.ForumStructure
         {
             ClearLastError();//clears any outstanding error message
             List<ForumThread> someNewThreads = new List<ForumThread>();
-            string aRawHtml = string.Empty;
-
-            try
-            {
-                aRawHtml = NetAccess.Instance.DownloadPage(ref _URL);
-            }
-            catch (TimeoutException anException)
-            {
-                _lastError = ForumError.TimeoutDownloadFailure;
-                LastException = anException;
-                // Unlike GetForumStructure, this method rethrows after recording the error, so
-                // callers must catch it.
-                throw anException;
-            }
-            catch (Exception anException)
-            {
-                if (anException.Message.Contains("(403) Forbidden"))
-                    _lastError = ForumError.ForbiddenDownloadFailure;
-                else
-                    _lastError = ForumError.DownloadFailure;
-
-                LastException = anException;
-                throw anException;
-            }
+            // Unlike GetForumStructure, this method rethrows after recording the error, so
+            // callers must catch it.
+            string aRawHtml = DownloadPage(ref _URL);
 
             //There is currently not a list of threads, don't 
             //fire the event

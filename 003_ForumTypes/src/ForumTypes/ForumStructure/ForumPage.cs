@@ -94,6 +94,26 @@ namespace ForumTypes.ForumStructure {
             LastException = null;
         }
 
+        /// <summary>
+        /// Downloads a page; a failure is recorded in LastError and LastException and rethrown.
+        /// </summary>
+        protected string DownloadPage(ref Uri aUri) {
+            try {
+                return NetAccess.Instance.DownloadPage(ref aUri);
+            }
+            catch (Exception anException) {
+                if (anException is TimeoutException)
+                    _lastError = ForumError.TimeoutDownloadFailure;
+                else if (anException.Message.Contains("(403) Forbidden"))
+                    _lastError = ForumError.ForbiddenDownloadFailure;
+                else
+                    _lastError = ForumError.DownloadFailure;
+
+                LastException = anException;
+                throw;
+            }
+        }
+
         #region IXmlSerializable Members
         public System.Xml.Schema.XmlSchema GetSchema() { return null; }
         public virtual void WriteXml(System.Xml.XmlWriter writer) {

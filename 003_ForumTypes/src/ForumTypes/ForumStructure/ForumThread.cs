@@ -59,30 +59,6 @@ namespace ForumTypes.ForumStructure
         }
         #endregion
 
-        /// <summary>
-        /// Downloads a page of the thread; a failure is recorded in LastError and LastException
-        /// and rethrown, as Forum.GetNewThreads does.
-        /// </summary>
-        private string DownloadPage(ref Uri aUri)
-        {
-            try
-            {
-                return NetAccess.Instance.DownloadPage(ref aUri);
-            }
-            catch (Exception anException)
-            {
-                if (anException is TimeoutException)
-                    _lastError = ForumError.TimeoutDownloadFailure;
-                else if (anException.Message.Contains("(403) Forbidden"))
-                    _lastError = ForumError.ForbiddenDownloadFailure;
-                else
-                    _lastError = ForumError.DownloadFailure;
-
-                LastException = anException;
-                throw;
-            }
-        }
-
         #region XML IO
         public override void WriteXml(XmlWriter writer)
         {
