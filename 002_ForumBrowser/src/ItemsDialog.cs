@@ -65,7 +65,7 @@ public sealed class ItemsDialog : Form
     public Uri GetSelectedUri()
     {
         Uri typed;
-        if (addressBox.Text.Length > 0 && Uri.TryCreate(addressBox.Text, UriKind.Absolute, out typed))
+        if (Uri.TryCreate(addressBox.Text, UriKind.Absolute, out typed))
             return typed;
         ListViewItem item = itemsList.SelectedItem as ListViewItem;
         return item == null ? null : ((ForumWatcher)item.Tag).GetPage().URL;
