@@ -248,6 +248,65 @@ namespace ForumBrowser.Tests
         }
 
         [Fact]
+        public void SaveAndReload_KeepsAPageWhoseEngineIsNotKnownYet()
+        {
+            Forum read = Reload(new Forum { URL = new Uri(Pages["phpBB2"][0]) });
+            Assert.Equal(new Uri(Pages["phpBB2"][0]), read.URL);
+            Assert.Null(read.ForumType);
+        }
+
+        [Fact]
+        public void Engines_BuildPostLinksAndLastPagesFromPlainAddresses()
+        {
+            // The two IPB3 engines are internal, so they are made as Forum's own scan makes them.
+            Func<string, ForumType> engine = name => (ForumType)Activator.CreateInstance(typeof(ForumType).Assembly.GetType("ForumTypes.Forums." + name));
+            const string ipb3Post = "<span id=\"postid9\">9</span>";
+            Assert.Equal(9, new InvisionPowerBoard().GetPosts("<a title=\"IPS Image Proxy\" href=\"index.php?showtopic=4&amp;view=findpost&amp;p=9\">#9</a>",
+                new Uri("http://ipb.forum.test/index.php?showtopic=4")).Single().ID);
+            Assert.Equal(new Uri("http://ipb3.board.test/index.php?showtopic=4&findpost=9"),
+                engine("InvisionPowerBoard3Forum").GetPosts(ipb3Post, new Uri("http://ipb3.board.test/index.php?showtopic=4")).Single().URL);
+            Assert.Equal(new Uri("http://ipb3furl.board.test:8080/forum/forum_fs__must_post_act_findpost__must_post_pid__9/"),
+                engine("InvisionPowerBoard3FurlForum").GetPosts(ipb3Post, new Uri("http://ipb3furl.board.test:8080/forum/topic-entry4/")).Single().URL);
+            Assert.Equal(new Uri("http://vbbasic.forum.test/showthread.php/4-title?page=99999"),
+                new vBulletinBasicFriendly().GetLastPageURL(new Uri("http://vbbasic.forum.test/showthread.php/4-title")));
+            Assert.Equal(new Uri("http://smf.forum.test/index.php?topic=12.99990"), new SMF().GetLastPageURL(new Uri("http://smf.forum.test/index.php?topic=12.0")));
+        }
+
+        [Fact]
+        public void Engines_GiveEachPageItsOwnReference()
+        {
+            Assert.Equal("?page=3&", new vBulletinBasicFriendly().GetPageReference("http://vbbasic.forum.test/forumdisplay.php?page=3&order=desc"));
+            Assert.Equal("?page=3&", new vBulletinModRewriteFriendly().GetPageReference("http://vbmod.forum.test/f2/forum/?page=3&order=desc"));
+            SMF smf = new SMF();
+            Assert.NotEqual(smf.GetPageReference("http://smf.forum.test/index.php?board=1.0"), smf.GetPageReference("http://smf.forum.test/index.php?board=2.0"));
+            Zetaboards zetaboards = new Zetaboards();
+            Assert.NotEqual(zetaboards.GetPageReference("http://www.zetaboards.com/index/?/f/2/"), zetaboards.GetPageReference("http://www.zetaboards.com/index/?/f/3/"));
+            Assert.NotEqual(zetaboards.GetPageReference("http://www.zetaboards.com/index/?/t/4/"), zetaboards.GetPageReference("http://www.zetaboards.com/index/?/t/5/"));
+        }
+
+        [Fact]
+        public void Engines_ResolveLinksAndIdentifyEachPageAfresh()
+        {
+            List<Forum> forums;
+            new InvisionPowerBoard().GetForums("<a href=\"http://ipb.forum.test/index.php?showforum=1\">Powered by IPB</a></div></b></td><td><img src=\"ipb.gif\">" +
+                "<a href=\"http://ipb.forum.test/index.php?showforum=2\">General</a>", new Forum { URL = new Uri(Pages["InvisionPowerBoard"][0]) }, out forums);
+            Assert.Equal("General", forums.Single().Name);
+
+            new SMF().GetForums("<a href=\"/other/index.php?board=3.0\">Other</a>", new Forum { URL = new Uri("http://smf.forum.test/board/index.php") }, out forums);
+            Assert.Equal(new Uri("http://smf.forum.test/other/index.php?board=3.0"), forums.Single().URL);
+
+            new vBulletinAdvancedFriendly().GetForums("<div>Forum: </td><a href=\"sub/\" class=\"fjsel\">Sub</a>",
+                new Forum { URL = new Uri("http://vbadv.forum.test/forumdisplay.php/2/?page=2&order=desc") }, out forums);
+            Assert.Equal(new Uri("http://vbadv.forum.test/forumdisplay.php/sub/"), forums.Single().URL);
+
+            ForumType vbmod = new vBulletinModRewriteFriendly();
+            Assert.True(vbmod.IdentifyForum(string.Empty, new Uri("http://vbmod.forum.test/t45/title/")));
+            Assert.Equal(ForumType.IdentityType.Thread, vbmod.TypeOfPage);
+            Assert.False(vbmod.IdentifyForum(string.Empty, new Uri("http://www.example.test/")));
+            Assert.Equal("Unable to get name.", vbmod.GetName("<html><body>No title</body></html>"));
+        }
+
+        [Fact]
         public void ReadForum_ReportsUnreachableForbiddenAndUnknownPages()
         {
             Forum unreachable = new Forum { URL = new Uri("http://unreachable.forum.test/index.php") };

@@ -119,6 +119,7 @@ namespace ForumTypes {
 			}
 			if (identityFound && _fingerPrints != null) {
 				foreach (ForumFingerPrint fingerPrint in _fingerPrints) {
+					fingerPrint.HasVerified = false;
 					// itemsToCheck must not be null whenever content prints exist.
 					foreach (string itemToCheck in itemsToCheck) {
 						if (fingerPrint.AreParametersValid(itemToCheck)) {
@@ -128,7 +129,7 @@ namespace ForumTypes {
 							break;
 						}
 					}
-					// Reads the print's own HasVerified state rather than any local result. A
+					// HasVerified is cleared above, so it holds only this call's result. A
 					// required print failing here rejects the identity and skips the remaining
 					// content prints.
 					if (!fingerPrint.HasVerified && fingerPrint.IsRequired) {

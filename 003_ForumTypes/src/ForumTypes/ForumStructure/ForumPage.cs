@@ -124,15 +124,15 @@ namespace ForumTypes.ForumStructure {
             writer.WriteAttributeString("Reference", XmlConvert.EncodeName(Reference));
             writer.WriteAttributeString("LastRefresh", XmlConvert.ToString(_lastRefresh, XmlDateTimeSerializationMode.Utc));
             if (FavIcon != null) {
-                Bitmap foo = FavIcon.ToBitmap();
+                using (Bitmap foo = FavIcon.ToBitmap())
                 using (MemoryStream stream = new MemoryStream()) {
                     foo.Save(stream, ImageFormat.Png);
-                    string blah = System.Convert.ToBase64String(stream.GetBuffer());
+                    string blah = System.Convert.ToBase64String(stream.ToArray());
                     writer.WriteAttributeString("FavIcon", XmlConvert.EncodeName(blah));
                 }
             }
             writer.WriteAttributeString("LastError", XmlConvert.EncodeName(Enum.GetName(typeof(ForumError), _lastError)));
-            writer.WriteAttributeString("ForumType", XmlConvert.EncodeName(ForumType.GetType().Namespace + "." + ForumType.GetType().Name));
+            writer.WriteAttributeString("ForumType", (ForumType == null) ? string.Empty : XmlConvert.EncodeName(ForumType.GetType().Namespace + "." + ForumType.GetType().Name));
         }
 
         /// <summary>
@@ -154,8 +154,8 @@ namespace ForumTypes.ForumStructure {
             string favIcon = XmlConvert.DecodeName(reader.GetAttribute("FavIcon"));
             if (!string.IsNullOrEmpty(favIcon)) {
                 byte[] foo = System.Convert.FromBase64String(favIcon);
-                using (MemoryStream stream = new MemoryStream(foo)) {
-                    Bitmap bar = new Bitmap(stream);
+                using (MemoryStream stream = new MemoryStream(foo))
+                using (Bitmap bar = new Bitmap(stream)) {
                     IntPtr ptr = bar.GetHicon();
 
                     // Icon.FromHandle does not own the handle, so the clone is kept and the HICON
@@ -172,7 +172,7 @@ namespace ForumTypes.ForumStructure {
             }
             string className = XmlConvert.DecodeName(reader.GetAttribute("ForumType"));
             // With no assembly qualifier, Type.GetType searches only the calling assembly and
-            // mscorlib; an unresolved name leaves ForumType unchanged.
+            // mscorlib; an empty or unresolved name leaves ForumType unchanged.
             Type type = System.Type.GetType(className);
             if (type != null) {
                 ForumType = (ForumTypes.Forums.ForumType)Activator.CreateInstance(type);

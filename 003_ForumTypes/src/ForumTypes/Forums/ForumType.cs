@@ -233,8 +233,7 @@ namespace ForumTypes.Forums
         /// <returns>A string with the Forum or Thread name extracted</returns>
         public virtual string GetName(string rawHtml)
         {
-            // Returned unchanged only when no title text is matched, because Match never returns
-            // null.
+            // Returned unchanged when the page has no title element.
             string pageName = "Unable to get name.";
 
             // The lookarounds keep the tags out of the match, so the match value is the bare title
@@ -244,7 +243,7 @@ namespace ForumTypes.Forums
             Regex threadMatcher = new Regex(title, RegexOptions.Singleline | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
 
             Match match = threadMatcher.Match(rawHtml);
-            if (match != null)
+            if (match.Success)
             {
                 pageName = RemoveTagsFromTitles(match.Value);
             }
@@ -273,8 +272,9 @@ namespace ForumTypes.Forums
         /// <returns>Boolean True if matches otherwise false</returns>
         public bool IdentifyForum(string rawHtml, Uri forumURL)
         {
-            // When no forum identity is set, nothing is checked and the result reflects whatever
-            // _identityType already holds.
+            // Each call starts from Unknown, so an earlier page's kind never carries over. When no
+            // forum identity is set, nothing is checked and the result is false.
+            _identityType = IdentityType.Unknown;
             if (_forumIdentity != null)
             {
                 // A list is used to track the links for now, but can be replaced with another method to track the found links
@@ -296,8 +296,6 @@ namespace ForumTypes.Forums
                 // The checks run from most to least specific: thread, then subforum, then forum.
                 // The first match wins because later checks need Unknown.
                 if ((_identityType == IdentityType.Unknown) && (_subForumIdentity.VerifyIdentity(allLinks.ToArray(), forumURL))) { _identityType = IdentityType.SubForum; }
-                // _identityType is never reset to Unknown, so after one successful call later
-                // calls keep the earlier result and skip these checks.
                 if ((_identityType == IdentityType.Unknown) && (_forumIdentity.VerifyIdentity(allLinks.ToArray(), forumURL))) { _identityType = IdentityType.Forum; }
             }
 
@@ -397,6 +395,11 @@ namespace ForumTypes.Forums
                 // HTML-decodes the link so that &amp; in an href becomes a real & in the query.
                 absoluteURL = System.Web.HttpUtility.HtmlDecode(url); 
             }
+            else if (url.StartsWith("/"))
+            {
+                // A root-relative link goes under the host, not under the parent's folder.
+                absoluteURL = parent.URL.GetLeftPart(UriPartial.Authority) + System.Web.HttpUtility.HtmlDecode(url);
+            }
             else
             {
                 absoluteURL = GetBaseUrl(parent) + System.Web.HttpUtility.HtmlDecode(url);
@@ -413,12 +416,11 @@ namespace ForumTypes.Forums
         /// <returns>The URL of the parent forum up to and including its last '/'</returns>
         protected virtual string GetBaseUrl(Forum parent)
         {
-            string baseUrl = parent.URL.AbsoluteUri;
+            // The query is left out first, so a '/' inside it is never the cut point.
+            string baseUrl = parent.URL.GetLeftPart(UriPartial.Path);
 
             int startIndex = 0;
-            // LastIndexOf searches the whole AbsoluteUri, so a '/' inside the query string would
-            // become the cut point.
-            int pageCounter = parent.URL.AbsoluteUri.LastIndexOf('/');
+            int pageCounter = baseUrl.LastIndexOf('/');
 
             return baseUrl.Substring(startIndex, pageCounter + 1);  // (Size in length not index)
         }

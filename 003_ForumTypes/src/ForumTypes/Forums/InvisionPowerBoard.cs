@@ -33,9 +33,8 @@ namespace ForumTypes.Forums
             _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // regex to find post IDs for IPB
-            _findPostIDRegEx = @"title=[""' ]{0,}IPS[ ]{0,}Image[ ]{0,}Proxy[""' ]{0,}href=[""' ]{0,}index[.]php[?]showtopic=[0-9]{0,}[&amp;]?[0-9]{0,}[&]?view=findpost[&]?p=(?<POSTID>[0-9]{1,})[""']";
-            // The ampersand parts are character classes, so "[&amp;]?" matches one optional
-            // character from '&', 'a', 'm', 'p' or ';', not the whole entity.
+            _findPostIDRegEx = @"title=[""' ]{0,}IPS[ ]{0,}Image[ ]{0,}Proxy[""' ]{0,}href=[""' ]{0,}index[.]php[?]showtopic=[0-9]{0,}(&amp;|&)?[0-9]{0,}(&amp;|&)?view=findpost(&amp;|&)?p=(?<POSTID>[0-9]{1,})[""']";
+            // Each ampersand may be written plain or as the entity "&amp;".
             _findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             #endregion
@@ -240,12 +239,12 @@ namespace ForumTypes.Forums
             // Find a string near the copyright notice if it exists accordingly extract the rest to the end
             string copyrightEnd = @"></div></b></td><td><[iI][mM][gG]";
 
-            int copyrightPos = fixedHTML.IndexOf(copyrightEnd);
-            if (copyrightPos >= 0)
+            Match copyright = Regex.Match(fixedHTML, copyrightEnd);
+            if (copyright.Success)
             {
                 // Keeps only the text after the marker, so links before the marker are discarded
                 // as well.
-                fixedHTML = rawHtml.Substring(copyrightPos + copyrightEnd.Length);
+                fixedHTML = rawHtml.Substring(copyright.Index + copyright.Length);
             }
 
             return fixedHTML;

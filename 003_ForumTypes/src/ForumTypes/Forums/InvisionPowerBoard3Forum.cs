@@ -129,8 +129,8 @@ internal sealed class InvisionPowerBoard3Forum : ForumType
                     ForumStructure.ForumPost post = new ForumStructure.ForumPost();
                     post.ID = postID;
                     // For example, showtopic 12 and post 345 give path + "?showtopic=12" +
-                    // "findpost=345". No '&' is inserted before findpost.
-                    post.URL = new Uri(string.Format("{0}://{1}{2}{3}findpost={4}",
+                    // "&findpost=345".
+                    post.URL = new Uri(string.Format("{0}://{1}{2}{3}&findpost={4}",
                         uri.Scheme,
                         uri.Host,
                         uri.AbsolutePath,
@@ -146,8 +146,8 @@ internal sealed class InvisionPowerBoard3Forum : ForumType
 
     public override string GetPageReference(string htmlSource)
     {
-        // The session value may be up to 32 letters or the digits 1-9; the digit 0 ends the match.
-        Regex regex = new Regex(@"(\?|&)s=([a-zA-Z]|[1-9]){0,32}", RegexOptions.IgnoreCase);
+        // The session value may be up to 32 letters or digits.
+        Regex regex = new Regex(@"(\?|&)s=([a-zA-Z]|[0-9]){0,32}", RegexOptions.IgnoreCase);
         MatchCollection matches = regex.Matches(htmlSource);
 
         string sessionId = string.Empty;

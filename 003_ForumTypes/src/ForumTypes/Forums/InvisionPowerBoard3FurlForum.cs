@@ -113,10 +113,9 @@ internal sealed class InvisionPowerBoard3FurlForum : ForumType
             {
                 ForumStructure.ForumPost post = new ForumStructure.ForumPost();
                 post.ID = postID;
-                string scheme = string.Format("{0}://{1}/", uri.Scheme, uri.Host);
+                string scheme = string.Format("{0}://{1}", uri.Scheme, uri.Authority);
                 // Rebuilds the address up to, but not including, the last path segment;
-                // Segments[0] is "/", so with the host already ending in "/" the path begins with
-                // a doubled slash.
+                // Segments[0] is the "/" after the host and its port.
                 for(int i = 0; i < uri.Segments.Length - 1; i++)
                 {
                     scheme += uri.Segments[i];

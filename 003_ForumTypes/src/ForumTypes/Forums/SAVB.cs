@@ -24,7 +24,7 @@ namespace ForumTypes.Forums
             // This captures the tid number and an optional page number, written as &page= or
             // &amp;page=. The match must end at a quote, a space or '&', so tid=12 cannot match
             // inside tid=123.
-            _findThreadLinkRegEx = @"href=""(?<URL>[^""]*(?<begining>view.*\.php\?)(?<middle>tid=)(?<thread>\d+)(?<page>(&|&amp;)page=)?(?<pNumber>\d+)?(?=\x22| |&(?!amp;)|&)[^""]*)""[^>]*>(?<Name>.*?)</a>";
+            _findThreadLinkRegEx = @"href=""(?<URL>[^""]*(?<begining>view.*\.php\?)(?<middle>tid=)(?<thread>\d+)(?<page>(&|&amp;)page=)?(?<pNumber>\d+)?(?=\x22|[ ]|&(?!amp;)|&)[^""]*)""[^>]*>(?<Name>.*?)</a>";
             _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // Post numbers come from empty anchors of the form <a name="N"></a>.

@@ -94,7 +94,7 @@ namespace ForumTypes.Forums
                 firstPart = matches[0].Value;
             }
 
-            regex = new Regex(@"(?<=(thread|index)(-(t|b)|))", RegexOptions.IgnoreCase);
+            regex = new Regex(@"(?<=(thread|index)(-(t|b)|)).*", RegexOptions.IgnoreCase);
             matches = regex.Matches(rawAddress);
             string lastPart = string.Empty;
             if (matches.Count > 0)
@@ -182,7 +182,8 @@ namespace ForumTypes.Forums
 
         private UrlStyle GetPageType(Uri pageURL)
         {
-            if (pageURL.AbsoluteUri.Contains("/thread"))
+            // Only a path holding "-t" has the Short form; any other address takes topic=.
+            if (pageURL.AbsoluteUri.Contains("/thread") || pageURL.AbsolutePath.LastIndexOf("-t") < 0)
                 return UrlStyle.Long;
 
             return UrlStyle.Short;

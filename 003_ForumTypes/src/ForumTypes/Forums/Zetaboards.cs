@@ -81,15 +81,15 @@ namespace ForumTypes.Forums
         /// <returns>string - The reference</returns>
         public override string GetPageReference(string rawAddress)
         {
-            // The forum part matches "zetaboards.com/<name>/f/<id>", which is why the returned
-            // reference does not start with the scheme or subdomain.
-            Regex someInput = new Regex("zetaboards\\.com/[\\w]+/f/[\\w]+", RegexOptions.IgnoreCase);
+            // The forum part matches "zetaboards.com/<name>/f/<id>" or "?/f/<id>", which is why
+            // the returned reference does not start with the scheme or subdomain.
+            Regex someInput = new Regex("zetaboards\\.com/[\\w]+/f/[\\w]+|\\?/f/[\\w]+", RegexOptions.IgnoreCase);
             MatchCollection someMatches = someInput.Matches(rawAddress);
             string aRoot = string.Empty;
             if (someMatches.Count > 0)
                 aRoot = someMatches[0].Value;
 
-            Regex someThreadInput = new Regex("showtopic-[\\w]+\\.html", RegexOptions.IgnoreCase);
+            Regex someThreadInput = new Regex("showtopic-[\\w]+\\.html|\\?/t/[\\w]+", RegexOptions.IgnoreCase);
             someMatches = someThreadInput.Matches(rawAddress);
             string aThread = string.Empty;
             if (someMatches.Count > 0)

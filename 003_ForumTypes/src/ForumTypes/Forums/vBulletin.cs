@@ -49,12 +49,12 @@ namespace ForumTypes.Forums
         #region Public
 
         /// <summary>
-        /// Appends "&amp;page=99999" without checking for "?", so it only forms a valid query when
-        /// the address already has one; the large page number is there to land on the last page.
+        /// Appends "page=99999" to the query, starting one when the address has none; the large
+        /// page number is there to land on the last page.
         /// </summary>
         public override Uri GetLastPageURL(string rawHtml, Uri pageURL)
         {
-            return new Uri(pageURL.AbsoluteUri + "&page=99999");
+            return new Uri(pageURL.AbsoluteUri + (pageURL.Query.Length > 0 ? "&" : "?") + "page=99999");
         }
 
         /// <summary>

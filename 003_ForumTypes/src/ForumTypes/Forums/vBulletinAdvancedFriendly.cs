@@ -142,7 +142,7 @@ namespace ForumTypes.Forums
             if (regex.IsMatch(parent.URL.AbsoluteUri))
             {
                 baseUrl = string.Format("{0}://{1}", parent.URL.Scheme, parent.URL.Host);
-                for (int i = 0; i < parent.URL.Segments.Length - 2; i++)
+                for (int i = 0; i < parent.URL.Segments.Length - 1; i++)
                 {
                     baseUrl += parent.URL.Segments[i];
                 }

@@ -52,17 +52,15 @@ namespace ForumTypes.Forums
 
         public override Uri GetLastPageURL(string rawHtml, Uri pageURL)
         {
-            return new Uri(pageURL.AbsoluteUri + "&page=99999");
+            return new Uri(pageURL.AbsoluteUri + (pageURL.Query.Length > 0 ? "&" : "?") + "page=99999");
         }
 
         public override string GetPageReference(string rawAddress)
         {
-            // The separator and ending are both optional, so a bare "page=" anywhere matches and
-            // an ending value runs up to the end of the string.
-            Regex regex1 = new Regex(@"(&|\?)?page=.*?((?=&)&|$)?", RegexOptions.IgnoreCase);
-            // Lazy with nothing required after it, a last daysprune value may match with an empty
-            // value.
-            Regex regex2 = new Regex(@"(&|\?)?daysprune=.*?((?=&)&|$)?", RegexOptions.IgnoreCase);
+            // The separator is optional, so a bare "page=" anywhere matches; the value runs up to
+            // the next "&", which is kept, or to the end of the string.
+            Regex regex1 = new Regex(@"(&|\?)?page=.*?((?=&)&|$)", RegexOptions.IgnoreCase);
+            Regex regex2 = new Regex(@"(&|\?)?daysprune=.*?((?=&)&|$)", RegexOptions.IgnoreCase);
             Regex regex3 = new Regex(@"(&)?(\?)(\d+)$", RegexOptions.IgnoreCase);
 
             MatchCollection matches = regex1.Matches(rawAddress);

@@ -39,9 +39,8 @@ namespace ForumTypes.Forums
             ForumFingerPrint subForumPrint1 = new ForumFingerPrint(@"/f\d+/.+?/", ForumFingerPrint.SectionToCheck.EntireAddress);
             this._subForumIdentity = new ForumIdentity(baseTypeName, subForumPrint1);
 
-            // Requires at least one character after the title folder, so "/t45/title/" alone does
-            // not count as a thread.
-            ForumFingerPrint threadPrint1 = new ForumFingerPrint(@"/t\d+/.+?/.+", ForumFingerPrint.SectionToCheck.EntireAddress);
+            // A thread's title folder may end the address, as "/t45/title/" does on its first page.
+            ForumFingerPrint threadPrint1 = new ForumFingerPrint(@"/t\d+/.+?/.*", ForumFingerPrint.SectionToCheck.EntireAddress);
             this._threadIdentity = new ForumIdentity(baseTypeName, threadPrint1);
         }
 
@@ -60,8 +59,8 @@ namespace ForumTypes.Forums
         public override string GetPageReference(string rawAddress)
         {
             // Unlike the basic variant, a "?" or "&" before "page=" is required here.
-            Regex regex1 = new Regex(@"(&|\?)page=.*?((?=&)&|$)?", RegexOptions.IgnoreCase);
-            Regex regex2 = new Regex(@"(&|\?)daysprune=.*?((?=&)&|$)?", RegexOptions.IgnoreCase);
+            Regex regex1 = new Regex(@"(&|\?)page=.*?((?=&)&|$)", RegexOptions.IgnoreCase);
+            Regex regex2 = new Regex(@"(&|\?)daysprune=.*?((?=&)&|$)", RegexOptions.IgnoreCase);
             Regex regex3 = new Regex(@"(&)?(\?)(\d+)$", RegexOptions.IgnoreCase);
 
 
