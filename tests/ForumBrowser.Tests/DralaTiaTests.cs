@@ -1,5 +1,6 @@
 extern alias DralaTiaLib;
 using System;
+using System.Reflection;
 using System.Drawing;
 using System.IO;
 using System.Text;
@@ -171,6 +172,12 @@ namespace ForumBrowser.Tests
             Assert.Equal(item.Url, read.Url);
             Assert.Equal("http://forum.example/index.php?x=1", read.ToString());
             Assert.Equal(Color.Red.ToArgb(), read.Icon.ToBitmap().GetPixel(8, 8).ToArgb());
+
+            // An address validated before any icon was set is kept without one.
+            read = new URLComboItem();
+            read.ReadXml(Reader(Write(new URLComboItem(item.Url, null).WriteXml)));
+            Assert.Equal(item.Url, read.Url);
+            Assert.Null(read.Icon);
         }
 
         [Fact]
@@ -181,15 +188,21 @@ namespace ForumBrowser.Tests
             TextBox next = new TextBox { Top = 40 };
             form.Controls.AddRange(new Control[] { box, next });
             form.Show();
-            foreach (string typed in new[] { "http://forum.example/a", "forum.example/b" })
+            foreach (string typed in new[] { "http://forum.example/a", "forum.example/b", "https://forum.example/c" })
             {
                 box.Focus();
                 box.Text = typed;
                 next.Focus();
                 Application.DoEvents();
             }
-            Assert.Equal(new[] { "http://forum.example/b", "http://forum.example/a" },
-                new[] { box.Items[0].ToString(), box.Items[1].ToString() });
+            Assert.Equal(new[] { "https://forum.example/c", "http://forum.example/b", "http://forum.example/a" },
+                new[] { box.Items[0].ToString(), box.Items[1].ToString(), box.Items[2].ToString() });
+
+            // The edit part is drawn with index -1 when nothing is selected.
+            box.SelectedIndex = -1;
+            using (Graphics g = box.CreateGraphics())
+                typeof(ComboBox).GetMethod("OnDrawItem", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(box, new object[] { new DrawItemEventArgs(g, box.Font, box.ClientRectangle, -1, DrawItemState.None) });
             form.Close();
         }
 

@@ -234,13 +234,16 @@ namespace DralaTia
 				writer.WriteAttributeString("URL", XmlConvert.EncodeName(this._url.AbsoluteUri));
 			}
 			// The icon is saved as PNG, then Base64, then EncodeName. ReadXml undoes these steps
-			// in reverse order.
-			Bitmap temp = _icon.ToBitmap();
-			using (MemoryStream ms = new MemoryStream())
+			// in reverse order. An item added before any icon was set has none to save.
+			if (_icon != null)
 			{
-				temp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
-				string strImage = Convert.ToBase64String(ms.GetBuffer());
-				writer.WriteAttributeString("Icon", XmlConvert.EncodeName(strImage));
+				using (Bitmap temp = _icon.ToBitmap())
+				using (MemoryStream ms = new MemoryStream())
+				{
+					temp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+					string strImage = Convert.ToBase64String(ms.ToArray());
+					writer.WriteAttributeString("Icon", XmlConvert.EncodeName(strImage));
+				}
 			}
 		}
 
@@ -250,15 +253,20 @@ namespace DralaTia
 			// If the stored URL is not absolute, TryCreate leaves _url null.
 			Uri.TryCreate(XmlConvert.DecodeName(reader.GetAttribute("URL")), UriKind.Absolute, out this._url);
 
-			byte[] buffer = System.Convert.FromBase64String(XmlConvert.DecodeName(reader.GetAttribute("Icon")));
-			using (MemoryStream ms = new MemoryStream(buffer))
+			// An item saved without an icon has no Icon attribute.
+			string icon = reader.GetAttribute("Icon");
+			if (icon != null)
 			{
-				Bitmap temp = new Bitmap(ms);
-				IntPtr iconPtr = temp.GetHicon();
-				// GetHicon creates an unmanaged handle that the caller owns. The clone is a
-				// managed copy, so the handle can be destroyed on the next line.
-				this._icon = (Icon)Icon.FromHandle(iconPtr).Clone();
-				DralaTia.URLComboItem.DestroyIcon(iconPtr);
+				byte[] buffer = System.Convert.FromBase64String(XmlConvert.DecodeName(icon));
+				using (MemoryStream ms = new MemoryStream(buffer))
+				{
+					Bitmap temp = new Bitmap(ms);
+					IntPtr iconPtr = temp.GetHicon();
+					// GetHicon creates an unmanaged handle that the caller owns. The clone is a
+					// managed copy, so the handle can be destroyed on the next line.
+					this._icon = (Icon)Icon.FromHandle(iconPtr).Clone();
+					DralaTia.URLComboItem.DestroyIcon(iconPtr);
+				}
 			}
 			bool isEmpty = reader.IsEmptyElement;
 			reader.ReadStartElement();
@@ -332,10 +340,10 @@ namespace DralaTia
 			if (this._iconToDraw != null)
 			{
 				Graphics grfx = Graphics.FromHwnd(this.Handle);
-				Bitmap temp = this._iconToDraw.ToBitmap();
 				// The icon is drawn at 0,0. OnHandleCreated sets a 21-pixel left margin on the
 				// edit so the text starts to the right of it.
-				grfx.DrawImage(temp, 0, 0);
+				using (Bitmap temp = this._iconToDraw.ToBitmap())
+					grfx.DrawImage(temp, 0, 0);
 				grfx.Flush();
 				grfx.Dispose();
 			}
@@ -462,7 +470,8 @@ namespace DralaTia
 			if (this.DesignMode) return;
 			if (this.Text.Length > 0)
 			{
-				if (!this.Text.StartsWith("http://"))
+				// An address with its own scheme, such as https://, and a file path keep their form.
+				if (!this.Text.Contains("://") && !Path.IsPathRooted(this.Text))
 				{
 					this.Text = "http://" + this.Text;
 				}
@@ -534,14 +543,17 @@ namespace DralaTia
 		{
 			e.DrawBackground();
 			e.DrawFocusRectangle();
+			// Index -1 comes when the list is empty or nothing is selected: there is no item to draw.
+			if (e.Index < 0) return;
 			URLComboItem item = (URLComboItem)Items[e.Index];
 			if (item.Icon != null)
 			{
-				Bitmap temp = item.Icon.ToBitmap();
-				e.Graphics.DrawImage(temp, e.Bounds.Left, e.Bounds.Top);
+				using (Bitmap temp = item.Icon.ToBitmap())
+					e.Graphics.DrawImage(temp, e.Bounds.Left, e.Bounds.Top);
 			}
 			// Text starts at Left + 16 + 5 = Left + 21, just past the icon.
-			e.Graphics.DrawString(item.Url.ToString(), e.Font, new SolidBrush(e.ForeColor), _iconSize + _textOffset + e.Bounds.Left, e.Bounds.Top);
+			using (SolidBrush brush = new SolidBrush(e.ForeColor))
+				e.Graphics.DrawString(item.Url.ToString(), e.Font, brush, _iconSize + _textOffset + e.Bounds.Left, e.Bounds.Top);
 		}
 	}
 }

@@ -153,7 +153,8 @@ namespace DralaTia
                     SolidBrush brushString = new SolidBrush(ForeColor);
                     SolidBrush brushLink = new SolidBrush(Color.Blue);
                     Pen pen = new Pen(Color.Blue);
-                    e.Graphics.DrawRectangle(new Pen(new SolidBrush(BackColor)), new Rectangle(draw, e.Bounds.Size));
+                    Pen backPen = new Pen(BackColor);
+                    e.Graphics.DrawRectangle(backPen, new Rectangle(draw, e.Bounds.Size));
                     
                     e.DrawBackground();
 
@@ -182,11 +183,16 @@ namespace DralaTia
                     // This is the text after the last link. With no links it is the whole line in
                     // ForeColor.
                     e.Graphics.DrawString(_item.Text.Substring(c, _item.Text.Length - c), Font, brushString, draw);
+                    brushString.Dispose();
+                    brushLink.Dispose();
+                    pen.Dispose();
+                    backPen.Dispose();
                 }
                 else
                 {
                     // Other item types are drawn as their ToString text, with no link handling.
-                    e.Graphics.DrawString(Items[e.Index].ToString(), Font, new SolidBrush(ForeColor), e.Bounds);
+                    using (SolidBrush brush = new SolidBrush(ForeColor))
+                        e.Graphics.DrawString(Items[e.Index].ToString(), Font, brush, e.Bounds);
                 }
             }
         }
@@ -207,6 +213,8 @@ namespace DralaTia
 
             regions = graphics.MeasureCharacterRanges(text, font, rect, format);
             rect = regions[0].GetBounds(graphics);
+            regions[0].Dispose();
+            format.Dispose();
 
             return (int)(rect.Right + 1.0f);
         }

@@ -148,12 +148,16 @@ namespace DralaTia
 						     new Point(width-2, 2)
 					     };
 
-            // Draw the border
-            g.DrawCurve(new Pen(Brushes.Gray, 1), borderPoints, 0);
-            // Draw the shadow
-            g.DrawCurve(new Pen(Brushes.LightGray, 1), highlightPoints, 0);
-            // Left shadow
-            g.DrawLine(new Pen(Brushes.LightGray, 1), 1, 2, 1, height - 3);
+            using (Pen border = new Pen(Brushes.Gray, 1))
+            using (Pen shadow = new Pen(Brushes.LightGray, 1))
+            {
+                // Draw the border
+                g.DrawCurve(border, borderPoints, 0);
+                // Draw the shadow
+                g.DrawCurve(shadow, highlightPoints, 0);
+                // Left shadow
+                g.DrawLine(shadow, 1, 2, 1, height - 3);
+            }
         }
 
         private void DrawBar(Graphics g)
@@ -167,8 +171,8 @@ namespace DralaTia
                 left = _rightBorder + offset * (_barSize + _barGap);
 
                 // Each later bar wraps on its own. Width 100 and Value 11 give lefts of 92, 100
-                // and 108, and the third, exceeding 100, is drawn at 4 instead.
-                if (left > Width)
+                // and 108; the second, at the edge, is drawn at 4 instead and the third at 12.
+                if (left >= Width)
                 {
                     offset = 0;
                     left = _rightBorder + offset * (_barSize + _barGap);
