@@ -77,7 +77,8 @@ public sealed class AboutDialog : Form
 
     private void OnDownloadButtonClick(object sender, EventArgs args)
     {
-        new CredentialsDialog().ShowDialog();
+        using (CredentialsDialog dialog = new CredentialsDialog())
+            dialog.ShowDialog();
         // Refreshes the labels after the modal dialog closes, so a status change made there shows
         // without reopening this dialog.
         this.UpdateLicenseStatus();

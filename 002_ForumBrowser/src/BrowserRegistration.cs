@@ -53,13 +53,14 @@ sealed partial class BrowserRegistration
                     RegistryKey secondEntry = key.CreateSubKey(StringResources.GetResourceString(-1017183550));
                     secondEntry.SetValue(string.Empty, StringResources.GetResourceString(-1017183491) + this.installDirectory + StringResources.GetResourceString(-1017183453));
                     secondEntry.SetValue(StringResources.GetResourceString(-1017183533), 32, RegistryValueKind.DWord);
+                    firstEntry.Close();
+                    secondEntry.Close();
                 }
                 else
                 {
-                    // DeleteSubKey throws when a subkey is absent; the catch below turns that into
-                    // a false return, so a second disable call reports failure.
-                    key.DeleteSubKey(StringResources.GetResourceString(-1017183588));
-                    key.DeleteSubKey(StringResources.GetResourceString(-1017183550));
+                    // A subkey that is already absent is passed over, so disabling twice succeeds.
+                    key.DeleteSubKey(StringResources.GetResourceString(-1017183588), false);
+                    key.DeleteSubKey(StringResources.GetResourceString(-1017183550), false);
                 }
                 // Only reached when every registry write or delete above succeeded; any exception
                 // skips it and the method returns false.
@@ -68,6 +69,7 @@ sealed partial class BrowserRegistration
             catch
             {
             }
+            key.Close();
         }
         return result;
     }
@@ -76,17 +78,20 @@ sealed partial class BrowserRegistration
     {
         bool result = false;
         // The keys are created one after another, each before the next, so the deeper key below
-        // can be opened. Read-only handles are enough here because they are only tested for null.
+        // can be opened. Read-only handles are enough here because they are only tested for null
+        // and closed.
         RegistryKey key = Registry.CurrentUser.OpenSubKey(StringResources.GetResourceString(-1017183476), false);
         if (key == null)
         {
-            Registry.CurrentUser.CreateSubKey(StringResources.GetResourceString(-1017183476));
+            key = Registry.CurrentUser.CreateSubKey(StringResources.GetResourceString(-1017183476));
         }
+        key.Close();
         key = Registry.CurrentUser.OpenSubKey(StringResources.GetResourceString(-1017183372), false);
         if (key == null)
         {
-            Registry.CurrentUser.CreateSubKey(StringResources.GetResourceString(-1017183372));
+            key = Registry.CurrentUser.CreateSubKey(StringResources.GetResourceString(-1017183372));
         }
+        key.Close();
         // This is the only key that gets values, so it is opened writable, or created when
         // missing, which also returns a writable key.
         key = Registry.CurrentUser.OpenSubKey(StringResources.GetResourceString(-1017183404), true);
@@ -106,15 +111,15 @@ sealed partial class BrowserRegistration
                 }
                 else
                 {
-                    // DeleteValue throws when the value does not exist, so disabling twice makes
-                    // the method return false.
-                    key.DeleteValue(StringResources.GetResourceString(-1017183313));
+                    // A value that is already absent is passed over, so disabling twice succeeds.
+                    key.DeleteValue(StringResources.GetResourceString(-1017183313), false);
                 }
                 result = true;
             }
             catch
             {
             }
+            key.Close();
         }
         return result;
     }

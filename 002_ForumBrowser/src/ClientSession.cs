@@ -148,7 +148,7 @@ public sealed class ClientSession : Form
 		try
 		{
 			ForumBrowser.NormeriaService.NormeriaService fs = new ForumBrowser.NormeriaService.NormeriaService();
-			fs.Url = @"http://updates.example/Normeria/Service.asmx";
+			fs.Url = @"https://updates.example/Normeria/Service.asmx";
 			if (!Settings.GetInstance().ConfirmExit())
 			{
 				fs.Proxy = new WebProxy(Settings.GetInstance().UserName(), Settings.GetInstance().FontSize());
@@ -177,7 +177,7 @@ public sealed class ClientSession : Form
 	/// </summary>
 	private void GetBuildInformation()
 	{
-		Uri uri = new Uri(@"http://updates.example/Normeria/buildinfo.xml");
+		Uri uri = new Uri(@"https://updates.example/Normeria/buildinfo.xml");
 		string buildInfo;
 		try
 		{
@@ -231,6 +231,13 @@ public sealed class ClientSession : Form
 		string tempFile = Path.GetTempFileName();
 		Uri downloadUri = updateInfo.GetDownloadUri();
 		NetAccess.Instance.DownloadBinaryFile(ref downloadUri, tempFile);
+		// The package is installed and run, so it is taken only over HTTPS, which checks that it came
+		// unaltered from its server; downloadUri is now the address the download ended at.
+		if (downloadUri.Scheme != Uri.UriSchemeHttps)
+			throw new WebException("The update package was not downloaded over HTTPS.");
+		// A Cancel pressed during the download stops here, before any file is replaced.
+		if (bgwDownload.CancellationPending)
+			return;
 		if (File.Exists(tempFile) && (new FileInfo(tempFile).Length > 0))
 		{
 			string filename = updateInfo.GetDownloadUri().Segments[updateInfo.GetDownloadUri().Segments.Length - 1];
@@ -238,7 +245,9 @@ public sealed class ClientSession : Form
             {
                 case ReleaseInfo.FileType.Unknown:
                 case ReleaseInfo.FileType.Normal:
-                    File.Move(Path.Combine(Application.StartupPath, filename), Path.Combine(tempDir, filename));
+                    // A file new to the program folder has no old copy to keep.
+                    if (File.Exists(Path.Combine(Application.StartupPath, filename)))
+                        File.Move(Path.Combine(Application.StartupPath, filename), Path.Combine(tempDir, filename));
                     File.Move(tempFile, Path.Combine(Application.StartupPath, filename));
                     break;
                 case ReleaseInfo.FileType.Zipped:
@@ -411,6 +420,7 @@ public sealed class ClientSession : Form
 	private void bgwDownload_DoWork(object sender, DoWorkEventArgs e)
 	{
 		CopyBuildFilesToTemp();
+		e.Cancel = bgwDownload.CancellationPending;
 	}
 
 	private void bgwDownload_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)

@@ -124,9 +124,9 @@ public sealed class ForumWatcher : SaveableItem, IXmlSerializable
 	}
 
 	/// <summary>
-	/// Activating starts an immediate refresh rather than waiting a full interval; the timer is
-	/// re-enabled when that refresh finishes. A start or stop line is logged only when the timer
-	/// state actually changes.
+	/// Activating starts an immediate refresh rather than waiting a full interval, unless one is
+	/// already running; the timer is re-enabled when that refresh finishes. A start or stop line
+	/// is logged only when the timer state actually changes.
 	/// </summary>
 	public void SetActive(bool active)
 	{
@@ -134,6 +134,10 @@ public sealed class ForumWatcher : SaveableItem, IXmlSerializable
 		{
 			if (refreshTimer.Enabled != active)
 				LogStarted();
+
+			// A refresh still under way is left to finish; it re-arms the timer itself.
+			if (refreshThread != null && refreshThread.IsAlive)
+				return;
 
 			// These are cleared so that readers never see results left over from the previous
 			// refresh.
@@ -316,7 +320,8 @@ public sealed class ForumWatcher : SaveableItem, IXmlSerializable
 
 	public void ClearHyperlinks()
 	{
-		hyperlinks.Clear();
+		lock (hyperlinks)
+			hyperlinks.Clear();
 	}
 
 	private void LogStarted()
@@ -363,7 +368,9 @@ public sealed class ForumWatcher : SaveableItem, IXmlSerializable
 		// Every first link uses page.Name.Length as its length, whatever the URL points to.
 		links[0] = new HyperlinkListBoxItem.HyperlinkInfo(start, page.Name.Length, url);
 		HyperlinkListBoxItem item = new HyperlinkListBoxItem(text, links);
-		hyperlinks.Add(item);
+		// The refresh worker adds links while the UI thread may save or clear the list.
+		lock (hyperlinks)
+			hyperlinks.Add(item);
 		OnLinkAdded(new ItemSelectedEventArgs(item));
 	}
 
@@ -373,7 +380,9 @@ public sealed class ForumWatcher : SaveableItem, IXmlSerializable
 		links[0] = new HyperlinkListBoxItem.HyperlinkInfo(start, page.Name.Length, url);
 		links[1] = new HyperlinkListBoxItem.HyperlinkInfo(secondStart, secondLength, secondUrl);
 		HyperlinkListBoxItem item = new HyperlinkListBoxItem(text, links);
-		hyperlinks.Add(item);
+		// The refresh worker adds links while the UI thread may save or clear the list.
+		lock (hyperlinks)
+			hyperlinks.Add(item);
 		OnLinkAdded(new ItemSelectedEventArgs(item));
 	}
 
@@ -395,11 +404,14 @@ public sealed class ForumWatcher : SaveableItem, IXmlSerializable
 		page.WriteXml(writer);
 		writer.WriteEndElement();
 
-		foreach (HyperlinkListBoxItem item in hyperlinks)
+		lock (hyperlinks)
 		{
-			writer.WriteStartElement(StringResources.GetResourceString(-1017172335));
-			item.WriteXml(writer);
-			writer.WriteEndElement();
+			foreach (HyperlinkListBoxItem item in hyperlinks)
+			{
+				writer.WriteStartElement(StringResources.GetResourceString(-1017172335));
+				item.WriteXml(writer);
+				writer.WriteEndElement();
+			}
 		}
 	}
 

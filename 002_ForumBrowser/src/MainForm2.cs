@@ -324,11 +324,19 @@ public sealed partial class MainForm2 : Form
 
             timer_CheckThread.Enabled = false;
 
-            // Update the tree.
-            buildSubTree(this.loadNode);
-            // Threads are rebuilt too, because a read for an expanded node also fills the thread
-            // list of that forum.
-            buildThreadTree(this.loadNode);
+            if (this.updateTree)
+            {
+                // Update the tree.
+                buildSubTree(this.loadNode);
+                // Threads are rebuilt too, because a read for an expanded node also fills the
+                // thread list of that forum.
+                buildThreadTree(this.loadNode);
+            }
+            else
+            {
+                // Error! The placeholder child stays, so expanding the node again retries.
+                parsingFinished();
+            }
 
             // loadNode is cleared so a later poll cannot rebuild a stale node.
             this.loadNode = null;

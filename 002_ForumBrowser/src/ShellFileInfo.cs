@@ -14,14 +14,14 @@ public sealed partial class ShellFileInfo
 		FileIconSmall = 0x100 | 0x200 | 0x400 | 0x1
 	}
 
-	[DllImport("shell32", EntryPoint = "SHGetFileInfo")]
+	[DllImport("shell32", EntryPoint = "SHGetFileInfo", SetLastError = true)]
 	private static extern int SHGetFileInfo(string pszPath, int dwFileAttributes, ref FileInfoBlock psfi, uint cbFileInfo, uint flags); 
 
 	[DllImport("user32.dll", EntryPoint = "DestroyIcon")]
 	private static extern int DestroyIcon(IntPtr hIcon); 
  
 	[DllImport("kernel32", EntryPoint = "FormatMessage")]
-	private static extern int FormatMessage(int dwFlags, IntPtr lpSource, int dwMessageId, int dwLanguageId, string lpBuffer, uint nSize, int lpArguments);
+	private static extern int FormatMessage(int dwFlags, IntPtr lpSource, int dwMessageId, int dwLanguageId, System.Text.StringBuilder lpBuffer, uint nSize, int lpArguments);
  
 	[DllImport("kernel32", EntryPoint = "GetLastError")]
 	private static extern int GetLastError();
@@ -135,8 +135,9 @@ public sealed partial class ShellFileInfo
 			if(fileInformation.iconHandle != IntPtr.Zero)
 			{
 				// An icon is kept only when the shell returned a handle, which depends on the
-				// flags.
-				m_Icon = Icon.FromHandle(fileInformation.iconHandle);
+				// flags. FromHandle does not own the handle, so a copy is kept and the handle freed.
+				m_Icon = (Icon)Icon.FromHandle(fileInformation.iconHandle).Clone();
+				DestroyIcon(fileInformation.iconHandle);
 			}
 			
 			//grab type name
@@ -148,11 +149,12 @@ public sealed partial class ShellFileInfo
 		else
 		{
 			//oops, an error!!!!
-			int ErrorCode = GetLastError();
+			// Read as the marshaller saved it right after SHGetFileInfo, before other calls reset it.
+			int ErrorCode = Marshal.GetLastWin32Error();
 			Console.WriteLine("*** FileIcon.GetFileInformation: {0}", ErrorCode);
 			
 			// Holds 256 characters, matching the size passed to FormatMessage.
-			string ErrorMessageBuffer = new string('\0', 256);
+			System.Text.StringBuilder ErrorMessageBuffer = new System.Text.StringBuilder(256);
 				
 			const int FORMAT_MESSAGE_FROM_SYSTEM = 0x00001000;
 			const int FORMAT_MESSAGE_IGNORE_INSERTS = 0x00000200;

@@ -49,13 +49,20 @@ static class Startup
 		Mutex appIDMutex = CreateMutex(out iNewProcess);
 
 		// A second copy started with /deleteOld waits for the running copy to release the mutex,
-		// then takes ownership itself so it can go on as the new instance.
+		// or to end without releasing it; either way the wait makes this copy its owner, so it goes
+		// on as the new instance.
 		if (!iNewProcess && cleanupOldAppDir.Length > 0)
 		{
 			WaitHandle[] _WaitHandles = new WaitHandle[] { appIDMutex };
-			WaitHandle.WaitAll(_WaitHandles);
+			try
+			{
+				WaitHandle.WaitAll(_WaitHandles);
+			}
+			catch (AbandonedMutexException)
+			{
+			}
 
-			appIDMutex = new Mutex(true, appIDGuid.ToString(), out iNewProcess);
+			iNewProcess = true;
 		}
 
 		if (cleanupOldAppDir.Length > 0)
@@ -88,7 +95,10 @@ static class Startup
 					ForumBrowser.RemoteComms _Remote = new ForumBrowser.RemoteComms();
 					_Remote.ReplyMessage(reply);
 				}
-				catch { }
+				catch (Exception anException)
+				{
+					MessageBox.Show(anException.Message, "PelleTor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				}
 
 				// Unregisters only the first registered channel, which here is the client channel
 				// just added.

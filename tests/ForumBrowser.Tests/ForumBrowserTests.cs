@@ -40,7 +40,6 @@ namespace ForumBrowser.Tests
             Filled().Save(file);
             Settings read = new Settings();
             read.Load(file);
-            File.Delete(file);
 
             Settings expected = Filled();
             Assert.Equal(
@@ -58,6 +57,14 @@ namespace ForumBrowser.Tests
                     read.StartupFlags() });
             Assert.Equal(new[] { "http://forum.example/index.php", "http://board.example/viewforum.php?f=2" },
                 read.UrlHistory().ConvertAll(item => item.ToString()).ToArray());
+
+            // A file edited by hand, with a comment among the history entries, still loads.
+            Filled().Save(file);
+            File.WriteAllText(file, File.ReadAllText(file).Replace("<HTMLLog", "<!-- kept --><HTMLLog"));
+            read = new Settings();
+            Assert.True(System.Threading.Tasks.Task.Run(() => read.Load(file)).Wait(10000));
+            File.Delete(file);
+            Assert.Equal(2, read.UrlHistory().Count);
         }
 
         [Fact]

@@ -36,7 +36,7 @@ namespace FLaunch
         {
             bool created;
 
-            SingleInstance(out created);
+            Mutex mutex = SingleInstance(out created);
             if(created)
             {
                 SendLaunchMessage(targetUrl);
@@ -45,6 +45,7 @@ namespace FLaunch
             {
                 SendLaunchMessage(targetUrl);
             }
+            mutex.Close();
         }
 
         /// <summary>
@@ -81,6 +82,7 @@ namespace FLaunch
             if(forumBrowserExecuteRegKey != null)
             {
                 string appPath = (string)forumBrowserExecuteRegKey.GetValue("InstallationPath");
+                forumBrowserExecuteRegKey.Close();
                 // Path.Combine throws when InstallationPath is absent, since the value read is
                 // then null.
                 string browserExe =  Path.Combine(appPath,@"ForumBrowser.exe");

@@ -27,10 +27,12 @@ namespace ForumBrowser
 				result = true;
 				break;
 			case Browser.Firefox:
-				result = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(StringResources.GetResourceString(-1017177305), false) != null;
+				using (Microsoft.Win32.RegistryKey firefoxKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(StringResources.GetResourceString(-1017177305), false))
+					result = firefoxKey != null;
 				break;
 			case Browser.Opera:
-				result = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(StringResources.GetResourceString(-1017177218), false) != null;
+				using (Microsoft.Win32.RegistryKey operaKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(StringResources.GetResourceString(-1017177218), false))
+					result = operaKey != null;
 				break;
 			}
 			return result;
@@ -63,7 +65,9 @@ namespace ForumBrowser
 					{
 						fileName = mainKey.GetValue(StringResources.GetResourceString(-1017177096)).ToString();
 						arguments = uri.AbsoluteUri;
+						mainKey.Close();
 					}
+					firefoxKey.Close();
 				}
 				break;
 			case Browser.Opera:
@@ -72,6 +76,7 @@ namespace ForumBrowser
 				{
 					fileName = operaKey.GetValue(StringResources.GetResourceString(-1017177112)).ToString();
 					arguments = uri.AbsoluteUri;
+					operaKey.Close();
 				}
 				break;
 			}

@@ -387,9 +387,9 @@ namespace ForumBrowser {
             reader.ReadStartElement();
             // (2) parse children
             if (!wasEmpty) {
-                // Child elements are read until an element named UserAgents comes up. Each HTMLLog
-                // item's own ReadXml has to advance the reader past its element for this loop to
-                // move on.
+                // Child nodes are read until the root's end tag, named UserAgents, comes up. Each
+                // HTMLLog item's own ReadXml advances the reader past its element; any other node
+                // is skipped.
                 while ((reader.LocalName != "UserAgents")) {
                     if (reader.LocalName == "HTMLLog") {
                         // The list is created only when the first HTMLLog child is found, so a
@@ -400,6 +400,9 @@ namespace ForumBrowser {
                         URLComboItem item = new URLComboItem();
                         item.ReadXml(reader);
                         this.UrlHistory().Add(item);
+                    }
+                    else {
+                        reader.Skip();
                     }
                 }
                 // (3) move past </settings>
