@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DralaTia;
 using Xunit;
@@ -135,6 +137,42 @@ namespace ForumBrowser.Tests
                 }
                 popup.Close();
             }
+        }
+
+        [Fact]
+        public void MainForm2_AFailedSubForumReadIsReportedAndCanBeRetried()
+        {
+            MainForm2 browser = new MainForm2();
+            browser.Show();
+            BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+            TreeView tree = (TreeView)typeof(MainForm2).GetField("treeView_SubForums", field).GetValue(browser);
+            TreeNode node = new TreeNode("Unreachable") { Tag = new ForumTypes.ForumStructure.Forum { URL = new Uri("http://unreachable.forum.test/index.php") } };
+            node.Nodes.Add(new TreeNode(string.Empty));
+            tree.Nodes.Add(node);
+
+            // The error box is modal; a timer on the same message loop reads and closes it.
+            string reported = null;
+            Timer closer = new Timer { Interval = 100 };
+            closer.Tick += (sender, e) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form != browser && form.Visible)
+                    {
+                        reported = form.Text;
+                        form.Close();
+                        return;
+                    }
+            };
+            closer.Start();
+            node.Expand();
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (typeof(MainForm2).GetField("loadNode", field).GetValue(browser) != null && DateTime.Now < end)
+                Application.DoEvents();
+            closer.Stop();
+            browser.Close();
+
+            Assert.Equal("Normeria Monitor Selection", reported);
+            Assert.Equal(string.Empty, node.Nodes.Cast<TreeNode>().Single().Text);
         }
 
         static ListViewItem Row(string first, string second)
