@@ -135,8 +135,9 @@ public sealed class ForumWatcher : SaveableItem, IXmlSerializable
 			if (refreshTimer.Enabled != active)
 				LogStarted();
 
-			// A refresh still under way is left to finish; it re-arms the timer itself.
-			if (refreshThread != null && refreshThread.IsAlive)
+			// A refresh still under way is left to finish; it re-arms the timer itself. One that
+			// SetActive(false) is aborting re-arms nothing, so a new one starts.
+			if (refreshThread != null && refreshThread.IsAlive && (refreshThread.ThreadState & ThreadState.AbortRequested) == 0)
 				return;
 
 			// These are cleared so that readers never see results left over from the previous

@@ -260,12 +260,14 @@ namespace DralaTia
 				byte[] buffer = System.Convert.FromBase64String(XmlConvert.DecodeName(icon));
 				using (MemoryStream ms = new MemoryStream(buffer))
 				{
-					Bitmap temp = new Bitmap(ms);
-					IntPtr iconPtr = temp.GetHicon();
-					// GetHicon creates an unmanaged handle that the caller owns. The clone is a
-					// managed copy, so the handle can be destroyed on the next line.
-					this._icon = (Icon)Icon.FromHandle(iconPtr).Clone();
-					DralaTia.URLComboItem.DestroyIcon(iconPtr);
+					using (Bitmap temp = new Bitmap(ms))
+					{
+						IntPtr iconPtr = temp.GetHicon();
+						// GetHicon creates an unmanaged handle that the caller owns. The clone is a
+						// managed copy, so the handle can be destroyed on the next line.
+						this._icon = (Icon)Icon.FromHandle(iconPtr).Clone();
+						DralaTia.URLComboItem.DestroyIcon(iconPtr);
+					}
 				}
 			}
 			bool isEmpty = reader.IsEmptyElement;
