@@ -154,13 +154,13 @@ namespace FLaunch
         public override void Install(System.Collections.IDictionary stateSaver)
         {
             //get the path to the RegAsm
-            string fPath     = System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory() + @"RegAsm.exe";
+            string regAsmPath     = System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory() + @"RegAsm.exe";
 
             //get the current assembly path of the class lib
             string curAssmb = typeof(FLaunch).Assembly.Location;
 
             //start the reg process
-            Process.Start(fPath, "\"" + curAssmb + "\" /codebase");
+            Process.Start(regAsmPath, "\"" + curAssmb + "\" /codebase");
 
             //continue the install process
             base.Install(stateSaver);
@@ -172,13 +172,13 @@ namespace FLaunch
         public override void Commit(System.Collections.IDictionary savedState)
         {
             //get the path to the RegAsm
-            string fPath     = System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory() + @"RegAsm.exe";
+            string regAsmPath     = System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory() + @"RegAsm.exe";
 
             //get the current assembly path of the class lib
             string curAssmb = typeof(FLaunch).Assembly.Location;
 
             //start the reg process
-            Process.Start(fPath,"\"" + curAssmb + "\" /codebase");
+            Process.Start(regAsmPath,"\"" + curAssmb + "\" /codebase");
 
             //finish up the commit
             base.Commit(savedState);
@@ -191,13 +191,13 @@ namespace FLaunch
         {
 
             //get the path to the RegAsm
-            string fPath     = System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory() + @"RegAsm.exe";
+            string regAsmPath     = System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory() + @"RegAsm.exe";
 
             //get the current assembly path of the class lib
             string curAssmb = typeof(FLaunch).Assembly.Location;
 
             //start the dereg
-            Process.Start(fPath, "\"" + curAssmb + "\" /u");//uninstall
+            Process.Start(regAsmPath, "\"" + curAssmb + "\" /u");//uninstall
 
             //finish the uninstall process
             base.Uninstall(savedState);
