@@ -13,7 +13,7 @@ namespace DralaTia
 	/// </summary>
 	public class MarqueeProgressBar : System.Windows.Forms.UserControl
 	{
-        private const int _rightBorder = 4;
+        private const int _barStart = 4;
         private const int _leftBorder = 8;
         private const int _barSize = 6;
         private const int _barGap = 2;
@@ -110,7 +110,7 @@ namespace DralaTia
             Invalidate();
             // Invalidate only queues a repaint, so the paint already sees any reset below. At
             // width 100 the reset comes at Value 12, since 4 + 12 * 8 = 100.
-            if (_rightBorder + _value * (_barSize + _barGap) >= Width)
+            if (_barStart + _value * (_barSize + _barGap) >= Width)
             {
                 _value = 0;
             }
@@ -162,31 +162,31 @@ namespace DralaTia
 
         private void DrawBar(Graphics g)
         {
-            Rectangle brush = new Rectangle();
+            Rectangle barBounds = new Rectangle();
 
             int left = 0, offset = _value;
 
             for (int i = 0; i < _numberOfBars; i++)
             {
-                left = _rightBorder + offset * (_barSize + _barGap);
+                left = _barStart + offset * (_barSize + _barGap);
 
                 // Each later bar wraps on its own. Width 100 and Value 11 give lefts of 92, 100
                 // and 108; the second, at the edge, is drawn at 4 instead and the third at 12.
                 if (left >= Width)
                 {
                     offset = 0;
-                    left = _rightBorder + offset * (_barSize + _barGap);
+                    left = _barStart + offset * (_barSize + _barGap);
                 }
 
                 offset++;
-                brush.X = left;
-                brush.Y = 2;
-                brush.Width = _barSize;
+                barBounds.X = left;
+                barBounds.Y = 2;
+                barBounds.Width = _barSize;
                 // Keeps the block inside the 2-pixel border. Height must be over 5, because the
                 // gradient brush rejects an empty rectangle.
-                brush.Height = Height - 5;
+                barBounds.Height = Height - 5;
 
-                LinearGradientBrush brBar = new LinearGradientBrush(brush, Color.White, _barColour, LinearGradientMode.Vertical);
+                LinearGradientBrush brBar = new LinearGradientBrush(barBounds, Color.White, _barColour, LinearGradientMode.Vertical);
                 // Factor 0 is white and 1 is BarColour, giving pale top and bottom edges around a
                 // solid middle. Positions must match factors in count and run from 0 to 1.
                 float[] factors = { 0.10f, 1.0f, 1.0f, 1.0f, 1.0f, 0.85f, 0.10f };
@@ -196,7 +196,7 @@ namespace DralaTia
                 blend.Factors = factors;
                 blend.Positions = positions;
                 brBar.Blend = blend;
-                g.FillRectangle(brBar, brush);
+                g.FillRectangle(brBar, barBounds);
                 brBar.Dispose();
             }
         }

@@ -266,7 +266,7 @@ namespace DralaTia
 						// GetHicon creates an unmanaged handle that the caller owns. The clone is a
 						// managed copy, so the handle can be destroyed on the next line.
 						this._icon = (Icon)Icon.FromHandle(iconPtr).Clone();
-						DralaTia.URLComboItem.DestroyIcon(iconPtr);
+						DestroyIcon(iconPtr);
 					}
 				}
 			}
@@ -528,7 +528,7 @@ namespace DralaTia
 				UnManagedMethods.SHAutoComplete(info.hwndEdit, (IntPtr)(int)this._flags);
 				// 21 pixels is the 16-pixel icon plus a 5-pixel gap, matching the offset used in
 				// DrawItem.
-				UnManagedMethods.SendMessage(info.hwndEdit, UnManagedMethods.EM_SETMARGINS, UnManagedMethods.EC_LEFTMARGIN, 21);
+				UnManagedMethods.SendMessage(info.hwndEdit, UnManagedMethods.EM_SETMARGINS, UnManagedMethods.EC_LEFTMARGIN, _iconSize + _textOffset);
 			}
 		}
 		private void InitializeComponent()
