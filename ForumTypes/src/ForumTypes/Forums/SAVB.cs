@@ -37,7 +37,7 @@ namespace ForumTypes.Forums
             ForumFingerPrint firstForumFingerPrint = new ForumFingerPrint("groupicon");
             firstForumFingerPrint.AddParameter(new ForumFingerPrintParameter("Expand forum", "nevertheless", true, 0));
 
-            ForumFingerPrint secondForumFingerProperty = new ForumFingerPrint("sub");
+            ForumFingerPrint secondForumFingerPrint = new ForumFingerPrint("sub");
 
             ForumFingerPrint thirdForumFingerPrint = new ForumFingerPrint("quickreply");
 
@@ -45,7 +45,7 @@ namespace ForumTypes.Forums
             // these also needs the "Expand forum" parameter.
             this._forumIdentity = new ForumIdentity("Simple Invision Board");
             this._forumIdentity.AddPrint(firstForumFingerPrint);
-            this._forumIdentity.AddPrint(secondForumFingerProperty);
+            this._forumIdentity.AddPrint(secondForumFingerPrint);
             this._forumIdentity.AddPrint(thirdForumFingerPrint);
 
             ForumFingerPrint subForumFingerPrint = new ForumFingerPrint("quickreply");
@@ -53,10 +53,10 @@ namespace ForumTypes.Forums
 
             this._subForumIdentity = new ForumIdentity("Simple Invision Board", subForumFingerPrint);
 
-            ForumFingerPrint sixthForumFingerPrint = new ForumFingerPrint("view.php");
-            sixthForumFingerPrint.AddParameter(new ForumFingerPrintParameter("showtopic.php", "nevertheless", true, 0));
+            ForumFingerPrint threadFingerPrint = new ForumFingerPrint("view.php");
+            threadFingerPrint.AddParameter(new ForumFingerPrintParameter("showtopic.php", "nevertheless", true, 0));
 
-            this._threadIdentity = new ForumIdentity("Simple Invision Board", sixthForumFingerPrint);
+            this._threadIdentity = new ForumIdentity("Simple Invision Board", threadFingerPrint);
 
             #endregion
         }

@@ -59,7 +59,7 @@ namespace ForumTypes.Forums
         /// </summary>
         protected string _findPostIDRegEx;
         /// <summary>
-        /// Options for _findPostIDRegEx, whose post number is read from a group named "POSTID" by
+        /// Options for _findPostIDRegEx, whose post number is read from a named group by
         /// the subclass.
         /// </summary>
         protected RegexOptions _findPostIDOptions;
@@ -240,9 +240,9 @@ namespace ForumTypes.Forums
             // text.
             string title = @"(?<=<title>).*?(?=</title>)";
 
-            Regex threadMatcher = new Regex(title, RegexOptions.Singleline | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
+            Regex titleMatcher = new Regex(title, RegexOptions.Singleline | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnoreCase | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant);
 
-            Match match = threadMatcher.Match(rawHtml);
+            Match match = titleMatcher.Match(rawHtml);
             if (match.Success)
             {
                 pageName = RemoveTagsFromTitles(match.Value);
@@ -419,10 +419,9 @@ namespace ForumTypes.Forums
             // The query is left out first, so a '/' inside it is never the cut point.
             string baseUrl = parent.URL.GetLeftPart(UriPartial.Path);
 
-            int startIndex = 0;
-            int pageCounter = baseUrl.LastIndexOf('/');
+            int lastSlash = baseUrl.LastIndexOf('/');
 
-            return baseUrl.Substring(startIndex, pageCounter + 1);  // (Size in length not index)
+            return baseUrl.Substring(0, lastSlash + 1);  // (Size in length not index)
         }
 
         /// <summary>
@@ -524,10 +523,10 @@ namespace ForumTypes.Forums
             int retValue = 0;
             if (obj is ForumType)
             {
-                int objDetectionOrder = (int )(obj as ForumType).IdentificationOrderIndex;
-                if ((int )IdentificationOrderIndex == objDetectionOrder) { retValue = 0; }
-                else if ((int )IdentificationOrderIndex < objDetectionOrder) { retValue = -1; }
-                else if ((int )IdentificationOrderIndex > objDetectionOrder) { retValue = +1; }
+                IdentificationOrder objDetectionOrder = (obj as ForumType).IdentificationOrderIndex;
+                if (IdentificationOrderIndex == objDetectionOrder) { retValue = 0; }
+                else if (IdentificationOrderIndex < objDetectionOrder) { retValue = -1; }
+                else if (IdentificationOrderIndex > objDetectionOrder) { retValue = +1; }
             }
             else
             {

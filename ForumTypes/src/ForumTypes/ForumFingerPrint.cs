@@ -150,10 +150,10 @@ namespace ForumTypes
                     Regex rx = new Regex(_pageNameRegEx);
                     if (rx.IsMatch(pageToCheck))
                     {
-                        if (_hasVerified && _parameters != null && _parameters != null)
+                        if (_hasVerified && _parameters != null)
                         {
                             int actualParameterScore = 0;
-                            string[] paramatersSplitted = new string[] { string.Empty };
+                            string[] parametersSplitted = new string[] { string.Empty };
                             // For EntireAddress, pageToCheck is at least as long as lastFolder, so
                             // no parameters are parsed and every parameter sees one empty entry.
                             if (lastFolder.Length > pageToCheck.Length)
@@ -161,14 +161,14 @@ namespace ForumTypes
                                 // Skips the page name and the one separator character after it,
                                 // normally the '?'.
                                 string parameters = lastFolder.Remove(0, pageToCheck.Length + 1);
-                                paramatersSplitted = parameters.Split(new char[] { '&' });
+                                parametersSplitted = parameters.Split(new char[] { '&' });
                             }
 
                             bool parameterOK;
                             foreach (ForumFingerPrintParameter parameter in _parameters)
                             {
                                 parameterOK = false;
-                                foreach (string parameterToTest in paramatersSplitted)
+                                foreach (string parameterToTest in parametersSplitted)
                                 {
                                     string[] valueSplitted = parameterToTest.Split(new char[] { '=' });
 

@@ -27,8 +27,8 @@ namespace ForumTypes.Forums
 
             // Thread links are href values ending in ?t= followed by digits. The quotes are
             // optional, so unquoted attributes also match, and the value stops at a space or '>'.
-            // The address is captured in "foobar" and the link text, the title, in "foo".
-            _findThreadLinkRegEx = "\\bhref=\"?(?<foobar>[^ >]+\\?t=\\d+\\b)\"?>(?<foo>[^<]+)";
+            // The address is captured in "URL" and the link text, the title, in "Name".
+            _findThreadLinkRegEx = "\\bhref=\"?(?<URL>[^ >]+\\?t=\\d+\\b)\"?>(?<Name>[^<]+)";
             _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // Both alternatives capture the post number into "post": either p=N#M or
@@ -69,11 +69,11 @@ namespace ForumTypes.Forums
 
             #region Thread Identity
 
-            ForumFingerPrint tff = new ForumFingerPrint();
-            tff.PageName = "viewtopic";
-            tff.AddParameter(new ForumFingerPrintParameter("t", "nevertheless", true, 0));
+            ForumFingerPrint threadFingerPrint = new ForumFingerPrint();
+            threadFingerPrint.PageName = "viewtopic";
+            threadFingerPrint.AddParameter(new ForumFingerPrintParameter("t", "nevertheless", true, 0));
 
-            this._threadIdentity = new ForumIdentity("phpBB2", tff);
+            this._threadIdentity = new ForumIdentity("phpBB2", threadFingerPrint);
 
             #endregion
         }
@@ -105,10 +105,10 @@ namespace ForumTypes.Forums
 
             foreach (Match match in matches)
             {
-                if (match.Groups["foo"].Value.Length > 0)
+                if (match.Groups["Name"].Value.Length > 0)
                 {
-                    title = match.Groups["foo"].Value;
-                    address = match.Groups["foobar"].Value;
+                    title = match.Groups["Name"].Value;
+                    address = match.Groups["URL"].Value;
 
                     // Check the validity of thread without regex. Lets keep the regex as
                     // simple as possible to optimise performance.

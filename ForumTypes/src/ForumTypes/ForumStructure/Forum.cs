@@ -78,7 +78,7 @@ namespace ForumTypes.ForumStructure
 
             FavIcon = NetAccess.Instance.DownloadIcon(_URL, aRawHtml);
             if (FavIcon == null)
-                FavIcon = Resources2.DefaultFavIcon();
+                FavIcon = Resources.DefaultFavIcon();
 
             #region Identify the Forum
             // The type is detected only once; an object that already has a ForumType keeps it and
@@ -230,10 +230,10 @@ namespace ForumTypes.ForumStructure
                 {
                     ForumThread aNewThread = someNewThreads[anIndex];
                     //for each new thread check against the original threads
-                    foreach (ForumThread anOrigionalThread in _forumThreads)
+                    foreach (ForumThread anOriginalThread in _forumThreads)
                     {
                         //for confirmation that we have not seen it before we compare the name
-                        if (aNewThread.Name == anOrigionalThread.Name)
+                        if (aNewThread.Name == anOriginalThread.Name)
                         {
                             //if the thread is not new, its old and no action is performed
                             someNewThreads.RemoveAt(anIndex);

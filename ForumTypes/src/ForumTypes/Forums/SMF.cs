@@ -33,7 +33,7 @@ namespace ForumTypes.Forums
             _findThreadLinkOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
 
             // This matches both name="N"> anchors and id="msgN" or name="msgN" attributes.
-            _findPostIDRegEx = @"(name=""(?<foo>\d+)"">|(id|name)=""msg(?<foo>\d+)"")";
+            _findPostIDRegEx = @"(name=""(?<post>\d+)"">|(id|name)=""msg(?<post>\d+)"")";
             _findPostIDOptions = RegexOptions.IgnoreCase | RegexOptions.Multiline | RegexOptions.Compiled | RegexOptions.IgnorePatternWhitespace | RegexOptions.CultureInvariant;
             #endregion
 
@@ -149,7 +149,7 @@ namespace ForumTypes.Forums
                 // Reset on every match, so an empty group cannot reuse the previous ID.
                 postID = int.MinValue;
 
-                postIDInString = match.Groups["foo"].Value;
+                postIDInString = match.Groups["post"].Value;
                 if (postIDInString.Length > 0)
                     int.TryParse(postIDInString, out postID);
 
@@ -163,13 +163,13 @@ namespace ForumTypes.Forums
                         case UrlStyle.Long:
                             // For example, with topic 12 and message 42 the link becomes
                             // ...?topic=12.0;msg=42#msg42.
-                            post.URL = new Uri(string.Format("{0}://{1}{2}?topic={3}.0;msg={4}#msg{4}", pageURL.Scheme, pageURL.Host, pageURL.AbsolutePath, topicId, match.Groups["foo"].Value));
+                            post.URL = new Uri(string.Format("{0}://{1}{2}?topic={3}.0;msg={4}#msg{4}", pageURL.Scheme, pageURL.Host, pageURL.AbsolutePath, topicId, match.Groups["post"].Value));
                             break;
                         case UrlStyle.Short:
                             // This needs "-t" in the path, for the same reason as in
                             // GetLastPageURL.
                             string beginningOfUrl = pageURL.AbsolutePath.Substring(0, pageURL.AbsolutePath.LastIndexOf("-t"));
-                            post.URL = new Uri(string.Format("{0}://{1}{2}-d0-p0-t{3}.html#msg{4}", pageURL.Scheme, pageURL.Host, beginningOfUrl, topicId, match.Groups["foo"].Value));
+                            post.URL = new Uri(string.Format("{0}://{1}{2}-d0-p0-t{3}.html#msg{4}", pageURL.Scheme, pageURL.Host, beginningOfUrl, topicId, match.Groups["post"].Value));
                             break;
                     }
 
@@ -196,11 +196,11 @@ namespace ForumTypes.Forums
         private string GetTopicId(Uri pageURL)
         {
             string topicId = string.Empty;
-            Regex regex = new Regex(@"(?<=(.+?)-t)(?<foo>\d+)(?=\.html)|(?<=(.+?)topic=)(?<foo>\d+)", RegexOptions.IgnoreCase);
+            Regex regex = new Regex(@"(?<=(.+?)-t)(?<topic>\d+)(?=\.html)|(?<=(.+?)topic=)(?<topic>\d+)", RegexOptions.IgnoreCase);
             MatchCollection matches = regex.Matches(pageURL.AbsoluteUri);
             if (matches.Count > 0)
             {
-                topicId = matches[0].Groups["foo"].Value;
+                topicId = matches[0].Groups["topic"].Value;
             }
 
             return topicId;

@@ -56,10 +56,10 @@ namespace ForumTypes.ForumStructure {
             set { _parent = value; }
         }
 
-        private string _parentReference;
+        private string _reference;
         public string Reference {
-            get { return _parentReference; }
-            set { _parentReference = value; }
+            get { return _reference; }
+            set { _reference = value; }
         }
 
         public DateTime LastRefresh {
@@ -124,11 +124,11 @@ namespace ForumTypes.ForumStructure {
             writer.WriteAttributeString("Reference", XmlConvert.EncodeName(Reference));
             writer.WriteAttributeString("LastRefresh", XmlConvert.ToString(_lastRefresh, XmlDateTimeSerializationMode.Utc));
             if (FavIcon != null) {
-                using (Bitmap foo = FavIcon.ToBitmap())
+                using (Bitmap iconBitmap = FavIcon.ToBitmap())
                 using (MemoryStream stream = new MemoryStream()) {
-                    foo.Save(stream, ImageFormat.Png);
-                    string blah = System.Convert.ToBase64String(stream.ToArray());
-                    writer.WriteAttributeString("FavIcon", XmlConvert.EncodeName(blah));
+                    iconBitmap.Save(stream, ImageFormat.Png);
+                    string iconBase64 = System.Convert.ToBase64String(stream.ToArray());
+                    writer.WriteAttributeString("FavIcon", XmlConvert.EncodeName(iconBase64));
                 }
             }
             writer.WriteAttributeString("LastError", XmlConvert.EncodeName(Enum.GetName(typeof(ForumError), _lastError)));
@@ -153,10 +153,10 @@ namespace ForumTypes.ForumStructure {
             DateTime.TryParse(XmlConvert.DecodeName(reader.GetAttribute("LastRefresh")), out _lastRefresh);
             string favIcon = XmlConvert.DecodeName(reader.GetAttribute("FavIcon"));
             if (!string.IsNullOrEmpty(favIcon)) {
-                byte[] foo = System.Convert.FromBase64String(favIcon);
-                using (MemoryStream stream = new MemoryStream(foo))
-                using (Bitmap bar = new Bitmap(stream)) {
-                    IntPtr ptr = bar.GetHicon();
+                byte[] iconBytes = System.Convert.FromBase64String(favIcon);
+                using (MemoryStream stream = new MemoryStream(iconBytes))
+                using (Bitmap iconBitmap = new Bitmap(stream)) {
+                    IntPtr ptr = iconBitmap.GetHicon();
 
                     // Icon.FromHandle does not own the handle, so the clone is kept and the HICON
                     // from GetHicon is then freed by DestroyIcon.
