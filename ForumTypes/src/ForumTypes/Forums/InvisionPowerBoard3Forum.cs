@@ -106,12 +106,12 @@ internal sealed class InvisionPowerBoard3Forum : ForumType
         Regex rx = new Regex(@"(\?|&)showtopic=(\d+)", RegexOptions.IgnoreCase);
 
         MatchCollection matches = rx.Matches(uri.AbsoluteUri);
-        string groupIDString = string.Empty;
+        string topicIDString = string.Empty;
         // Without a showtopic in the address no post links can be built, so the result is an empty
         // list.
         if (matches.Count > 0)
         {
-            groupIDString = matches[0].Value;
+            topicIDString = matches[0].Value;
 
             Regex rx2 = new Regex(_findPostIDRegEx, _findPostIDOptions);
             MatchCollection matches2 = rx2.Matches(htmlSource);
@@ -134,7 +134,7 @@ internal sealed class InvisionPowerBoard3Forum : ForumType
                         uri.Scheme,
                         uri.Host,
                         uri.AbsolutePath,
-                        groupIDString,
+                        topicIDString,
                         match.Groups["ID"].Value));
                     list.Add(post);
                 }
@@ -144,31 +144,31 @@ internal sealed class InvisionPowerBoard3Forum : ForumType
         return list;
     }
 
-    public override string GetPageReference(string htmlSource)
+    public override string GetPageReference(string rawAddress)
     {
         // The session value may be up to 32 letters or digits.
         Regex regex = new Regex(@"(\?|&)s=([a-zA-Z]|[0-9]){0,32}", RegexOptions.IgnoreCase);
-        MatchCollection matches = regex.Matches(htmlSource);
+        MatchCollection matches = regex.Matches(rawAddress);
 
         string sessionId = string.Empty;
         if (matches.Count > 0)
             sessionId = matches[0].Value;
 
         Regex regex2 = new Regex(@"(\?|&)showtopic=(\d+)", RegexOptions.IgnoreCase);
-        MatchCollection matches2 = regex2.Matches(htmlSource);
-        string groupIDString = string.Empty;
+        MatchCollection matches2 = regex2.Matches(rawAddress);
+        string topicIDString = string.Empty;
         if (matches2.Count > 0)
-            groupIDString = matches2[0].Value;
+            topicIDString = matches2[0].Value;
 
         Regex regex3 = new Regex(@"(\?|&)st={1}(\d){1,}", RegexOptions.IgnoreCase);
-        MatchCollection matches3 = regex3.Matches(htmlSource);
+        MatchCollection matches3 = regex3.Matches(rawAddress);
         string pageIDString = string.Empty;
         if (matches3.Count > 0)
             pageIDString = matches3[0].Value;
 
-        // Joins the first session, topic and offset matches found in the HTML; any that are not
+        // Joins the first session, topic and offset matches found in the address; any that are not
         // found add an empty string.
-        return sessionId + groupIDString + pageIDString;
+        return sessionId + topicIDString + pageIDString;
     }
 }
 }

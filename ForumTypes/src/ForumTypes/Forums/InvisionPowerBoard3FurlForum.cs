@@ -113,20 +113,20 @@ internal sealed class InvisionPowerBoard3FurlForum : ForumType
             {
                 ForumStructure.ForumPost post = new ForumStructure.ForumPost();
                 post.ID = postID;
-                string scheme = string.Format("{0}://{1}", uri.Scheme, uri.Authority);
+                string baseAddress = string.Format("{0}://{1}", uri.Scheme, uri.Authority);
                 // Rebuilds the address up to, but not including, the last path segment;
                 // Segments[0] is the "/" after the host and its port.
                 for(int i = 0; i < uri.Segments.Length - 1; i++)
                 {
-                    scheme += uri.Segments[i];
+                    baseAddress += uri.Segments[i];
                 }
                 if(uri.Query != string.Empty)
                 {
                     // Keeps the query only up to its last '/', so a friendly address carried
                     // inside the query keeps its folders and loses its final part.
-                    scheme += uri.Query.Substring(0, uri.Query.LastIndexOf('/') + 1);
+                    baseAddress += uri.Query.Substring(0, uri.Query.LastIndexOf('/') + 1);
                 }
-                post.URL = new Uri(string.Format("{0}forum_fs__must_post_act_findpost__must_post_pid__{1}/", scheme, match.Groups["ID"].Value));
+                post.URL = new Uri(string.Format("{0}forum_fs__must_post_act_findpost__must_post_pid__{1}/", baseAddress, match.Groups["ID"].Value));
                 list.Add(post);
             }
         }
@@ -134,25 +134,25 @@ internal sealed class InvisionPowerBoard3FurlForum : ForumType
         return list;
     }
 
-    public override string GetPageReference(string htmlSource)
+    public override string GetPageReference(string rawAddress)
     {
         // Each of the three patterns takes only its first match that is directly followed by '/';
         // a pattern with no match adds an empty string.
         Regex regex = new Regex(@"page_[_a-zA-Z1-9]*\d(?=\/)", RegexOptions.IgnoreCase);
-        MatchCollection matches = regex.Matches(htmlSource);
+        MatchCollection matches = regex.Matches(rawAddress);
 
         string pagePair1 = string.Empty;
         if (matches.Count > 0)
             pagePair1 = matches[0].Value;
 
         regex = new Regex(@"p[_a-zA-Z1-9]*\d(?=\/)", RegexOptions.IgnoreCase);
-        matches = regex.Matches(htmlSource);
+        matches = regex.Matches(rawAddress);
         string pagePair2 = string.Empty;
         if (matches.Count > 0)
             pagePair2 = matches[0].Value;
 
         regex = new Regex(@"[a-zA-Z][_a-zA-Z1-9]*\d{1,}(?=\/)", RegexOptions.IgnoreCase);
-        matches = regex.Matches(htmlSource);
+        matches = regex.Matches(rawAddress);
         string threadPair = string.Empty;
         if (matches.Count > 0)
             threadPair = matches[0].Value;
