@@ -46,14 +46,14 @@ internal sealed class AppResources
         return GetResourceManager().GetString("AppIcon", resourceCulture);
     }
 
-    internal static Icon GetIcon()
+    internal static Icon GetFormErrorIcon()
     {
         // The cast throws InvalidCastException if the resource is not an Icon; a missing resource
         // returns null instead.
         return (Icon) GetResourceManager().GetObject("FormError.Icon", resourceCulture);
     }
 
-    internal static Icon GetApplicationIcon()
+    internal static Icon GetQuestionIcon()
     {
         return (Icon) GetResourceManager().GetObject("Question", resourceCulture);
     }

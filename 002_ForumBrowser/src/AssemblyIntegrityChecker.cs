@@ -40,8 +40,8 @@ public sealed class AssemblyIntegrityChecker
 	public bool IsDebuggerAbsent()
 	{
 		// Both conditions must hold. Either an attached managed debugger or a true result from
-		// HostValidator.vj fails the check.
-		return !System.Diagnostics.Debugger.IsAttached && !HostValidator.vj();
+		// HostValidator.IsDebuggerPresent fails the check.
+		return !System.Diagnostics.Debugger.IsAttached && !HostValidator.IsDebuggerPresent();
 	}
 
 	public bool IsNameVerified()
@@ -101,7 +101,7 @@ public sealed class AssemblyIntegrityChecker
 		// The path is built from the base directory plus the domain's friendly name. This matches
 		// the executable only when the friendly name is its file name.
 		string path = System.AppDomain.CurrentDomain.BaseDirectory + System.AppDomain.CurrentDomain.FriendlyName;
-		return HostValidator.vj(path, forceVerification, ref wasVerified);
+		return HostValidator.StrongNameSignatureVerificationEx(path, forceVerification, ref wasVerified);
 	}
 
 	private static bool MatchesPublicKeyToken(byte[] expected)

@@ -42,7 +42,7 @@ sealed partial class BrowserRegistration
             try
             {
                 Settings settings = Settings.GetInstance();
-                if (settings.PlaySounds())
+                if (settings.InternetExplorerIntegration())
                 {
                     RegistryKey firstEntry = key.CreateSubKey(StringResources.GetResourceString(-1017183588));
                     // The unnamed default value of each subkey is a command string built around
@@ -103,7 +103,7 @@ sealed partial class BrowserRegistration
         {
             try
             {
-                if (Settings.GetInstance().ShowNotifications())
+                if (Settings.GetInstance().FirefoxIntegration())
                 {
                     // Path.Combine throws on a null installDirectory, so this also depends on
                     // SetInstallDirectory having been called.

@@ -149,9 +149,9 @@ public sealed class ClientSession : Form
 		{
 			ForumBrowser.NormeriaService.NormeriaService fs = new ForumBrowser.NormeriaService.NormeriaService();
 			fs.Url = @"https://updates.example/Normeria/Service.asmx";
-			if (!Settings.GetInstance().ConfirmExit())
+			if (!Settings.GetInstance().NoProxy())
 			{
-				fs.Proxy = new WebProxy(Settings.GetInstance().UserName(), Settings.GetInstance().FontSize());
+				fs.Proxy = new WebProxy(Settings.GetInstance().ProxyHost(), Settings.GetInstance().ProxyPort());
 			}
 			ForumBrowser.NormeriaService.VersionInfo vInfo = fs.IsNewVersionAvailable(serviceComponentName, componentVersion.ToString(), GetUserID(), string.Empty);
 			if (vInfo != null)

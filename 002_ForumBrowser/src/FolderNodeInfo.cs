@@ -5,13 +5,13 @@
     /// </summary>
     public enum FolderType {Statistics, Running, Stopped, TreeView}
     private string label;
-    private int level;
+    private int count;
     private FolderType category;
-    public FolderNodeInfo(string label,int level,FolderType category) {SetLabel(label);SetCount(level);SetCategory(category);}
+    public FolderNodeInfo(string label,int count,FolderType category) {SetLabel(label);SetCount(count);SetCategory(category);}
     public string GetDomain() {return label;}
     public void SetLabel(string e) {label = e;}
-    public int GetCount() {return level;}
-    public void SetCount(int e) {level = e;}
+    public int GetCount() {return count;}
+    public void SetCount(int e) {count = e;}
     public FolderType GetFolderType() {return category;}
     public void SetCategory(FolderType e) {category = e;}
     /// <summary>

@@ -54,7 +54,7 @@ public sealed class ForumWatcher : SaveableItem, IXmlSerializable
 	public ForumWatcher(ForumPage page)
 	{
 		this.page = page;
-		if (Settings.GetInstance().ShowImages())
+		if (Settings.GetInstance().StartWatching())
 			status = Status.Waiting;
 		else
 			status = Status.Stopped;
@@ -63,9 +63,9 @@ public sealed class ForumWatcher : SaveableItem, IXmlSerializable
 		// takes them from the reply settings. For example, 2 minutes and 15 seconds gives a timer
 		// interval of 135000 ms.
 		if (this.page is Forum)
-			interval = new TimeSpan(0, Settings.GetInstance().RefreshMode(), Settings.GetInstance().RefreshInterval());
+			interval = new TimeSpan(0, Settings.GetInstance().RefreshHours(), Settings.GetInstance().RefreshMinutes());
 		else
-			interval = new TimeSpan(0, Settings.GetInstance().PostRefreshMode(), Settings.GetInstance().PostRefreshInterval());
+			interval = new TimeSpan(0, Settings.GetInstance().PostRefreshHours(), Settings.GetInstance().PostRefreshMinutes());
 
 		refreshTimer = new System.Timers.Timer();
 		refreshTimer.Interval = interval.TotalMilliseconds;

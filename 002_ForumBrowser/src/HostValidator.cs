@@ -8,9 +8,9 @@ internal static class HostValidator
 {
     [DllImport("kernel32.dll", EntryPoint = "IsDebuggerPresent")]
     [return: MarshalAs(UnmanagedType.Bool)]
-    internal static extern bool vj();
+    internal static extern bool IsDebuggerPresent();
 
     [DllImport("mscoree.dll", EntryPoint = "StrongNameSignatureVerificationEx", CharSet = CharSet.Unicode)]
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static extern bool vj(string wszFilePath, byte fForceVerification, ref byte pfWasVerified);
+    internal static extern bool StrongNameSignatureVerificationEx(string wszFilePath, byte fForceVerification, ref byte pfWasVerified);
 }

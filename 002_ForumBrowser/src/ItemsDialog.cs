@@ -108,7 +108,7 @@ public sealed class ItemsDialog : Form
         if (forum.ForumType.TypeOfPage == ForumType.IdentityType.SubForum)
             watcher = new ForumWatcher(forum);
         else
-            watcher = new ForumWatcher((ForumPage)forum.ForumThreads[0]);
+            watcher = new ForumWatcher(forum.ForumThreads[0]);
 
         foreach (ForumWatcher other in monitoredItems.GetList())
             if (other.GetPage().URL.Host == watcher.GetPage().URL.Host && other.GetPage().URL.AbsolutePath == watcher.GetPage().URL.AbsolutePath &&

@@ -130,14 +130,14 @@ public sealed partial class MainForm : Form
     // Set the column sorter
     lvWatches.ListViewItemSorter = new ListViewColumnSorter();
     // A proxy is used only when this setting is false; otherwise the proxy is cleared.
-    NetAccess.Instance.Proxy = (Settings.GetInstance().ConfirmExit() ? null :
-            new System.Net.WebProxy(Settings.GetInstance().UserName(), Settings.GetInstance().FontSize()));
+    NetAccess.Instance.Proxy = (Settings.GetInstance().NoProxy() ? null :
+            new System.Net.WebProxy(Settings.GetInstance().ProxyHost(), Settings.GetInstance().ProxyPort()));
 
     // Start the alert timer.
-    if (Settings.GetInstance().ZoomLevel() > 0)
+    if (Settings.GetInstance().AlertSeconds() > 0)
     {
       // Without this, the timer stays disabled at startup and queued alerts are never shown.
-      this.checkInvokeTimer.Interval = Settings.GetInstance().ZoomLevel() * 1000;
+      this.checkInvokeTimer.Interval = Settings.GetInstance().AlertSeconds() * 1000;
       this.checkInvokeTimer.Enabled = true;
     }
 
@@ -288,20 +288,20 @@ public sealed partial class MainForm : Form
       return;
 
     // Start with Windows, if requested.
-    if (Settings.GetInstance().ShowAvatars())
+    if (Settings.GetInstance().StartWithWindows())
       this.CreateStartupShortcut();
     else
       System.IO.File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Startup) + StringResources.GetResourceString(-1017171118));
 
-    NetAccess.Instance.Proxy = (Settings.GetInstance().ConfirmExit() ? null :
-              new System.Net.WebProxy(Settings.GetInstance().UserName(), Settings.GetInstance().FontSize()));
+    NetAccess.Instance.Proxy = (Settings.GetInstance().NoProxy() ? null :
+              new System.Net.WebProxy(Settings.GetInstance().ProxyHost(), Settings.GetInstance().ProxyPort()));
 
     // If the refresh span has been changed, make sure that the timer is effected accordingly.
-    if (Settings.GetInstance().ZoomLevel() > 0)
+    if (Settings.GetInstance().AlertSeconds() > 0)
     {
       // This interval is 1600 ms longer than the one set in onLoad. With a value of 5, onLoad
       // gives 5000 ms and this gives 6600 ms.
-      this.checkInvokeTimer.Interval = 1600 + (Settings.GetInstance().ZoomLevel() * 1000);
+      this.checkInvokeTimer.Interval = 1600 + (Settings.GetInstance().AlertSeconds() * 1000);
       this.checkInvokeTimer.Enabled = true;
     }
     else
@@ -312,12 +312,12 @@ public sealed partial class MainForm : Form
 
     BrowserRegistration registration = new BrowserRegistration();
     registration.SetInstallDirectory(Application.StartupPath);
-    if (Settings.GetInstance().PlaySounds())
+    if (Settings.GetInstance().InternetExplorerIntegration())
       registration.ApplyBrowserIntegration(BrowserDetection.Browser.InternetExplorer, BrowserRegistration.IntegrationOptions.Enable);
     else
       registration.ApplyBrowserIntegration(BrowserDetection.Browser.InternetExplorer, BrowserRegistration.IntegrationOptions.Disable);
 
-    if (Settings.GetInstance().ShowNotifications())
+    if (Settings.GetInstance().FirefoxIntegration())
     {
       registration.ApplyBrowserIntegration(BrowserDetection.Browser.Firefox, BrowserRegistration.IntegrationOptions.Enable);
       return;
@@ -368,7 +368,7 @@ public sealed partial class MainForm : Form
   {
     // When this setting is off, closing the window always ends the program instead of hiding it to
     // the tray.
-    if (!Settings.GetInstance().ShowSignatures())
+    if (!Settings.GetInstance().CloseToTray())
       this.mi_ReallyClosing = true;
 
     // Shutdown, Task Manager and Application.Exit always close for real, even when the tray
@@ -419,7 +419,7 @@ public sealed partial class MainForm : Form
       settings.StartupFlags(settings.StartupFlags() ^ Settings.SettingFlags.StartingUpForTheFirstTime);
     }
 
-    if (Settings.GetInstance().ShowSmilies())
+    if (Settings.GetInstance().CheckForUpdatesOnStart())
       this.CheckForUpdate(false, true);
   }
 
@@ -719,7 +719,7 @@ public sealed partial class MainForm : Form
     // setting is 0, the timer stays off.
     this.checkInvokeTimer.Enabled = false;
 
-    if (Settings.GetInstance().ZoomLevel() > 0)
+    if (Settings.GetInstance().AlertSeconds() > 0)
     {
       // While the session is locked, alerts stay queued rather than being dropped and are shown
       // one per tick after unlock.
@@ -736,7 +736,7 @@ public sealed partial class MainForm : Form
       // The timer is re-armed with the popup time plus 1600 ms, so each alert stays visible for
       // its full time before the next one is dequeued. With a value of 3, popups last 3000 ms and
       // ticks come every 4600 ms.
-      this.checkInvokeTimer.Interval = 1600 + (Settings.GetInstance().ZoomLevel() * 1000);
+      this.checkInvokeTimer.Interval = 1600 + (Settings.GetInstance().AlertSeconds() * 1000);
       this.checkInvokeTimer.Enabled = true;
     }
   }
@@ -858,16 +858,16 @@ public sealed partial class MainForm : Form
       case QueuedAlert.AlertType.NewThread:
         // Popups last the configured number of seconds, for example 4 becomes 4000 ms.
         PageNotifier pageNotifier = new PageNotifier(alert.GetSubject(), alert.GetHeading(), alert.GetUri().Host, alert.GetUri());
-        pageNotifier.setVisiblePopupTime(Settings.GetInstance().ZoomLevel() * 1000);
+        pageNotifier.setVisiblePopupTime(Settings.GetInstance().AlertSeconds() * 1000);
         pageNotifier.ShowPopup();
 
         // Play a sound file.
-        if (Settings.GetInstance().OpenLinksInNewTab() && Settings.GetInstance().HomePage().Length > 0)
+        if (Settings.GetInstance().PlaySound() && Settings.GetInstance().SoundFile().Length > 0)
         {
           try
           {
             System.Media.SoundPlayer player = new System.Media.SoundPlayer();
-            player.SoundLocation = Settings.GetInstance().HomePage();
+            player.SoundLocation = Settings.GetInstance().SoundFile();
             player.Play();
           }
           catch
@@ -878,16 +878,16 @@ public sealed partial class MainForm : Form
 
       case QueuedAlert.AlertType.NewPost:
         LinkNotificationDialog linkNotifier = new LinkNotificationDialog(alert.GetHeading(), alert.GetUri().Host, alert.GetUri());
-        linkNotifier.setVisiblePopupTime(Settings.GetInstance().ZoomLevel() * 1000);
+        linkNotifier.setVisiblePopupTime(Settings.GetInstance().AlertSeconds() * 1000);
         linkNotifier.ShowPopup();
 
         // Play a sound file.
-        if (Settings.GetInstance().ProxyEnabled() && Settings.GetInstance().ProxyHost().Length > 0)
+        if (Settings.GetInstance().PlayNotifySound() && Settings.GetInstance().NotifySoundFile().Length > 0)
         {
           try
           {
             System.Media.SoundPlayer player = new System.Media.SoundPlayer();
-            player.SoundLocation = Settings.GetInstance().ProxyHost();
+            player.SoundLocation = Settings.GetInstance().NotifySoundFile();
             player.Play();
           }
           catch
@@ -900,16 +900,16 @@ public sealed partial class MainForm : Form
         // The tag is the ClientSession queued by OnUpdateCheckCompleted.
         LoadingForm updateNotifier = new LoadingForm(alert.GetHeading(), (ClientSession)alert.GetTag());
         updateNotifier.AddResultHandler(new LoadingForm.ResultHandler(this.OnUpdateSessionSelected));
-        updateNotifier.setVisiblePopupTime(Settings.GetInstance().ZoomLevel() * 1000);
+        updateNotifier.setVisiblePopupTime(Settings.GetInstance().AlertSeconds() * 1000);
         updateNotifier.ShowPopup();
 
         // Play a sound file.
-        if (Settings.GetInstance().ProxyEnabled() && Settings.GetInstance().ProxyHost().Length > 0)
+        if (Settings.GetInstance().PlayNotifySound() && Settings.GetInstance().NotifySoundFile().Length > 0)
         {
           try
           {
             System.Media.SoundPlayer player = new System.Media.SoundPlayer();
-            player.SoundLocation = Settings.GetInstance().ProxyHost();
+            player.SoundLocation = Settings.GetInstance().NotifySoundFile();
             player.Play();
           }
           catch
@@ -920,7 +920,7 @@ public sealed partial class MainForm : Form
 
       case QueuedAlert.AlertType.SiteAdded:
         NotificationDialog addedNotifier = new NotificationDialog(alert.GetSubject(), alert.GetUri().Host);
-        addedNotifier.setVisiblePopupTime(Settings.GetInstance().ZoomLevel() * 1000);
+        addedNotifier.setVisiblePopupTime(Settings.GetInstance().AlertSeconds() * 1000);
         addedNotifier.ShowPopup();
         break;
     }
@@ -1165,7 +1165,7 @@ public sealed partial class MainForm : Form
     // The list is copied before the dialog so watchers added by the dialog can be told apart and
     // wired afterwards.
     List<ForumWatcher> existing = new List<ForumWatcher>(this.monitoredItems.GetList());
-    MainForm2 addForm = new MainForm2();
+    MonitoredItemSelection addForm = new MonitoredItemSelection();
     addForm.SetMonitoredItems(this.monitoredItems);
     addForm.SetStartUri(uri);
     addForm.ShowDialog(this);

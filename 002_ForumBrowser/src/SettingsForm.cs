@@ -73,46 +73,46 @@ public sealed class SettingsForm : Form
     {
         Settings settings = Settings.GetInstance();
 
-        settings.ShowSignatures(showSignatures.Checked);
-        settings.ShowAvatars(showAvatars.Checked);
-        settings.ShowImages(showImages.Checked);
-        settings.ShowSmilies(showSmilies.Checked);
-        settings.ShowSidebar(pollTimeToggle.Checked);
+        settings.CloseToTray(showSignatures.Checked);
+        settings.StartWithWindows(showAvatars.Checked);
+        settings.StartWatching(showImages.Checked);
+        settings.CheckForUpdatesOnStart(showSmilies.Checked);
+        settings.UseRefreshForPosts(pollTimeToggle.Checked);
         // The NumericUpDown values are decimals with integer steps. The maxima (10079 hours, 59
         // minutes) keep them well inside Int32.
-        settings.RefreshMode(Convert.ToInt32(pollTimeoutHour.Value));
-        settings.RefreshInterval(Convert.ToInt32(pollTimeoutMinute.Value));
-        settings.PostRefreshMode(Convert.ToInt32(pollFloodHour.Value));
-        settings.PostRefreshInterval(Convert.ToInt32(pollFloodMinute.Value));
-        settings.ZoomLevel(Convert.ToInt32(pollLimit.Value));
-        settings.OpenLinksInNewTab(playSound.Checked);
-        settings.HomePage(soundFile.Text);
-        settings.ProxyEnabled(playNotifySound.Checked);
-        settings.ProxyHost(notifySoundFile.Text);
-        settings.ConfirmExit(browserDefault.Checked);
+        settings.RefreshHours(Convert.ToInt32(pollTimeoutHour.Value));
+        settings.RefreshMinutes(Convert.ToInt32(pollTimeoutMinute.Value));
+        settings.PostRefreshHours(Convert.ToInt32(pollFloodHour.Value));
+        settings.PostRefreshMinutes(Convert.ToInt32(pollFloodMinute.Value));
+        settings.AlertSeconds(Convert.ToInt32(pollLimit.Value));
+        settings.PlaySound(playSound.Checked);
+        settings.SoundFile(soundFile.Text);
+        settings.PlayNotifySound(playNotifySound.Checked);
+        settings.NotifySoundFile(notifySoundFile.Text);
+        settings.NoProxy(browserDefault.Checked);
 
         try
         {
             if (browserPath.Text.Length > 0)
             {
-                settings.UserName(browserPath.Text);
+                settings.ProxyHost(browserPath.Text);
             }
             else
             {
-                // With an empty name, ConfirmExit is forced to true and the stored name is left
+                // With an empty host, NoProxy is forced to true and the stored host is left
                 // unchanged. This overrides the value written at line 90.
-                settings.ConfirmExit(true);
+                settings.NoProxy(true);
             }
-            // FontSize is saved only if nothing above it in this block threw.
-            settings.FontSize(Convert.ToInt32(browserMin.Value));
+            // ProxyPort is saved only if nothing above it in this block threw.
+            settings.ProxyPort(Convert.ToInt32(browserMin.Value));
         }
         catch
         {
         }
 
-        settings.PlaySounds(internetExplorerOption.Checked);
-        settings.ShowNotifications(firefoxOption.Checked);
-        settings.AutoUpdate(operaOption.Checked);
+        settings.InternetExplorerIntegration(internetExplorerOption.Checked);
+        settings.FirefoxIntegration(firefoxOption.Checked);
+        settings.OperaIntegration(operaOption.Checked);
         // The cast always finds an item. LoadSettings always adds the Default option and always
         // selects at least index 0.
         settings.PreferredBrowser((browserList.SelectedItem as BrowserOption).GetBrowser());
@@ -122,20 +122,20 @@ public sealed class SettingsForm : Form
 
     private void LoadSettings()
     {
-        showSignatures.Checked = Settings.GetInstance().ShowSignatures();
-        showAvatars.Checked = Settings.GetInstance().ShowAvatars();
-        showImages.Checked = Settings.GetInstance().ShowImages();
-        showSmilies.Checked = Settings.GetInstance().ShowSmilies();
+        showSignatures.Checked = Settings.GetInstance().CloseToTray();
+        showAvatars.Checked = Settings.GetInstance().StartWithWindows();
+        showImages.Checked = Settings.GetInstance().StartWatching();
+        showSmilies.Checked = Settings.GetInstance().CheckForUpdatesOnStart();
         // The toggle is set before the interval values. Its CheckedChanged handler copies the
         // refresh interval into the post interval, and lines 125-126 then overwrite that copy with
         // the stored post values.
-        pollTimeToggle.Checked = Settings.GetInstance().ShowSidebar();
+        pollTimeToggle.Checked = Settings.GetInstance().UseRefreshForPosts();
         // Setting Value raises ValueChanged, so the minute floor and the copy into the post fields
         // can already run here, before the stored minutes are loaded.
-        pollTimeoutHour.Value = Convert.ToInt32(Settings.GetInstance().RefreshMode());
-        pollTimeoutMinute.Value = Convert.ToInt32(Settings.GetInstance().RefreshInterval());
-        pollFloodHour.Value = Convert.ToInt32(Settings.GetInstance().PostRefreshMode());
-        pollFloodMinute.Value = Convert.ToInt32(Settings.GetInstance().PostRefreshInterval());
+        pollTimeoutHour.Value = Convert.ToInt32(Settings.GetInstance().RefreshHours());
+        pollTimeoutMinute.Value = Convert.ToInt32(Settings.GetInstance().RefreshMinutes());
+        pollFloodHour.Value = Convert.ToInt32(Settings.GetInstance().PostRefreshHours());
+        pollFloodMinute.Value = Convert.ToInt32(Settings.GetInstance().PostRefreshMinutes());
         pollFloodHour.Enabled = pollFloodMinute.Enabled = label5.Enabled = label8.Enabled = label9.Enabled = !pollTimeToggle.Checked;
         // Stored values are clamped after loading, so an interval under 30 minutes is never shown
         // when the hours are zero. For example, 0 h 10 min becomes 0 h 30 min, while 1 h 0 min is
@@ -148,16 +148,16 @@ public sealed class SettingsForm : Form
         {
             pollFloodMinute.Value = 30;
         }
-        pollLimit.Value = Convert.ToInt32(Settings.GetInstance().ZoomLevel());
-        playSound.Checked = Settings.GetInstance().OpenLinksInNewTab();
-        soundFile.Text = Settings.GetInstance().HomePage();
-        playNotifySound.Checked = Settings.GetInstance().ProxyEnabled();
-        notifySoundFile.Text = Settings.GetInstance().ProxyHost();
-        browserDefault.Checked = Settings.GetInstance().ConfirmExit();
+        pollLimit.Value = Convert.ToInt32(Settings.GetInstance().AlertSeconds());
+        playSound.Checked = Settings.GetInstance().PlaySound();
+        soundFile.Text = Settings.GetInstance().SoundFile();
+        playNotifySound.Checked = Settings.GetInstance().PlayNotifySound();
+        notifySoundFile.Text = Settings.GetInstance().NotifySoundFile();
+        browserDefault.Checked = Settings.GetInstance().NoProxy();
         // The name and the numeric limit only apply when browserDefault is unchecked.
         label10.Enabled = browserPath.Enabled = browserMinLabel.Enabled = browserMin.Enabled = !browserDefault.Checked;
-        browserPath.Text = Settings.GetInstance().UserName();
-        browserMin.Value = Convert.ToInt32(Settings.GetInstance().FontSize());
+        browserPath.Text = Settings.GetInstance().ProxyHost();
+        browserMin.Value = Convert.ToInt32(Settings.GetInstance().ProxyPort());
 
         BrowserDetection detection = new BrowserDetection();
         BrowserDetection.Browser preferred = Settings.GetInstance().PreferredBrowser();
@@ -221,9 +221,9 @@ public sealed class SettingsForm : Form
             browserList.SelectedIndex = 0;
         }
 
-        internetExplorerOption.Checked = Settings.GetInstance().PlaySounds();
-        firefoxOption.Checked = Settings.GetInstance().ShowNotifications();
-        operaOption.Checked = Settings.GetInstance().AutoUpdate();
+        internetExplorerOption.Checked = Settings.GetInstance().InternetExplorerIntegration();
+        firefoxOption.Checked = Settings.GetInstance().FirefoxIntegration();
+        operaOption.Checked = Settings.GetInstance().OperaIntegration();
 
         return;
     }

@@ -1,23 +1,23 @@
 using System;
 public sealed partial class StatusEventArgs : EventArgs
 {
-    private int statusCode;
+    private int index;
     /// <summary>
-    /// The code is stored unchanged, and any int value is accepted.
+    /// The index is stored unchanged, and any int value is accepted.
     /// </summary>
-    public StatusEventArgs(int code)
+    public StatusEventArgs(int index)
     {
-        SetStatusCode(code);
+        SetIndex(index);
     }
-    private void SetStatusCode(int code)
+    private void SetIndex(int index)
     {
-        statusCode = code;
+        this.index = index;
     }
     /// <summary>
     /// The index of the new thread in the watcher's list, or int.MinValue for a new post.
     /// </summary>
     public int GetIndex()
     {
-        return statusCode;
+        return index;
     }
 }

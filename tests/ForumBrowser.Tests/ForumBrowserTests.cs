@@ -15,15 +15,15 @@ namespace ForumBrowser.Tests
         static Settings Filled()
         {
             Settings settings = new Settings();
-            settings.ShowSignatures(true); settings.ShowAvatars(false); settings.ShowImages(true);
-            settings.ShowSmilies(false); settings.ShowSidebar(true);
-            settings.RefreshMode(0); settings.RefreshInterval(45);
-            settings.PostRefreshMode(2); settings.PostRefreshInterval(90);
-            settings.ZoomLevel(7); settings.OpenLinksInNewTab(true);
-            settings.HomePage("/sounds/new thread.wav"); settings.ProxyEnabled(false);
-            settings.ProxyHost("/sounds/post.wav"); settings.ConfirmExit(false);
-            settings.UserName("http://127.0.0.1:8080/"); settings.FontSize(8080);
-            settings.PlaySounds(false); settings.ShowNotifications(true); settings.AutoUpdate(true);
+            settings.CloseToTray(true); settings.StartWithWindows(false); settings.StartWatching(true);
+            settings.CheckForUpdatesOnStart(false); settings.UseRefreshForPosts(true);
+            settings.RefreshHours(0); settings.RefreshMinutes(45);
+            settings.PostRefreshHours(2); settings.PostRefreshMinutes(90);
+            settings.AlertSeconds(7); settings.PlaySound(true);
+            settings.SoundFile("/sounds/new thread.wav"); settings.PlayNotifySound(false);
+            settings.NotifySoundFile("/sounds/post.wav"); settings.NoProxy(false);
+            settings.ProxyHost("http://127.0.0.1:8080/"); settings.ProxyPort(8080);
+            settings.InternetExplorerIntegration(false); settings.FirefoxIntegration(true); settings.OperaIntegration(true);
             settings.PreferredBrowser(BrowserDetection.Browser.Firefox);
             settings.StartupFlags(Settings.SettingFlags.None);
             Icon icon;
@@ -45,17 +45,17 @@ namespace ForumBrowser.Tests
 
             Settings expected = Filled();
             Assert.Equal(
-                new object[] { expected.ShowSignatures(), expected.ShowAvatars(), expected.ShowImages(), expected.ShowSmilies(),
-                    expected.ShowSidebar(), expected.RefreshMode(), expected.RefreshInterval(), expected.PostRefreshMode(),
-                    expected.PostRefreshInterval(), expected.ZoomLevel(), expected.OpenLinksInNewTab(), expected.HomePage(),
-                    expected.ProxyEnabled(), expected.ProxyHost(), expected.ConfirmExit(), expected.UserName(), expected.FontSize(),
-                    expected.PlaySounds(), expected.ShowNotifications(), expected.AutoUpdate(), expected.PreferredBrowser(),
+                new object[] { expected.CloseToTray(), expected.StartWithWindows(), expected.StartWatching(), expected.CheckForUpdatesOnStart(),
+                    expected.UseRefreshForPosts(), expected.RefreshHours(), expected.RefreshMinutes(), expected.PostRefreshHours(),
+                    expected.PostRefreshMinutes(), expected.AlertSeconds(), expected.PlaySound(), expected.SoundFile(),
+                    expected.PlayNotifySound(), expected.NotifySoundFile(), expected.NoProxy(), expected.ProxyHost(), expected.ProxyPort(),
+                    expected.InternetExplorerIntegration(), expected.FirefoxIntegration(), expected.OperaIntegration(), expected.PreferredBrowser(),
                     expected.StartupFlags() },
-                new object[] { read.ShowSignatures(), read.ShowAvatars(), read.ShowImages(), read.ShowSmilies(),
-                    read.ShowSidebar(), read.RefreshMode(), read.RefreshInterval(), read.PostRefreshMode(),
-                    read.PostRefreshInterval(), read.ZoomLevel(), read.OpenLinksInNewTab(), read.HomePage(),
-                    read.ProxyEnabled(), read.ProxyHost(), read.ConfirmExit(), read.UserName(), read.FontSize(),
-                    read.PlaySounds(), read.ShowNotifications(), read.AutoUpdate(), read.PreferredBrowser(),
+                new object[] { read.CloseToTray(), read.StartWithWindows(), read.StartWatching(), read.CheckForUpdatesOnStart(),
+                    read.UseRefreshForPosts(), read.RefreshHours(), read.RefreshMinutes(), read.PostRefreshHours(),
+                    read.PostRefreshMinutes(), read.AlertSeconds(), read.PlaySound(), read.SoundFile(),
+                    read.PlayNotifySound(), read.NotifySoundFile(), read.NoProxy(), read.ProxyHost(), read.ProxyPort(),
+                    read.InternetExplorerIntegration(), read.FirefoxIntegration(), read.OperaIntegration(), read.PreferredBrowser(),
                     read.StartupFlags() });
             Assert.Equal(new[] { "http://forum.example/index.php", "http://board.example/viewforum.php?f=2" },
                 read.UrlHistory().ConvertAll(item => item.ToString()).ToArray());
@@ -74,18 +74,18 @@ namespace ForumBrowser.Tests
         {
             string file = Path.GetTempFileName();
             Settings saved = Filled();
-            saved.RefreshInterval(10);
-            saved.PostRefreshMode(0);
-            saved.PostRefreshInterval(5);
-            saved.ZoomLevel(0);
+            saved.RefreshMinutes(10);
+            saved.PostRefreshHours(0);
+            saved.PostRefreshMinutes(5);
+            saved.AlertSeconds(0);
             saved.Save(file);
             Settings read = new Settings();
             read.Load(file);
             File.Delete(file);
 
-            Assert.Equal(30, read.RefreshInterval());
-            Assert.Equal(30, read.PostRefreshInterval());
-            Assert.Equal(1, read.ZoomLevel());
+            Assert.Equal(30, read.RefreshMinutes());
+            Assert.Equal(30, read.PostRefreshMinutes());
+            Assert.Equal(1, read.AlertSeconds());
         }
 
         [Fact]
@@ -140,12 +140,12 @@ namespace ForumBrowser.Tests
         }
 
         [Fact]
-        public void MainForm2_AFailedSubForumReadIsReportedAndCanBeRetried()
+        public void MonitoredItemSelection_AFailedSubForumReadIsReportedAndCanBeRetried()
         {
-            MainForm2 browser = new MainForm2();
+            MonitoredItemSelection browser = new MonitoredItemSelection();
             browser.Show();
             BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
-            TreeView tree = (TreeView)typeof(MainForm2).GetField("treeView_SubForums", field).GetValue(browser);
+            TreeView tree = (TreeView)typeof(MonitoredItemSelection).GetField("treeView_SubForums", field).GetValue(browser);
             TreeNode node = new TreeNode("Unreachable") { Tag = new ForumTypes.ForumStructure.Forum { URL = new Uri("http://unreachable.forum.test/index.php") } };
             node.Nodes.Add(new TreeNode(string.Empty));
             tree.Nodes.Add(node);
@@ -166,7 +166,7 @@ namespace ForumBrowser.Tests
             closer.Start();
             node.Expand();
             DateTime end = DateTime.Now.AddSeconds(20);
-            while (typeof(MainForm2).GetField("loadNode", field).GetValue(browser) != null && DateTime.Now < end)
+            while (typeof(MonitoredItemSelection).GetField("loadNode", field).GetValue(browser) != null && DateTime.Now < end)
                 Application.DoEvents();
             closer.Stop();
             browser.Close();

@@ -13,26 +13,26 @@ namespace ForumBrowser {
     [Serializable]
     [XmlRoot("UserAgents")]
     public sealed class Settings : SaveableItem, IXmlSerializable {
-        private bool _deleteIECacheOnExit;
-        private bool _deleteAllIEFilesOnExit;
-        private bool _deleteCookiesOnExit;
-        private bool _deleteFlashCacheOnExit;
-        private bool _deleteFilesStoredForOfflineUse;
-        private int _maxPostsPerPageThreshold;
-        private int _maxPagesPerTopicThreshold;
-        private int _maxThreadsPerPageThreshold;
-        private int _maxPagesPerForumThreshold;
-        private int _defaultProviderIndex;
-        private bool _keepConnectionAlive;
-        private string _proxyUri;
-        private bool _useProxyPassword;
-        private string _proxyUserName;
-        private bool _useProxyCredentials;
-        private string _proxyPassword;
-        private int _proxyTimeout;
-        private bool _showFlyingThreadAd;
-        private bool _showFlyingThreadAd2;
-        private bool _showNormeriaInTray;
+        private bool _closeToTray;
+        private bool _startWithWindows;
+        private bool _startWatching;
+        private bool _checkForUpdatesOnStart;
+        private bool _useRefreshForPosts;
+        private int _refreshHours;
+        private int _refreshMinutes;
+        private int _postRefreshHours;
+        private int _postRefreshMinutes;
+        private int _alertSeconds;
+        private bool _playSound;
+        private string _soundFile;
+        private bool _noProxy;
+        private string _notifySoundFile;
+        private bool _playNotifySound;
+        private string _proxyHost;
+        private int _proxyPort;
+        private bool _internetExplorerIntegration;
+        private bool _firefoxIntegration;
+        private bool _operaIntegration;
         private BrowserDetection.Browser _browser;
         private List<URLComboItem> _htmlLog;
         private SettingFlags _flags;
@@ -41,126 +41,126 @@ namespace ForumBrowser {
         /// collector does not free on its own.
         /// </summary>
         [DllImport("user32", EntryPoint="DestroyIcon")]
-        public static extern int DestroyIcon(IntPtr hWnd);
-        public bool ShowSignatures() {
-            return this._deleteIECacheOnExit;
+        public static extern int DestroyIcon(IntPtr hIcon);
+        public bool CloseToTray() {
+            return this._closeToTray;
         }
-        public void ShowSignatures(bool deleteIECacheOnExit) {
-            this._deleteIECacheOnExit = deleteIECacheOnExit;
+        public void CloseToTray(bool closeToTray) {
+            this._closeToTray = closeToTray;
         }
-        public bool ShowAvatars() {
-            return this._deleteAllIEFilesOnExit;
+        public bool StartWithWindows() {
+            return this._startWithWindows;
         }
-        public void ShowAvatars(bool deleteAllIEFilesOnExit) {
-            this._deleteAllIEFilesOnExit = deleteAllIEFilesOnExit;
+        public void StartWithWindows(bool startWithWindows) {
+            this._startWithWindows = startWithWindows;
         }
-        public bool ShowImages() {
-            return this._deleteCookiesOnExit;
+        public bool StartWatching() {
+            return this._startWatching;
         }
-        public void ShowImages(bool deleteCookiesOnExit) {
-            this._deleteCookiesOnExit = deleteCookiesOnExit;
+        public void StartWatching(bool startWatching) {
+            this._startWatching = startWatching;
         }
-        public bool ShowSmilies() {
-            return this._deleteFlashCacheOnExit;
+        public bool CheckForUpdatesOnStart() {
+            return this._checkForUpdatesOnStart;
         }
-        public void ShowSmilies(bool deleteFlashCacheOnExit) {
-            this._deleteFlashCacheOnExit = deleteFlashCacheOnExit;
+        public void CheckForUpdatesOnStart(bool checkForUpdatesOnStart) {
+            this._checkForUpdatesOnStart = checkForUpdatesOnStart;
         }
-        public bool ShowSidebar() {
-            return this._deleteFilesStoredForOfflineUse;
+        public bool UseRefreshForPosts() {
+            return this._useRefreshForPosts;
         }
-        public void ShowSidebar(bool deleteFilesStoredForOfflineUse) {
-            this._deleteFilesStoredForOfflineUse = deleteFilesStoredForOfflineUse;
+        public void UseRefreshForPosts(bool useRefreshForPosts) {
+            this._useRefreshForPosts = useRefreshForPosts;
         }
-        public int RefreshMode() {
-            return this._maxPostsPerPageThreshold;
+        public int RefreshHours() {
+            return this._refreshHours;
         }
-        public void RefreshMode(int maxPostsPerPageThreshold) {
-            this._maxPostsPerPageThreshold = maxPostsPerPageThreshold;
+        public void RefreshHours(int refreshHours) {
+            this._refreshHours = refreshHours;
         }
-        public int RefreshInterval() {
-            return this._maxPagesPerTopicThreshold;
+        public int RefreshMinutes() {
+            return this._refreshMinutes;
         }
-        public void RefreshInterval(int maxPagesPerTopicThreshold) {
-            this._maxPagesPerTopicThreshold = maxPagesPerTopicThreshold;
+        public void RefreshMinutes(int refreshMinutes) {
+            this._refreshMinutes = refreshMinutes;
         }
-        public int PostRefreshMode() {
-            return this._maxThreadsPerPageThreshold;
+        public int PostRefreshHours() {
+            return this._postRefreshHours;
         }
-        public void PostRefreshMode(int maxThreadsPerPageThreshold) {
-            this._maxThreadsPerPageThreshold = maxThreadsPerPageThreshold;
+        public void PostRefreshHours(int postRefreshHours) {
+            this._postRefreshHours = postRefreshHours;
         }
-        public int PostRefreshInterval() {
-            return this._maxPagesPerForumThreshold;
+        public int PostRefreshMinutes() {
+            return this._postRefreshMinutes;
         }
-        public void PostRefreshInterval(int maxPagesPerForumThreshold) {
-            this._maxPagesPerForumThreshold = maxPagesPerForumThreshold;
+        public void PostRefreshMinutes(int postRefreshMinutes) {
+            this._postRefreshMinutes = postRefreshMinutes;
         }
-        public int ZoomLevel() {
-            return this._defaultProviderIndex;
+        public int AlertSeconds() {
+            return this._alertSeconds;
         }
-        public void ZoomLevel(int defaultProviderIndex) {
-            this._defaultProviderIndex = defaultProviderIndex;
+        public void AlertSeconds(int alertSeconds) {
+            this._alertSeconds = alertSeconds;
         }
-        public bool OpenLinksInNewTab() {
-            return this._keepConnectionAlive;
+        public bool PlaySound() {
+            return this._playSound;
         }
-        public void OpenLinksInNewTab(bool keepConnectionAlive) {
-            this._keepConnectionAlive = keepConnectionAlive;
+        public void PlaySound(bool playSound) {
+            this._playSound = playSound;
         }
-        public String HomePage() {
-            return this._proxyUri;
+        public String SoundFile() {
+            return this._soundFile;
         }
-        public void HomePage(String proxyUri) {
-            this._proxyUri = proxyUri;
+        public void SoundFile(String soundFile) {
+            this._soundFile = soundFile;
         }
-        public bool ProxyEnabled() {
-            return this._useProxyCredentials;
+        public bool PlayNotifySound() {
+            return this._playNotifySound;
         }
-        public void ProxyEnabled(bool useProxyCredentials) {
-            this._useProxyCredentials = useProxyCredentials;
+        public void PlayNotifySound(bool playNotifySound) {
+            this._playNotifySound = playNotifySound;
+        }
+        public String NotifySoundFile() {
+            return this._notifySoundFile;
+        }
+        public void NotifySoundFile(String notifySoundFile) {
+            this._notifySoundFile = notifySoundFile;
+        }
+        public bool NoProxy() {
+            return this._noProxy;
+        }
+        public void NoProxy(bool noProxy) {
+            this._noProxy = noProxy;
         }
         public String ProxyHost() {
-            return this._proxyUserName;
+            return this._proxyHost;
         }
-        public void ProxyHost(String proxyUserName) {
-            this._proxyUserName = proxyUserName;
+        public void ProxyHost(String proxyHost) {
+            this._proxyHost = proxyHost;
         }
-        public bool ConfirmExit() {
-            return this._useProxyPassword;
+        public int ProxyPort() {
+            return this._proxyPort;
         }
-        public void ConfirmExit(bool useProxyPassword) {
-            this._useProxyPassword = useProxyPassword;
+        public void ProxyPort(int proxyPort) {
+            this._proxyPort = proxyPort;
         }
-        public String UserName() {
-            return this._proxyPassword;
+        public bool InternetExplorerIntegration() {
+            return this._internetExplorerIntegration;
         }
-        public void UserName(String proxyPassword) {
-            this._proxyPassword = proxyPassword;
+        public void InternetExplorerIntegration(bool internetExplorerIntegration) {
+            this._internetExplorerIntegration = internetExplorerIntegration;
         }
-        public int FontSize() {
-            return this._proxyTimeout;
+        public bool FirefoxIntegration() {
+            return this._firefoxIntegration;
         }
-        public void FontSize(int proxyTimeout) {
-            this._proxyTimeout = proxyTimeout;
+        public void FirefoxIntegration(bool firefoxIntegration) {
+            this._firefoxIntegration = firefoxIntegration;
         }
-        public bool PlaySounds() {
-            return this._showFlyingThreadAd;
+        public bool OperaIntegration() {
+            return this._operaIntegration;
         }
-        public void PlaySounds(bool showFlyingThreadAd) {
-            this._showFlyingThreadAd = showFlyingThreadAd;
-        }
-        public bool ShowNotifications() {
-            return this._showFlyingThreadAd2;
-        }
-        public void ShowNotifications(bool showFlyingThreadAd2) {
-            this._showFlyingThreadAd2 = showFlyingThreadAd2;
-        }
-        public bool AutoUpdate() {
-            return this._showNormeriaInTray;
-        }
-        public void AutoUpdate(bool showNormeriaInTray) {
-            this._showNormeriaInTray = showNormeriaInTray;
+        public void OperaIntegration(bool operaIntegration) {
+            this._operaIntegration = operaIntegration;
         }
         public BrowserDetection.Browser PreferredBrowser() {
             return this._browser;
@@ -208,31 +208,31 @@ namespace ForumBrowser {
         // <summary>
         //sets program defaults</summary>
         private void SetDefaults() {
-            this.ShowSignatures(true);
-            this.ShowAvatars(true);
-            this.ShowImages(true);
-            this.ShowSmilies(true);
-            this.ShowSidebar(true);
-            // Refresh modes default to 5 with interval 0. Unlike SetSettings, no 30-second minimum
-            // is applied here, because it only matters for mode 0.
-            this.RefreshMode(5);
-            this.PostRefreshMode(5);
-            this.RefreshInterval(0);
-            this.PostRefreshInterval(0);
-            this.ZoomLevel(3);
-            this.OpenLinksInNewTab(true);
-            // The home page and proxy host both start from the same resource string.
-            this.HomePage(StringResources.GetResourceString(-1017182260));
-            this.ProxyEnabled(true);
-            this.ProxyHost(StringResources.GetResourceString(-1017182260));
-            this.ConfirmExit(true);
-            // The user name and URL history start as null, not as empty values, so readers of
+            this.CloseToTray(true);
+            this.StartWithWindows(true);
+            this.StartWatching(true);
+            this.CheckForUpdatesOnStart(true);
+            this.UseRefreshForPosts(true);
+            // Refresh hours default to 5 with minutes 0. Unlike SetSettings, no 30-minute minimum
+            // is applied here, because it only matters for 0 hours.
+            this.RefreshHours(5);
+            this.PostRefreshHours(5);
+            this.RefreshMinutes(0);
+            this.PostRefreshMinutes(0);
+            this.AlertSeconds(3);
+            this.PlaySound(true);
+            // The two sound files both start from the same resource string.
+            this.SoundFile(StringResources.GetResourceString(-1017182260));
+            this.PlayNotifySound(true);
+            this.NotifySoundFile(StringResources.GetResourceString(-1017182260));
+            this.NoProxy(true);
+            // The proxy host and URL history start as null, not as empty values, so readers of
             // these accessors must handle null.
-            this.UserName(null);
-            this.FontSize(0);
-            this.PlaySounds(true);
-            this.ShowNotifications(true);
-            this.AutoUpdate(false);
+            this.ProxyHost(null);
+            this.ProxyPort(0);
+            this.InternetExplorerIntegration(true);
+            this.FirefoxIntegration(true);
+            this.OperaIntegration(false);
             this.PreferredBrowser(BrowserDetection.Browser.Default);
             this.UrlHistory(null);
             // Defaults mark the next run as a first start. Loaded settings carry whatever flag was
@@ -242,37 +242,37 @@ namespace ForumBrowser {
         // <summary>
         //helper method to set Settings from another one</summary>
         private void SetSettings(Settings settings) {
-            this.ShowSignatures(settings.ShowSignatures());
-            this.ShowAvatars(settings.ShowAvatars());
-            this.ShowImages(settings.ShowImages());
-            this.ShowSmilies(settings.ShowSmilies());
-            this.ShowSidebar(settings.ShowSidebar());
-            this.RefreshMode(settings.RefreshMode());
-            this.PostRefreshMode(settings.PostRefreshMode());
-            this.RefreshInterval(settings.RefreshInterval());
-            this.PostRefreshInterval(settings.PostRefreshInterval());
-            // Refresh mode 0 requires an interval of at least 30. For example, mode 0 with a
-            // stored interval of 10 becomes 30, while mode 5 with interval 0 stays 0. The check
+            this.CloseToTray(settings.CloseToTray());
+            this.StartWithWindows(settings.StartWithWindows());
+            this.StartWatching(settings.StartWatching());
+            this.CheckForUpdatesOnStart(settings.CheckForUpdatesOnStart());
+            this.UseRefreshForPosts(settings.UseRefreshForPosts());
+            this.RefreshHours(settings.RefreshHours());
+            this.PostRefreshHours(settings.PostRefreshHours());
+            this.RefreshMinutes(settings.RefreshMinutes());
+            this.PostRefreshMinutes(settings.PostRefreshMinutes());
+            // 0 hours requires at least 30 minutes. For example, 0 hours with a
+            // stored 10 minutes becomes 30, while 5 hours with 0 minutes stays 0. The check
             // runs after both values are copied, so it sees the incoming pair.
-            if (RefreshMode() == 0 && RefreshInterval() < 30) {
-                RefreshInterval(30);
+            if (RefreshHours() == 0 && RefreshMinutes() < 30) {
+                RefreshMinutes(30);
             }
-            if (PostRefreshMode() == 0 && PostRefreshInterval() < 30) {
-                PostRefreshInterval(30);
+            if (PostRefreshHours() == 0 && PostRefreshMinutes() < 30) {
+                PostRefreshMinutes(30);
             }
-            // A zoom of 0 is never kept and is turned into 1. Any other value, including a
+            // An alert time of 0 is never kept and is turned into 1. Any other value, including a
             // negative one, passes through unchanged.
-            this.ZoomLevel((settings.ZoomLevel() == 0 ? 1 : settings.ZoomLevel()));
-            this.OpenLinksInNewTab(settings.OpenLinksInNewTab());
-            this.HomePage(settings.HomePage());
-            this.ProxyEnabled(settings.ProxyEnabled());
+            this.AlertSeconds((settings.AlertSeconds() == 0 ? 1 : settings.AlertSeconds()));
+            this.PlaySound(settings.PlaySound());
+            this.SoundFile(settings.SoundFile());
+            this.PlayNotifySound(settings.PlayNotifySound());
+            this.NotifySoundFile(settings.NotifySoundFile());
+            this.NoProxy(settings.NoProxy());
             this.ProxyHost(settings.ProxyHost());
-            this.ConfirmExit(settings.ConfirmExit());
-            this.UserName(settings.UserName());
-            this.FontSize(settings.FontSize());
-            this.PlaySounds(settings.PlaySounds());
-            this.ShowNotifications(settings.ShowNotifications());
-            this.AutoUpdate(settings.AutoUpdate());
+            this.ProxyPort(settings.ProxyPort());
+            this.InternetExplorerIntegration(settings.InternetExplorerIntegration());
+            this.FirefoxIntegration(settings.FirefoxIntegration());
+            this.OperaIntegration(settings.OperaIntegration());
             this.PreferredBrowser(settings.PreferredBrowser());
             // The list reference is shared with the source instance, so later changes through
             // either object show in both.
@@ -306,29 +306,29 @@ namespace ForumBrowser {
             // These attribute names are the stored file format and must match those read in
             // ReadXml. They are independent of the accessor names, so renaming an accessor must
             // not change them.
-            writer.WriteAttributeString("DeleteIECacheOnExit", XmlConvert.ToString(this.ShowSignatures()));
-            writer.WriteAttributeString("DeleteAllIEFilesOnExit", XmlConvert.ToString(this.ShowAvatars()));
-            writer.WriteAttributeString("DeleteCookiesOnExit", XmlConvert.ToString(this.ShowImages()));
-            writer.WriteAttributeString("DeleteFlashCacheOnExit", XmlConvert.ToString(this.ShowSmilies()));
-            writer.WriteAttributeString("DeleteFilesStoredForOfflineUse", XmlConvert.ToString(this.ShowSidebar()));
-            writer.WriteAttributeString("MaxPostsPerPageThreshold", XmlConvert.ToString(this.RefreshMode()));
-            writer.WriteAttributeString("MaxThreadsPerPageThreshold", XmlConvert.ToString(this.PostRefreshMode()));
-            writer.WriteAttributeString("MaxPagesPerTopicThreshold", XmlConvert.ToString(this.RefreshInterval()));
-            writer.WriteAttributeString("MaxPagesPerForumThreshold", XmlConvert.ToString(this.PostRefreshInterval()));
-            writer.WriteAttributeString("DefaultProviderIndex", XmlConvert.ToString(this.ZoomLevel()));
-            writer.WriteAttributeString("KeepConnectionAlive", XmlConvert.ToString(this.OpenLinksInNewTab()));
+            writer.WriteAttributeString("DeleteIECacheOnExit", XmlConvert.ToString(this.CloseToTray()));
+            writer.WriteAttributeString("DeleteAllIEFilesOnExit", XmlConvert.ToString(this.StartWithWindows()));
+            writer.WriteAttributeString("DeleteCookiesOnExit", XmlConvert.ToString(this.StartWatching()));
+            writer.WriteAttributeString("DeleteFlashCacheOnExit", XmlConvert.ToString(this.CheckForUpdatesOnStart()));
+            writer.WriteAttributeString("DeleteFilesStoredForOfflineUse", XmlConvert.ToString(this.UseRefreshForPosts()));
+            writer.WriteAttributeString("MaxPostsPerPageThreshold", XmlConvert.ToString(this.RefreshHours()));
+            writer.WriteAttributeString("MaxThreadsPerPageThreshold", XmlConvert.ToString(this.PostRefreshHours()));
+            writer.WriteAttributeString("MaxPagesPerTopicThreshold", XmlConvert.ToString(this.RefreshMinutes()));
+            writer.WriteAttributeString("MaxPagesPerForumThreshold", XmlConvert.ToString(this.PostRefreshMinutes()));
+            writer.WriteAttributeString("DefaultProviderIndex", XmlConvert.ToString(this.AlertSeconds()));
+            writer.WriteAttributeString("KeepConnectionAlive", XmlConvert.ToString(this.PlaySound()));
             // EncodeName escapes characters that are not valid in an XML name, and ReadXml
             // reverses this with DecodeName. Both sides must stay paired or stored strings change
             // on a round trip.
-            writer.WriteAttributeString("ProxyURI", XmlConvert.EncodeName(this.HomePage()));
-            writer.WriteAttributeString("UseProxyCredentials", XmlConvert.ToString(this.ProxyEnabled()));
-            writer.WriteAttributeString("ProxyUserName", XmlConvert.EncodeName(this.ProxyHost()));
-            writer.WriteAttributeString("UseProxyPassword", XmlConvert.ToString(this.ConfirmExit()));
-            writer.WriteAttributeString("ProxyPassword", XmlConvert.EncodeName(this.UserName()));
-            writer.WriteAttributeString("ProxyTimeout", XmlConvert.ToString(this.FontSize()));
-            writer.WriteAttributeString("ShowFlyingThreadAd", XmlConvert.ToString(this.PlaySounds()));
-            writer.WriteAttributeString("ShowFlyingThreadAd2", XmlConvert.ToString(this.ShowNotifications()));
-            writer.WriteAttributeString("ShowNormeriaInTray", XmlConvert.ToString(this.AutoUpdate()));
+            writer.WriteAttributeString("ProxyURI", XmlConvert.EncodeName(this.SoundFile()));
+            writer.WriteAttributeString("UseProxyCredentials", XmlConvert.ToString(this.PlayNotifySound()));
+            writer.WriteAttributeString("ProxyUserName", XmlConvert.EncodeName(this.NotifySoundFile()));
+            writer.WriteAttributeString("UseProxyPassword", XmlConvert.ToString(this.NoProxy()));
+            writer.WriteAttributeString("ProxyPassword", XmlConvert.EncodeName(this.ProxyHost()));
+            writer.WriteAttributeString("ProxyTimeout", XmlConvert.ToString(this.ProxyPort()));
+            writer.WriteAttributeString("ShowFlyingThreadAd", XmlConvert.ToString(this.InternetExplorerIntegration()));
+            writer.WriteAttributeString("ShowFlyingThreadAd2", XmlConvert.ToString(this.FirefoxIntegration()));
+            writer.WriteAttributeString("ShowNormeriaInTray", XmlConvert.ToString(this.OperaIntegration()));
             // browser stuff
             writer.WriteAttributeString("UserAgent", XmlConvert.EncodeName(Enum.GetName(typeof(BrowserDetection.Browser), this.PreferredBrowser())));
             // Flags are stored as the enum's ToString text, for example "None" or
@@ -350,26 +350,26 @@ namespace ForumBrowser {
         public void ReadXml(XmlReader reader) {
             reader.MoveToContent();
             // advance to the root node
-            this.ShowSignatures(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteIECacheOnExit"))));
-            this.ShowAvatars(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteAllIEFilesOnExit"))));
-            this.ShowImages(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteCookiesOnExit"))));
-            this.ShowSmilies(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteFlashCacheOnExit"))));
-            this.ShowSidebar(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteFilesStoredForOfflineUse"))));
-            this.RefreshMode(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPostsPerPageThreshold"))));
-            this.PostRefreshMode(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxThreadsPerPageThreshold"))));
-            this.RefreshInterval(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPagesPerTopicThreshold"))));
-            this.PostRefreshInterval(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPagesPerForumThreshold"))));
-            this.ZoomLevel(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("DefaultProviderIndex"))));
-            this.OpenLinksInNewTab(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("KeepConnectionAlive"))));
-            this.HomePage(XmlConvert.DecodeName(reader.GetAttribute("ProxyURI")));
-            this.ProxyEnabled(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("UseProxyCredentials"))));
-            this.ProxyHost(XmlConvert.DecodeName(reader.GetAttribute("ProxyUserName")));
-            this.ConfirmExit(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("UseProxyPassword"))));
-            this.UserName(XmlConvert.DecodeName(reader.GetAttribute("ProxyPassword")));
-            this.FontSize(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("ProxyTimeout"))));
-            this.PlaySounds(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("ShowFlyingThreadAd"))));
-            this.ShowNotifications(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("ShowFlyingThreadAd2"))));
-            this.AutoUpdate(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("ShowNormeriaInTray"))));
+            this.CloseToTray(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteIECacheOnExit"))));
+            this.StartWithWindows(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteAllIEFilesOnExit"))));
+            this.StartWatching(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteCookiesOnExit"))));
+            this.CheckForUpdatesOnStart(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteFlashCacheOnExit"))));
+            this.UseRefreshForPosts(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteFilesStoredForOfflineUse"))));
+            this.RefreshHours(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPostsPerPageThreshold"))));
+            this.PostRefreshHours(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxThreadsPerPageThreshold"))));
+            this.RefreshMinutes(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPagesPerTopicThreshold"))));
+            this.PostRefreshMinutes(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPagesPerForumThreshold"))));
+            this.AlertSeconds(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("DefaultProviderIndex"))));
+            this.PlaySound(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("KeepConnectionAlive"))));
+            this.SoundFile(XmlConvert.DecodeName(reader.GetAttribute("ProxyURI")));
+            this.PlayNotifySound(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("UseProxyCredentials"))));
+            this.NotifySoundFile(XmlConvert.DecodeName(reader.GetAttribute("ProxyUserName")));
+            this.NoProxy(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("UseProxyPassword"))));
+            this.ProxyHost(XmlConvert.DecodeName(reader.GetAttribute("ProxyPassword")));
+            this.ProxyPort(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("ProxyTimeout"))));
+            this.InternetExplorerIntegration(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("ShowFlyingThreadAd"))));
+            this.FirefoxIntegration(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("ShowFlyingThreadAd2"))));
+            this.OperaIntegration(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("ShowNormeriaInTray"))));
             this.PreferredBrowser(((BrowserDetection.Browser)(Enum.Parse(typeof(BrowserDetection.Browser), XmlConvert.DecodeName(reader.GetAttribute("UserAgent"))))));
             String flagStr = XmlConvert.DecodeName(reader.GetAttribute("Flags"));
             // A missing or empty Flags attribute counts as a first start, the same as the

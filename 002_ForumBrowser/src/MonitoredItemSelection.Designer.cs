@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-public sealed partial class MainForm2 : System.Windows.Forms.Form
+public sealed partial class MonitoredItemSelection : System.Windows.Forms.Form
 {
     private System.ComponentModel.IContainer components = null;
     private System.Windows.Forms.TreeView treeView_SubForums;
@@ -47,7 +47,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
     private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
-        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm2));
+        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MonitoredItemSelection));
         this.treeView_SubForums = new System.Windows.Forms.TreeView();
         this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
         this.checkedToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -300,7 +300,7 @@ public sealed partial class MainForm2 : System.Windows.Forms.Form
         this.urlComboBox_Addr.TabIndex = 1;
         this.urlComboBox_Addr.KeyUp += new System.Windows.Forms.KeyEventHandler(this.urlComboBox_Addr_KeyUp);
         // 
-        // MainForm2
+        // MonitoredItemSelection
         // 
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;

@@ -10,7 +10,7 @@ using ForumBrowser;
 /// <summary>
 /// A form that lets the user select which items should be monitored.
 /// </summary>
-public sealed partial class MainForm2 : Form
+public sealed partial class MonitoredItemSelection : Form
 {
     // Contains some references and stuff.
     private Thread workThread;
@@ -22,9 +22,9 @@ public sealed partial class MainForm2 : Form
     private Uri startAddr;
 
     /// <summary>
-    /// Initializes a new instance of the MainForm2 class.
+    /// Initializes a new instance of the MonitoredItemSelection class.
     /// </summary>
-    public MainForm2()
+    public MonitoredItemSelection()
     {
         //
         // The InitializeComponent() call is required for Windows Forms designer support.
@@ -675,7 +675,7 @@ public sealed partial class MainForm2 : Form
         this.urlComboBox_Addr.MaxDropDownItems = 10;
 
         // Show the default icon in the address bar.
-        this.urlComboBox_Addr.CurrentIcon = AppResources.GetIcon();
+        this.urlComboBox_Addr.CurrentIcon = AppResources.GetFormErrorIcon();
 
         // Setup the homepage and the history.
         this.urlComboBox_Addr.Items.Clear();
