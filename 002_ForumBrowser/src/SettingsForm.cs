@@ -28,10 +28,10 @@ public sealed class SettingsForm : Form
     private System.Windows.Forms.Label label5;
     private System.Windows.Forms.Label pollLabel;
     private System.Windows.Forms.CheckBox pollTimeToggle;
-    private System.Windows.Forms.CheckBox showImages;
-    private System.Windows.Forms.CheckBox showSignatures;
+    private System.Windows.Forms.CheckBox startWatching;
+    private System.Windows.Forms.CheckBox closeToTray;
     private System.Windows.Forms.Label label1;
-    private System.Windows.Forms.NumericUpDown pollLimit;
+    private System.Windows.Forms.NumericUpDown alertSeconds;
     private System.Windows.Forms.Label label4;
     private System.Windows.Forms.Button notifyTestSoundBtn;
     private System.Windows.Forms.Button notifySoundBrowse;
@@ -45,16 +45,16 @@ public sealed class SettingsForm : Form
     private System.Windows.Forms.CheckBox playSound;
     private System.Windows.Forms.ComboBox browserList;
     private System.Windows.Forms.Label browserLabel;
-    private System.Windows.Forms.CheckBox showAvatars;
-    private System.Windows.Forms.Label browserMinLabel;
+    private System.Windows.Forms.CheckBox startWithWindows;
+    private System.Windows.Forms.Label proxyPortLabel;
     private System.Windows.Forms.Label label10;
-    private System.Windows.Forms.TextBox browserPath;
-    private System.Windows.Forms.CheckBox browserDefault;
+    private System.Windows.Forms.TextBox proxyHost;
+    private System.Windows.Forms.CheckBox noProxy;
     private System.Windows.Forms.CheckBox firefoxOption;
     private System.Windows.Forms.CheckBox internetExplorerOption;
     private System.Windows.Forms.CheckBox operaOption;
-    private System.Windows.Forms.NumericUpDown browserMin;
-    private System.Windows.Forms.CheckBox showSmilies;
+    private System.Windows.Forms.NumericUpDown proxyPort;
+    private System.Windows.Forms.CheckBox checkForUpdatesOnStart;
     #region Constructor
     public SettingsForm()
     {
@@ -73,10 +73,10 @@ public sealed class SettingsForm : Form
     {
         Settings settings = Settings.GetInstance();
 
-        settings.CloseToTray(showSignatures.Checked);
-        settings.StartWithWindows(showAvatars.Checked);
-        settings.StartWatching(showImages.Checked);
-        settings.CheckForUpdatesOnStart(showSmilies.Checked);
+        settings.CloseToTray(closeToTray.Checked);
+        settings.StartWithWindows(startWithWindows.Checked);
+        settings.StartWatching(startWatching.Checked);
+        settings.CheckForUpdatesOnStart(checkForUpdatesOnStart.Checked);
         settings.UseRefreshForPosts(pollTimeToggle.Checked);
         // The NumericUpDown values are decimals with integer steps. The maxima (10079 hours, 59
         // minutes) keep them well inside Int32.
@@ -84,18 +84,18 @@ public sealed class SettingsForm : Form
         settings.RefreshMinutes(Convert.ToInt32(pollTimeoutMinute.Value));
         settings.PostRefreshHours(Convert.ToInt32(pollFloodHour.Value));
         settings.PostRefreshMinutes(Convert.ToInt32(pollFloodMinute.Value));
-        settings.AlertSeconds(Convert.ToInt32(pollLimit.Value));
+        settings.AlertSeconds(Convert.ToInt32(alertSeconds.Value));
         settings.PlaySound(playSound.Checked);
         settings.SoundFile(soundFile.Text);
         settings.PlayNotifySound(playNotifySound.Checked);
         settings.NotifySoundFile(notifySoundFile.Text);
-        settings.NoProxy(browserDefault.Checked);
+        settings.NoProxy(noProxy.Checked);
 
         try
         {
-            if (browserPath.Text.Length > 0)
+            if (proxyHost.Text.Length > 0)
             {
-                settings.ProxyHost(browserPath.Text);
+                settings.ProxyHost(proxyHost.Text);
             }
             else
             {
@@ -104,7 +104,7 @@ public sealed class SettingsForm : Form
                 settings.NoProxy(true);
             }
             // ProxyPort is saved only if nothing above it in this block threw.
-            settings.ProxyPort(Convert.ToInt32(browserMin.Value));
+            settings.ProxyPort(Convert.ToInt32(proxyPort.Value));
         }
         catch
         {
@@ -122,10 +122,10 @@ public sealed class SettingsForm : Form
 
     private void LoadSettings()
     {
-        showSignatures.Checked = Settings.GetInstance().CloseToTray();
-        showAvatars.Checked = Settings.GetInstance().StartWithWindows();
-        showImages.Checked = Settings.GetInstance().StartWatching();
-        showSmilies.Checked = Settings.GetInstance().CheckForUpdatesOnStart();
+        closeToTray.Checked = Settings.GetInstance().CloseToTray();
+        startWithWindows.Checked = Settings.GetInstance().StartWithWindows();
+        startWatching.Checked = Settings.GetInstance().StartWatching();
+        checkForUpdatesOnStart.Checked = Settings.GetInstance().CheckForUpdatesOnStart();
         // The toggle is set before the interval values. Its CheckedChanged handler copies the
         // refresh interval into the post interval, and lines 125-126 then overwrite that copy with
         // the stored post values.
@@ -148,16 +148,16 @@ public sealed class SettingsForm : Form
         {
             pollFloodMinute.Value = 30;
         }
-        pollLimit.Value = Convert.ToInt32(Settings.GetInstance().AlertSeconds());
+        alertSeconds.Value = Convert.ToInt32(Settings.GetInstance().AlertSeconds());
         playSound.Checked = Settings.GetInstance().PlaySound();
         soundFile.Text = Settings.GetInstance().SoundFile();
         playNotifySound.Checked = Settings.GetInstance().PlayNotifySound();
         notifySoundFile.Text = Settings.GetInstance().NotifySoundFile();
-        browserDefault.Checked = Settings.GetInstance().NoProxy();
-        // The name and the numeric limit only apply when browserDefault is unchecked.
-        label10.Enabled = browserPath.Enabled = browserMinLabel.Enabled = browserMin.Enabled = !browserDefault.Checked;
-        browserPath.Text = Settings.GetInstance().ProxyHost();
-        browserMin.Value = Convert.ToInt32(Settings.GetInstance().ProxyPort());
+        noProxy.Checked = Settings.GetInstance().NoProxy();
+        // The proxy host and port only apply when noProxy is unchecked.
+        label10.Enabled = proxyHost.Enabled = proxyPortLabel.Enabled = proxyPort.Enabled = !noProxy.Checked;
+        proxyHost.Text = Settings.GetInstance().ProxyHost();
+        proxyPort.Value = Convert.ToInt32(Settings.GetInstance().ProxyPort());
 
         BrowserDetection detection = new BrowserDetection();
         BrowserDetection.Browser preferred = Settings.GetInstance().PreferredBrowser();
@@ -244,10 +244,10 @@ public sealed class SettingsForm : Form
         System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SettingsForm));
         this.tabControl1 = new System.Windows.Forms.TabControl();
         this.ForumsTab = new System.Windows.Forms.TabPage();
-        this.showSmilies = new System.Windows.Forms.CheckBox();
-        this.showAvatars = new System.Windows.Forms.CheckBox();
-        this.showImages = new System.Windows.Forms.CheckBox();
-        this.showSignatures = new System.Windows.Forms.CheckBox();
+        this.checkForUpdatesOnStart = new System.Windows.Forms.CheckBox();
+        this.startWithWindows = new System.Windows.Forms.CheckBox();
+        this.startWatching = new System.Windows.Forms.CheckBox();
+        this.closeToTray = new System.Windows.Forms.CheckBox();
         this.pollTimeToggle = new System.Windows.Forms.CheckBox();
         this.label8 = new System.Windows.Forms.Label();
         this.pollFloodHour = new System.Windows.Forms.NumericUpDown();
@@ -271,14 +271,14 @@ public sealed class SettingsForm : Form
         this.soundFile = new System.Windows.Forms.TextBox();
         this.playSound = new System.Windows.Forms.CheckBox();
         this.label1 = new System.Windows.Forms.Label();
-        this.pollLimit = new System.Windows.Forms.NumericUpDown();
+        this.alertSeconds = new System.Windows.Forms.NumericUpDown();
         this.label4 = new System.Windows.Forms.Label();
         this.ManualTab = new System.Windows.Forms.TabPage();
-        this.browserMin = new System.Windows.Forms.NumericUpDown();
-        this.browserMinLabel = new System.Windows.Forms.Label();
+        this.proxyPort = new System.Windows.Forms.NumericUpDown();
+        this.proxyPortLabel = new System.Windows.Forms.Label();
         this.label10 = new System.Windows.Forms.Label();
-        this.browserPath = new System.Windows.Forms.TextBox();
-        this.browserDefault = new System.Windows.Forms.CheckBox();
+        this.proxyHost = new System.Windows.Forms.TextBox();
+        this.noProxy = new System.Windows.Forms.CheckBox();
         this.BrowserTab = new System.Windows.Forms.TabPage();
         this.operaOption = new System.Windows.Forms.CheckBox();
         this.firefoxOption = new System.Windows.Forms.CheckBox();
@@ -294,9 +294,9 @@ public sealed class SettingsForm : Form
         ((System.ComponentModel.ISupportInitialize)(this.pollTimeoutHour)).BeginInit();
         ((System.ComponentModel.ISupportInitialize)(this.pollTimeoutMinute)).BeginInit();
         this.AlertTab.SuspendLayout();
-        ((System.ComponentModel.ISupportInitialize)(this.pollLimit)).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)(this.alertSeconds)).BeginInit();
         this.ManualTab.SuspendLayout();
-        ((System.ComponentModel.ISupportInitialize)(this.browserMin)).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)(this.proxyPort)).BeginInit();
         this.BrowserTab.SuspendLayout();
         this.SuspendLayout();
         // 
@@ -314,10 +314,10 @@ public sealed class SettingsForm : Form
         // 
         // ForumsTab
         // 
-        this.ForumsTab.Controls.Add(this.showSmilies);
-        this.ForumsTab.Controls.Add(this.showAvatars);
-        this.ForumsTab.Controls.Add(this.showImages);
-        this.ForumsTab.Controls.Add(this.showSignatures);
+        this.ForumsTab.Controls.Add(this.checkForUpdatesOnStart);
+        this.ForumsTab.Controls.Add(this.startWithWindows);
+        this.ForumsTab.Controls.Add(this.startWatching);
+        this.ForumsTab.Controls.Add(this.closeToTray);
         this.ForumsTab.Controls.Add(this.pollTimeToggle);
         this.ForumsTab.Controls.Add(this.label8);
         this.ForumsTab.Controls.Add(this.pollFloodHour);
@@ -337,53 +337,53 @@ public sealed class SettingsForm : Form
         this.ForumsTab.Text = StringResources.GetResourceString(-1017168017);
         this.ForumsTab.UseVisualStyleBackColor = true;
         // 
-        // showSmilies
+        // checkForUpdatesOnStart
         // 
-        this.showSmilies.AutoSize = true;
-        this.showSmilies.Checked = true;
-        this.showSmilies.CheckState = System.Windows.Forms.CheckState.Checked;
-        this.showSmilies.Location = new System.Drawing.Point(16, 85);
-        this.showSmilies.Name = StringResources.GetResourceString(-1017170326);
-        this.showSmilies.Size = new System.Drawing.Size(301, 17);
-        this.showSmilies.TabIndex = 14;
-        this.showSmilies.Text = StringResources.GetResourceString(-1017170351);
-        this.showSmilies.UseVisualStyleBackColor = true;
+        this.checkForUpdatesOnStart.AutoSize = true;
+        this.checkForUpdatesOnStart.Checked = true;
+        this.checkForUpdatesOnStart.CheckState = System.Windows.Forms.CheckState.Checked;
+        this.checkForUpdatesOnStart.Location = new System.Drawing.Point(16, 85);
+        this.checkForUpdatesOnStart.Name = StringResources.GetResourceString(-1017170326);
+        this.checkForUpdatesOnStart.Size = new System.Drawing.Size(301, 17);
+        this.checkForUpdatesOnStart.TabIndex = 14;
+        this.checkForUpdatesOnStart.Text = StringResources.GetResourceString(-1017170351);
+        this.checkForUpdatesOnStart.UseVisualStyleBackColor = true;
         // 
-        // showAvatars
+        // startWithWindows
         // 
-        this.showAvatars.AutoSize = true;
-        this.showAvatars.Checked = true;
-        this.showAvatars.CheckState = System.Windows.Forms.CheckState.Checked;
-        this.showAvatars.Location = new System.Drawing.Point(16, 39);
-        this.showAvatars.Name = StringResources.GetResourceString(-1017170287);
-        this.showAvatars.Size = new System.Drawing.Size(284, 17);
-        this.showAvatars.TabIndex = 2;
-        this.showAvatars.Text = StringResources.GetResourceString(-1017170181);
-        this.showAvatars.UseVisualStyleBackColor = true;
+        this.startWithWindows.AutoSize = true;
+        this.startWithWindows.Checked = true;
+        this.startWithWindows.CheckState = System.Windows.Forms.CheckState.Checked;
+        this.startWithWindows.Location = new System.Drawing.Point(16, 39);
+        this.startWithWindows.Name = StringResources.GetResourceString(-1017170287);
+        this.startWithWindows.Size = new System.Drawing.Size(284, 17);
+        this.startWithWindows.TabIndex = 2;
+        this.startWithWindows.Text = StringResources.GetResourceString(-1017170181);
+        this.startWithWindows.UseVisualStyleBackColor = true;
         // 
-        // showImages
+        // startWatching
         // 
-        this.showImages.AutoSize = true;
-        this.showImages.Checked = true;
-        this.showImages.CheckState = System.Windows.Forms.CheckState.Checked;
-        this.showImages.Location = new System.Drawing.Point(16, 62);
-        this.showImages.Name = StringResources.GetResourceString(-1017170120);
-        this.showImages.Size = new System.Drawing.Size(161, 17);
-        this.showImages.TabIndex = 3;
-        this.showImages.Text = StringResources.GetResourceString(-1017170133);
-        this.showImages.UseVisualStyleBackColor = true;
+        this.startWatching.AutoSize = true;
+        this.startWatching.Checked = true;
+        this.startWatching.CheckState = System.Windows.Forms.CheckState.Checked;
+        this.startWatching.Location = new System.Drawing.Point(16, 62);
+        this.startWatching.Name = StringResources.GetResourceString(-1017170120);
+        this.startWatching.Size = new System.Drawing.Size(161, 17);
+        this.startWatching.TabIndex = 3;
+        this.startWatching.Text = StringResources.GetResourceString(-1017170133);
+        this.startWatching.UseVisualStyleBackColor = true;
         // 
-        // showSignatures
+        // closeToTray
         // 
-        this.showSignatures.AutoSize = true;
-        this.showSignatures.Checked = true;
-        this.showSignatures.CheckState = System.Windows.Forms.CheckState.Checked;
-        this.showSignatures.Location = new System.Drawing.Point(16, 16);
-        this.showSignatures.Name = StringResources.GetResourceString(-1017170161);
-        this.showSignatures.Size = new System.Drawing.Size(283, 17);
-        this.showSignatures.TabIndex = 1;
-        this.showSignatures.Text = StringResources.GetResourceString(-1017170060);
-        this.showSignatures.UseVisualStyleBackColor = true;
+        this.closeToTray.AutoSize = true;
+        this.closeToTray.Checked = true;
+        this.closeToTray.CheckState = System.Windows.Forms.CheckState.Checked;
+        this.closeToTray.Location = new System.Drawing.Point(16, 16);
+        this.closeToTray.Name = StringResources.GetResourceString(-1017170161);
+        this.closeToTray.Size = new System.Drawing.Size(283, 17);
+        this.closeToTray.TabIndex = 1;
+        this.closeToTray.Text = StringResources.GetResourceString(-1017170060);
+        this.closeToTray.UseVisualStyleBackColor = true;
         // 
         // pollTimeToggle
         // 
@@ -532,7 +532,7 @@ public sealed class SettingsForm : Form
         this.AlertTab.Controls.Add(this.soundFile);
         this.AlertTab.Controls.Add(this.playSound);
         this.AlertTab.Controls.Add(this.label1);
-        this.AlertTab.Controls.Add(this.pollLimit);
+        this.AlertTab.Controls.Add(this.alertSeconds);
         this.AlertTab.Controls.Add(this.label4);
         this.AlertTab.Location = new System.Drawing.Point(4, 22);
         this.AlertTab.Name = "AlertTab";
@@ -643,18 +643,18 @@ public sealed class SettingsForm : Form
         this.label1.TabIndex = 2;
         this.label1.Text = "(1 Page = 80+ Posts)";
         // 
-        // pollLimit
+        // alertSeconds
         // 
-        this.pollLimit.Location = new System.Drawing.Point(140, 16);
-        this.pollLimit.Maximum = new decimal(new int[] {
+        this.alertSeconds.Location = new System.Drawing.Point(140, 16);
+        this.alertSeconds.Maximum = new decimal(new int[] {
         60,
         0,
         0,
         0});
-        this.pollLimit.Name = "pollLimit";
-        this.pollLimit.Size = new System.Drawing.Size(40, 20);
-        this.pollLimit.TabIndex = 1;
-        this.pollLimit.Value = new decimal(new int[] {
+        this.alertSeconds.Name = "alertSeconds";
+        this.alertSeconds.Size = new System.Drawing.Size(40, 20);
+        this.alertSeconds.TabIndex = 1;
+        this.alertSeconds.Value = new decimal(new int[] {
         2,
         0,
         0,
@@ -671,11 +671,11 @@ public sealed class SettingsForm : Form
         // 
         // ManualTab
         // 
-        this.ManualTab.Controls.Add(this.browserMin);
-        this.ManualTab.Controls.Add(this.browserMinLabel);
+        this.ManualTab.Controls.Add(this.proxyPort);
+        this.ManualTab.Controls.Add(this.proxyPortLabel);
         this.ManualTab.Controls.Add(this.label10);
-        this.ManualTab.Controls.Add(this.browserPath);
-        this.ManualTab.Controls.Add(this.browserDefault);
+        this.ManualTab.Controls.Add(this.proxyHost);
+        this.ManualTab.Controls.Add(this.noProxy);
         this.ManualTab.Location = new System.Drawing.Point(4, 22);
         this.ManualTab.Name = "ManualTab";
         this.ManualTab.Size = new System.Drawing.Size(448, 178);
@@ -683,31 +683,31 @@ public sealed class SettingsForm : Form
         this.ManualTab.Text = StringResources.GetResourceString(-1017181612);
         this.ManualTab.UseVisualStyleBackColor = true;
         // 
-        // browserMin
+        // proxyPort
         // 
-        this.browserMin.Location = new System.Drawing.Point(280, 48);
-        this.browserMin.Maximum = new decimal(new int[] {
+        this.proxyPort.Location = new System.Drawing.Point(280, 48);
+        this.proxyPort.Maximum = new decimal(new int[] {
         9999,
         0,
         0,
         0});
-        this.browserMin.Name = StringResources.GetResourceString(-1017181627);
-        this.browserMin.Size = new System.Drawing.Size(48, 20);
-        this.browserMin.TabIndex = 5;
-        this.browserMin.Value = new decimal(new int[] {
+        this.proxyPort.Name = StringResources.GetResourceString(-1017181627);
+        this.proxyPort.Size = new System.Drawing.Size(48, 20);
+        this.proxyPort.TabIndex = 5;
+        this.proxyPort.Value = new decimal(new int[] {
         80,
         0,
         0,
         0});
         // 
-        // browserMinLabel
+        // proxyPortLabel
         // 
-        this.browserMinLabel.AutoSize = true;
-        this.browserMinLabel.Location = new System.Drawing.Point(244, 52);
-        this.browserMinLabel.Name = StringResources.GetResourceString(-1017181528);
-        this.browserMinLabel.Size = new System.Drawing.Size(29, 13);
-        this.browserMinLabel.TabIndex = 4;
-        this.browserMinLabel.Text = StringResources.GetResourceString(-1017181530);
+        this.proxyPortLabel.AutoSize = true;
+        this.proxyPortLabel.Location = new System.Drawing.Point(244, 52);
+        this.proxyPortLabel.Name = StringResources.GetResourceString(-1017181528);
+        this.proxyPortLabel.Size = new System.Drawing.Size(29, 13);
+        this.proxyPortLabel.TabIndex = 4;
+        this.proxyPortLabel.Text = StringResources.GetResourceString(-1017181530);
         // 
         // label10
         // 
@@ -718,25 +718,25 @@ public sealed class SettingsForm : Form
         this.label10.TabIndex = 2;
         this.label10.Text = StringResources.GetResourceString(-1017167974);
         // 
-        // browserPath
+        // proxyHost
         // 
-        this.browserPath.Location = new System.Drawing.Point(68, 48);
-        this.browserPath.Name = "browserPath";
-        this.browserPath.Size = new System.Drawing.Size(148, 20);
-        this.browserPath.TabIndex = 1;
+        this.proxyHost.Location = new System.Drawing.Point(68, 48);
+        this.proxyHost.Name = "proxyHost";
+        this.proxyHost.Size = new System.Drawing.Size(148, 20);
+        this.proxyHost.TabIndex = 1;
         // 
-        // browserDefault
+        // noProxy
         // 
-        this.browserDefault.AutoSize = true;
-        this.browserDefault.Checked = true;
-        this.browserDefault.CheckState = System.Windows.Forms.CheckState.Checked;
-        this.browserDefault.Location = new System.Drawing.Point(16, 16);
-        this.browserDefault.Name = "browserDefault";
-        this.browserDefault.Size = new System.Drawing.Size(245, 17);
-        this.browserDefault.TabIndex = 0;
-        this.browserDefault.Text = StringResources.GetResourceString(-1017181471);
-        this.browserDefault.UseVisualStyleBackColor = true;
-        this.browserDefault.CheckedChanged += new System.EventHandler(this.browserDefault_CheckedChanged);
+        this.noProxy.AutoSize = true;
+        this.noProxy.Checked = true;
+        this.noProxy.CheckState = System.Windows.Forms.CheckState.Checked;
+        this.noProxy.Location = new System.Drawing.Point(16, 16);
+        this.noProxy.Name = "noProxy";
+        this.noProxy.Size = new System.Drawing.Size(245, 17);
+        this.noProxy.TabIndex = 0;
+        this.noProxy.Text = StringResources.GetResourceString(-1017181471);
+        this.noProxy.UseVisualStyleBackColor = true;
+        this.noProxy.CheckedChanged += new System.EventHandler(this.noProxy_CheckedChanged);
         // 
         // BrowserTab
         // 
@@ -846,10 +846,10 @@ public sealed class SettingsForm : Form
         ((System.ComponentModel.ISupportInitialize)(this.pollTimeoutMinute)).EndInit();
         this.AlertTab.ResumeLayout(false);
         this.AlertTab.PerformLayout();
-        ((System.ComponentModel.ISupportInitialize)(this.pollLimit)).EndInit();
+        ((System.ComponentModel.ISupportInitialize)(this.alertSeconds)).EndInit();
         this.ManualTab.ResumeLayout(false);
         this.ManualTab.PerformLayout();
-        ((System.ComponentModel.ISupportInitialize)(this.browserMin)).EndInit();
+        ((System.ComponentModel.ISupportInitialize)(this.proxyPort)).EndInit();
         this.BrowserTab.ResumeLayout(false);
         this.BrowserTab.PerformLayout();
         this.ResumeLayout(false);
@@ -923,9 +923,9 @@ public sealed class SettingsForm : Form
         return;
     }
 
-    private void browserDefault_CheckedChanged(object sender, EventArgs e)
+    private void noProxy_CheckedChanged(object sender, EventArgs e)
     {
-        label10.Enabled = browserPath.Enabled = browserMinLabel.Enabled = browserMin.Enabled = !browserDefault.Checked;
+        label10.Enabled = proxyHost.Enabled = proxyPortLabel.Enabled = proxyPort.Enabled = !noProxy.Checked;
 
         return;
     }
