@@ -71,14 +71,14 @@ public sealed class ClientSession : Form
 		}
 	}
 
-	private bool updatingStatus;
-	public bool GetCheckEnabled()
+	private bool showMessage;
+	public bool GetShowMessage()
 	{
-		return updatingStatus;
+		return showMessage;
 	}
-	public void SetCheckEnabled(bool value)
+	public void SetShowMessage(bool value)
 	{
-		updatingStatus = value;
+		showMessage = value;
 	}
 
 	private System.Version componentVersion;
@@ -118,7 +118,7 @@ public sealed class ClientSession : Form
 	{
 		return userID;
 	}
-	public void SetChannel(string value)
+	public void SetUserID(string value)
 	{
 		userID = value;
 	}
@@ -447,14 +447,14 @@ public sealed class ClientSession : Form
 		}
 	}
 
-	private bool isDownloading;
-	public bool GetIsDownloading()
+	private bool automatic;
+	public bool IsAutomatic()
 	{
-		return isDownloading;
+		return automatic;
 	}
-	public void SetIsDownloading(bool value)
+	public void SetAutomatic(bool value)
 	{
-		isDownloading = value;
+		automatic = value;
 	}
 
 	protected override void Dispose(bool disposing)

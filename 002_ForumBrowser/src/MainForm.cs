@@ -22,7 +22,7 @@ public sealed partial class MainForm : Form
   /// <summary>
   /// A Queue containing alerts scheduled to be shown.
   /// </summary>
-  private Queue<QueuedAlert> checkqueue = new Queue<QueuedAlert>();
+  private Queue<QueuedAlert> alertQueue = new Queue<QueuedAlert>();
 
   /// <summary>
   /// The MonitoredItems that this Form controls.
@@ -307,7 +307,7 @@ public sealed partial class MainForm : Form
     else
     {
       this.checkInvokeTimer.Enabled = false;
-      this.checkqueue.Clear();
+      this.alertQueue.Clear();
     }
 
     BrowserRegistration registration = new BrowserRegistration();
@@ -340,7 +340,7 @@ public sealed partial class MainForm : Form
   /// </summary>
   private void onClearAlert(object sender, System.EventArgs e)
   {
-    this.checkqueue.Clear();
+    this.alertQueue.Clear();
   }
 
   /// <summary>
@@ -530,7 +530,7 @@ public sealed partial class MainForm : Form
 
     this.SetMenuEnabled(false);
     this.UpdateStatistics(null);
-    ((ListBox)this.cl_Log).Items.Clear();
+    this.cl_Log.Items.Clear();
   }
 
   /// <summary>
@@ -552,7 +552,7 @@ public sealed partial class MainForm : Form
   /// </summary>
   private void onOpenMenu(object sender, System.EventArgs e)
   {
-    this.LetMeThrough();
+    this.BringToForeground();
   }
 
   /// <summary>
@@ -687,7 +687,7 @@ public sealed partial class MainForm : Form
     {
       ForumWatcher watcher = this.lvWatches.SelectedItems[0].Tag as ForumWatcher;
       watcher.ClearHyperlinks();
-      ((ListBox)this.cl_Log).Items.Clear();
+      this.cl_Log.Items.Clear();
     }
   }
 
@@ -725,9 +725,9 @@ public sealed partial class MainForm : Form
       // one per tick after unlock.
       if (!this.mi_SessionLocked)
       {
-        if (this.checkqueue.Count > 0)
+        if (this.alertQueue.Count > 0)
         {
-          QueuedAlert alert = checkqueue.Dequeue();
+          QueuedAlert alert = alertQueue.Dequeue();
           if (alert != null)
             this.ShowAlert(alert);
         }
@@ -780,7 +780,7 @@ public sealed partial class MainForm : Form
   /// <summary>
   /// Brings Normeria to the foreground.
   /// </summary>
-  private void LetMeThrough()
+  private void BringToForeground()
   {
     this.Show();
     this.ShowInTaskbar = true;
@@ -820,8 +820,8 @@ public sealed partial class MainForm : Form
     {
       string forumName = watcher.GetPage().Name;
       // The index must be valid in GetThreads at the time the call is marshalled.
-      alert = new QueuedAlert(forumName, ((ForumPage)watcher.GetThreads()[index]).Name,
-        ((ForumPage)watcher.GetThreads()[index]).URL, QueuedAlert.AlertType.NewThread, null);
+      alert = new QueuedAlert(forumName, watcher.GetThreads()[index].Name,
+        watcher.GetThreads()[index].URL, QueuedAlert.AlertType.NewThread, null);
     }
     else
     {
@@ -829,7 +829,7 @@ public sealed partial class MainForm : Form
         QueuedAlert.AlertType.NewPost, null);
     }
 
-    this.checkqueue.Enqueue(alert);
+    this.alertQueue.Enqueue(alert);
   }
 
   /// <summary>
@@ -931,7 +931,7 @@ public sealed partial class MainForm : Form
   /// </summary>
   private void OnUpdateSessionSelected(object sender, ClientSession session)
   {
-    this.LetMeThrough();
+    this.BringToForeground();
     session.Show();
     session.BringToFront();
   }
@@ -1063,7 +1063,7 @@ public sealed partial class MainForm : Form
     // Cleanup Watchfolder
     this.lvWatches.Items.Clear();
     this.UpdateStatistics(null);
-    ((ListBox)this.cl_Log).Items.Clear();
+    this.cl_Log.Items.Clear();
     FolderNodeInfo info = (FolderNodeInfo)this.tvFolders.SelectedNode.Tag;
 
     foreach (ForumWatcher mi in this.monitoredItems.GetList())
@@ -1113,36 +1113,36 @@ public sealed partial class MainForm : Form
   {
     if (item == null)
     {
-      lb_InfoInterval.Text = lb_DetailsVersion.Text = label7.Text =
-       lb_DetailsSince.Text = lb_InfoSince.Text = lb_InfoStop.Text =
-       lb_DetailsStatusDesc.Text = lb_InfoStatus.Text = lb_DetailsStatus.Text = "-";
+      lb_PageName.Text = lb_PageUrl.Text = lb_PageKind.Text =
+       lb_ForumType.Text = lb_Interval.Text = lb_LastRefresh.Text =
+       lb_NextRefresh.Text = lb_Error.Text = lb_Status.Text = "-";
       return;
     }
 
-    this.lb_InfoInterval.Text = item.GetPage().Name;
-    this.lb_DetailsVersion.Text = item.GetPage().URL.OriginalString.Replace("http://", "");
-    this.label7.Text = item.GetPageKind();
-    this.lb_DetailsSince.Text = item.GetPage().ForumType.SubForumIdentity.Name;
-    this.lb_InfoSince.Text = item.GetInterval().ToString();
+    this.lb_PageName.Text = item.GetPage().Name;
+    this.lb_PageUrl.Text = item.GetPage().URL.OriginalString.Replace("http://", "");
+    this.lb_PageKind.Text = item.GetPageKind();
+    this.lb_ForumType.Text = item.GetPage().ForumType.SubForumIdentity.Name;
+    this.lb_Interval.Text = item.GetInterval().ToString();
 
     if (item.GetLastRefresh() == DateTime.MinValue)
-      this.lb_InfoStop.Text = "-";
+      this.lb_LastRefresh.Text = "-";
     else
-      this.lb_InfoStop.Text = item.GetLastRefresh().ToString(StringResources.GetResourceString(-1017172597));
+      this.lb_LastRefresh.Text = item.GetLastRefresh().ToString(StringResources.GetResourceString(-1017172597));
 
     // Negative or zero times until the next refresh are shown as a dash.
     if (item.GetTimeUntilRefresh() > new TimeSpan(0))
-      this.lb_DetailsStatusDesc.Text = String.Format(StringResources.GetResourceString(-1017171081), item.GetTimeUntilRefresh().Hours,
+      this.lb_NextRefresh.Text = String.Format(StringResources.GetResourceString(-1017171081), item.GetTimeUntilRefresh().Hours,
         item.GetTimeUntilRefresh().Minutes, item.GetTimeUntilRefresh().Seconds);
     else
-      this.lb_DetailsStatusDesc.Text = "-";
+      this.lb_NextRefresh.Text = "-";
 
     if (item.GetPage().LastError == ForumPage.ForumError.None)
-      this.lb_InfoStatus.Text = "-";
+      this.lb_Error.Text = "-";
     else
-      this.lb_InfoStatus.Text = ErrorMessages.GetMessage(item.GetPage().LastError);
+      this.lb_Error.Text = ErrorMessages.GetMessage(item.GetPage().LastError);
 
-    this.lb_DetailsStatus.Text = System.Enum.GetName(typeof(ForumWatcher.Status), item.GetStatus());
+    this.lb_Status.Text = System.Enum.GetName(typeof(ForumWatcher.Status), item.GetStatus());
   }
 
   /// <summary>
@@ -1151,7 +1151,7 @@ public sealed partial class MainForm : Form
   /// <param name="item">The watch to display.</param>
   private void UpdateChangeLog(ForumWatcher item)
   {
-    ((ListBox)this.cl_Log).Items.Clear();
+    this.cl_Log.Items.Clear();
     // The log is cleared first so links from the previously selected watch do not stay.
     this.cl_Log.AddRange(item.GetHyperlinks().ToArray());
   }
@@ -1250,7 +1250,7 @@ public sealed partial class MainForm : Form
       case ForumTypes.Forums.ForumType.IdentityType.Thread:
         // For a topic the first thread of the parsed structure is watched, so a topic page must
         // yield at least one thread.
-        watcher = new ForumWatcher((ForumPage)forum.ForumThreads[0]);
+        watcher = new ForumWatcher(forum.ForumThreads[0]);
         break;
       case ForumTypes.Forums.ForumType.IdentityType.Unknown:
         MessageBox.Show(ErrorMessages.GetMessage(forum.LastError), "PelleTor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -1284,7 +1284,7 @@ public sealed partial class MainForm : Form
         this.UpdateWatchFolder();
 
         if (notify)
-          this.checkqueue.Enqueue(new QueuedAlert(string.Empty, watcher.GetPage().Name, watcher.GetPage().URL, QueuedAlert.AlertType.SiteAdded, null));
+          this.alertQueue.Enqueue(new QueuedAlert(string.Empty, watcher.GetPage().Name, watcher.GetPage().URL, QueuedAlert.AlertType.SiteAdded, null));
       }
     }
     else if (browse)
@@ -1328,10 +1328,10 @@ public sealed partial class MainForm : Form
     session.AddCheckCompleted(new ClientSession.CheckCompletedHandler(this.OnUpdateCheckCompleted));
     session.SetCurrentVersion(System.Reflection.Assembly.GetEntryAssembly().GetName().Version);
     session.SetLatestVersion(ForumTypes.VersionInfo.Version);
-    session.SetCheckEnabled(showmessage);
-    session.SetIsDownloading(automatic);
+    session.SetShowMessage(showmessage);
+    session.SetAutomatic(automatic);
     TrialLicenseManager license = new TrialLicenseManager();
-    session.SetChannel(license.GetStoredKeyValue().ToString());
+    session.SetUserID(license.GetStoredKeyValue().ToString());
     session.StartCheck();
   }
 
@@ -1345,7 +1345,7 @@ public sealed partial class MainForm : Form
 
     if (!session.IsInstallPending() && !session.IsUpdateAvailable())
     {
-      if (session.GetCheckEnabled())
+      if (session.GetShowMessage())
         MessageBox.Show(StringResources.GetResourceString(-1017170864), StringResources.GetResourceString(-1017170781),
           MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
       return;
@@ -1365,9 +1365,9 @@ public sealed partial class MainForm : Form
 
     // Automatic checks never show a dialog; they queue an Update alert that carries the session in
     // its tag for OnUpdateSessionSelected.
-    if (session.GetIsDownloading())
+    if (session.IsAutomatic())
     {
-      this.checkqueue.Enqueue(new QueuedAlert(session.GetUpdateVersion().ToString(), string.Empty,
+      this.alertQueue.Enqueue(new QueuedAlert(session.GetUpdateVersion().ToString(), string.Empty,
         new Uri(StringResources.GetResourceString(-1017170691)), QueuedAlert.AlertType.Update, session));
       return;
     }

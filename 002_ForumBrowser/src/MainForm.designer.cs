@@ -89,25 +89,25 @@ partial class MainForm {
         this.mp_Statistics = new System.Windows.Forms.TabPage();
         this.panelCoverage = new System.Windows.Forms.Panel();
         this.lb_InfoVersion = new System.Windows.Forms.Label();
-        this.lb_DetailsVersion = new System.Windows.Forms.Label();
+        this.lb_PageUrl = new System.Windows.Forms.Label();
         this.label11 = new System.Windows.Forms.Label();
         this.label4 = new System.Windows.Forms.Label();
         this.label3 = new System.Windows.Forms.Label();
         this.label10 = new System.Windows.Forms.Label();
-        this.lb_DetailsStatus = new System.Windows.Forms.Label();
+        this.lb_Status = new System.Windows.Forms.Label();
         this.label1 = new System.Windows.Forms.Label();
-        this.lb_InfoStatus = new System.Windows.Forms.Label();
+        this.lb_Error = new System.Windows.Forms.Label();
         this.label2 = new System.Windows.Forms.Label();
-        this.lb_DetailsStatusDesc = new System.Windows.Forms.Label();
+        this.lb_NextRefresh = new System.Windows.Forms.Label();
         this.lb_InfoName = new System.Windows.Forms.Label();
-        this.lb_InfoStop = new System.Windows.Forms.Label();
+        this.lb_LastRefresh = new System.Windows.Forms.Label();
         this.label6 = new System.Windows.Forms.Label();
-        this.lb_InfoSince = new System.Windows.Forms.Label();
+        this.lb_Interval = new System.Windows.Forms.Label();
         this.label5 = new System.Windows.Forms.Label();
-        this.lb_DetailsSince = new System.Windows.Forms.Label();
+        this.lb_ForumType = new System.Windows.Forms.Label();
         this.label13 = new System.Windows.Forms.Label();
-        this.label7 = new System.Windows.Forms.Label();
-        this.lb_InfoInterval = new System.Windows.Forms.Label();
+        this.lb_PageKind = new System.Windows.Forms.Label();
+        this.lb_PageName = new System.Windows.Forms.Label();
         this.mp_Changelog = new System.Windows.Forms.TabPage();
         this.cl_Log = new DralaTia.HyperlinkListBox();
         this.imageListTabs = new System.Windows.Forms.ImageList(this.components);
@@ -717,25 +717,25 @@ partial class MainForm {
         | System.Windows.Forms.AnchorStyles.Right)));
         this.panelCoverage.BackColor = System.Drawing.Color.Transparent;
         this.panelCoverage.Controls.Add(this.lb_InfoVersion);
-        this.panelCoverage.Controls.Add(this.lb_DetailsVersion);
+        this.panelCoverage.Controls.Add(this.lb_PageUrl);
         this.panelCoverage.Controls.Add(this.label11);
         this.panelCoverage.Controls.Add(this.label4);
         this.panelCoverage.Controls.Add(this.label3);
         this.panelCoverage.Controls.Add(this.label10);
-        this.panelCoverage.Controls.Add(this.lb_DetailsStatus);
+        this.panelCoverage.Controls.Add(this.lb_Status);
         this.panelCoverage.Controls.Add(this.label1);
-        this.panelCoverage.Controls.Add(this.lb_InfoStatus);
+        this.panelCoverage.Controls.Add(this.lb_Error);
         this.panelCoverage.Controls.Add(this.label2);
-        this.panelCoverage.Controls.Add(this.lb_DetailsStatusDesc);
+        this.panelCoverage.Controls.Add(this.lb_NextRefresh);
         this.panelCoverage.Controls.Add(this.lb_InfoName);
-        this.panelCoverage.Controls.Add(this.lb_InfoStop);
+        this.panelCoverage.Controls.Add(this.lb_LastRefresh);
         this.panelCoverage.Controls.Add(this.label6);
-        this.panelCoverage.Controls.Add(this.lb_InfoSince);
+        this.panelCoverage.Controls.Add(this.lb_Interval);
         this.panelCoverage.Controls.Add(this.label5);
-        this.panelCoverage.Controls.Add(this.lb_DetailsSince);
+        this.panelCoverage.Controls.Add(this.lb_ForumType);
         this.panelCoverage.Controls.Add(this.label13);
-        this.panelCoverage.Controls.Add(this.label7);
-        this.panelCoverage.Controls.Add(this.lb_InfoInterval);
+        this.panelCoverage.Controls.Add(this.lb_PageKind);
+        this.panelCoverage.Controls.Add(this.lb_PageName);
         this.panelCoverage.Location = new System.Drawing.Point(-1, 0);
         this.panelCoverage.Name = "panelCoverage";
         this.panelCoverage.Size = new System.Drawing.Size(643, 183);
@@ -755,15 +755,15 @@ partial class MainForm {
         this.lb_InfoVersion.Text = "General Information";
         this.lb_InfoVersion.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         // 
-        // lb_DetailsVersion
+        // lb_PageUrl
         // 
-        this.lb_DetailsVersion.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
+        this.lb_PageUrl.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
         | System.Windows.Forms.AnchorStyles.Right)));
-        this.lb_DetailsVersion.Location = new System.Drawing.Point(96, 44);
-        this.lb_DetailsVersion.Name = "lb_DetailsVersion";
-        this.lb_DetailsVersion.Size = new System.Drawing.Size(542, 13);
-        this.lb_DetailsVersion.TabIndex = 22;
-        this.lb_DetailsVersion.Text = "-";
+        this.lb_PageUrl.Location = new System.Drawing.Point(96, 44);
+        this.lb_PageUrl.Name = "lb_PageUrl";
+        this.lb_PageUrl.Size = new System.Drawing.Size(542, 13);
+        this.lb_PageUrl.TabIndex = 22;
+        this.lb_PageUrl.Text = "-";
         // 
         // label11
         // 
@@ -806,14 +806,14 @@ partial class MainForm {
         this.label10.TabIndex = 2;
         this.label10.Text = "Posts:";
         // 
-        // lb_DetailsStatus
+        // lb_Status
         // 
-        this.lb_DetailsStatus.AutoSize = true;
-        this.lb_DetailsStatus.Location = new System.Drawing.Point(96, 84);
-        this.lb_DetailsStatus.Name = "lb_DetailsStatus";
-        this.lb_DetailsStatus.Size = new System.Drawing.Size(10, 13);
-        this.lb_DetailsStatus.TabIndex = 17;
-        this.lb_DetailsStatus.Text = "-";
+        this.lb_Status.AutoSize = true;
+        this.lb_Status.Location = new System.Drawing.Point(96, 84);
+        this.lb_Status.Name = "lb_Status";
+        this.lb_Status.Size = new System.Drawing.Size(10, 13);
+        this.lb_Status.TabIndex = 17;
+        this.lb_Status.Text = "-";
         // 
         // label1
         // 
@@ -824,13 +824,13 @@ partial class MainForm {
         this.label1.TabIndex = 3;
         this.label1.Text = "Running Boards:";
         // 
-        // lb_InfoStatus
+        // lb_Error
         // 
-        this.lb_InfoStatus.Location = new System.Drawing.Point(356, 152);
-        this.lb_InfoStatus.Name = "lb_InfoStatus";
-        this.lb_InfoStatus.Size = new System.Drawing.Size(279, 26);
-        this.lb_InfoStatus.TabIndex = 16;
-        this.lb_InfoStatus.Text = "-";
+        this.lb_Error.Location = new System.Drawing.Point(356, 152);
+        this.lb_Error.Name = "lb_Error";
+        this.lb_Error.Size = new System.Drawing.Size(279, 26);
+        this.lb_Error.TabIndex = 16;
+        this.lb_Error.Text = "-";
         // 
         // label2
         // 
@@ -842,14 +842,14 @@ partial class MainForm {
         this.label2.Text = "Status Error";
         this.label2.TextAlign = System.Drawing.ContentAlignment.TopCenter;
         // 
-        // lb_DetailsStatusDesc
+        // lb_NextRefresh
         // 
-        this.lb_DetailsStatusDesc.AutoSize = true;
-        this.lb_DetailsStatusDesc.Location = new System.Drawing.Point(96, 152);
-        this.lb_DetailsStatusDesc.Name = "lb_DetailsStatusDesc";
-        this.lb_DetailsStatusDesc.Size = new System.Drawing.Size(10, 13);
-        this.lb_DetailsStatusDesc.TabIndex = 15;
-        this.lb_DetailsStatusDesc.Text = "-";
+        this.lb_NextRefresh.AutoSize = true;
+        this.lb_NextRefresh.Location = new System.Drawing.Point(96, 152);
+        this.lb_NextRefresh.Name = "lb_NextRefresh";
+        this.lb_NextRefresh.Size = new System.Drawing.Size(10, 13);
+        this.lb_NextRefresh.TabIndex = 15;
+        this.lb_NextRefresh.Text = "-";
         // 
         // lb_InfoName
         // 
@@ -860,14 +860,14 @@ partial class MainForm {
         this.lb_InfoName.TabIndex = 5;
         this.lb_InfoName.Text = "Path to forum";
         // 
-        // lb_InfoStop
+        // lb_LastRefresh
         // 
-        this.lb_InfoStop.AutoSize = true;
-        this.lb_InfoStop.Location = new System.Drawing.Point(356, 132);
-        this.lb_InfoStop.Name = "lb_InfoStop";
-        this.lb_InfoStop.Size = new System.Drawing.Size(10, 13);
-        this.lb_InfoStop.TabIndex = 14;
-        this.lb_InfoStop.Text = "-";
+        this.lb_LastRefresh.AutoSize = true;
+        this.lb_LastRefresh.Location = new System.Drawing.Point(356, 132);
+        this.lb_LastRefresh.Name = "lb_LastRefresh";
+        this.lb_LastRefresh.Size = new System.Drawing.Size(10, 13);
+        this.lb_LastRefresh.TabIndex = 14;
+        this.lb_LastRefresh.Text = "-";
         // 
         // label6
         // 
@@ -878,14 +878,14 @@ partial class MainForm {
         this.label6.TabIndex = 6;
         this.label6.Text = "Running...";
         // 
-        // lb_InfoSince
+        // lb_Interval
         // 
-        this.lb_InfoSince.AutoSize = true;
-        this.lb_InfoSince.Location = new System.Drawing.Point(96, 132);
-        this.lb_InfoSince.Name = "lb_InfoSince";
-        this.lb_InfoSince.Size = new System.Drawing.Size(10, 13);
-        this.lb_InfoSince.TabIndex = 13;
-        this.lb_InfoSince.Text = "-";
+        this.lb_Interval.AutoSize = true;
+        this.lb_Interval.Location = new System.Drawing.Point(96, 132);
+        this.lb_Interval.Name = "lb_Interval";
+        this.lb_Interval.Size = new System.Drawing.Size(10, 13);
+        this.lb_Interval.TabIndex = 13;
+        this.lb_Interval.Text = "-";
         // 
         // label5
         // 
@@ -896,14 +896,14 @@ partial class MainForm {
         this.label5.TabIndex = 7;
         this.label5.Text = "Error type";
         // 
-        // lb_DetailsSince
+        // lb_ForumType
         // 
-        this.lb_DetailsSince.AutoSize = true;
-        this.lb_DetailsSince.Location = new System.Drawing.Point(96, 64);
-        this.lb_DetailsSince.Name = "lb_DetailsSince";
-        this.lb_DetailsSince.Size = new System.Drawing.Size(10, 13);
-        this.lb_DetailsSince.TabIndex = 12;
-        this.lb_DetailsSince.Text = "-";
+        this.lb_ForumType.AutoSize = true;
+        this.lb_ForumType.Location = new System.Drawing.Point(96, 64);
+        this.lb_ForumType.Name = "lb_ForumType";
+        this.lb_ForumType.Size = new System.Drawing.Size(10, 13);
+        this.lb_ForumType.TabIndex = 12;
+        this.lb_ForumType.Text = "-";
         // 
         // label13
         // 
@@ -914,22 +914,22 @@ partial class MainForm {
         this.label13.TabIndex = 8;
         this.label13.Text = "Status";
         // 
-        // label7
+        // lb_PageKind
         // 
-        this.label7.AutoSize = true;
-        this.label7.Location = new System.Drawing.Point(356, 64);
-        this.label7.Name = "label7";
-        this.label7.Size = new System.Drawing.Size(10, 13);
-        this.label7.TabIndex = 11;
-        this.label7.Text = "-";
+        this.lb_PageKind.AutoSize = true;
+        this.lb_PageKind.Location = new System.Drawing.Point(356, 64);
+        this.lb_PageKind.Name = "lb_PageKind";
+        this.lb_PageKind.Size = new System.Drawing.Size(10, 13);
+        this.lb_PageKind.TabIndex = 11;
+        this.lb_PageKind.Text = "-";
         // 
-        // lb_InfoInterval
+        // lb_PageName
         // 
-        this.lb_InfoInterval.Location = new System.Drawing.Point(96, 24);
-        this.lb_InfoInterval.Name = "lb_InfoInterval";
-        this.lb_InfoInterval.Size = new System.Drawing.Size(440, 13);
-        this.lb_InfoInterval.TabIndex = 9;
-        this.lb_InfoInterval.Text = "-";
+        this.lb_PageName.Location = new System.Drawing.Point(96, 24);
+        this.lb_PageName.Name = "lb_PageName";
+        this.lb_PageName.Size = new System.Drawing.Size(440, 13);
+        this.lb_PageName.TabIndex = 9;
+        this.lb_PageName.Text = "-";
         // 
         // mp_Changelog
         // 
@@ -1109,14 +1109,14 @@ partial class MainForm {
     private System.Windows.Forms.Label lb_InfoName;
     private System.Windows.Forms.Label label2;
     private System.Windows.Forms.Label label13;
-    private System.Windows.Forms.Label lb_InfoInterval;
-    private System.Windows.Forms.Label lb_DetailsStatus;
-    private System.Windows.Forms.Label lb_InfoStatus;
-    private System.Windows.Forms.Label lb_DetailsStatusDesc;
-    private System.Windows.Forms.Label lb_InfoStop;
-    private System.Windows.Forms.Label lb_InfoSince;
-    private System.Windows.Forms.Label lb_DetailsSince;
-    private System.Windows.Forms.Label label7;
+    private System.Windows.Forms.Label lb_PageName;
+    private System.Windows.Forms.Label lb_Status;
+    private System.Windows.Forms.Label lb_Error;
+    private System.Windows.Forms.Label lb_NextRefresh;
+    private System.Windows.Forms.Label lb_LastRefresh;
+    private System.Windows.Forms.Label lb_Interval;
+    private System.Windows.Forms.Label lb_ForumType;
+    private System.Windows.Forms.Label lb_PageKind;
     private System.Windows.Forms.Timer refreshTimer;
     private System.Windows.Forms.NotifyIcon notifyIconSys;
     private System.Windows.Forms.ColumnHeader ch_Status;
@@ -1144,7 +1144,7 @@ partial class MainForm {
     private System.Windows.Forms.Timer checkInvokeTimer;
     private System.Windows.Forms.Label lb_InfoVersion;
     private System.Windows.Forms.Label label4;
-    private System.Windows.Forms.Label lb_DetailsVersion;
+    private System.Windows.Forms.Label lb_PageUrl;
     private System.Windows.Forms.Panel panelCoverage;
     private System.Windows.Forms.ToolStripMenuItem tsmi_ClearAlert;
     private System.Windows.Forms.ToolStripMenuItem mi_Window;
