@@ -20,8 +20,8 @@ public sealed partial class LoadingForm : FadingForm
         BuildFormLayout();
         // Assigning default sets each label's Visible to false, so only the title and the message
         // label are shown.
-        HintLabel.Visible = DetailLabel.Visible = CaptionLabel.Visible = default;
-        NoteLabel.Visible = ValueLabel.Visible = FooterLabel.Visible = default;
+        HintLabel.Visible = DetailLabel.Visible = CaptionLabel.Visible = false;
+        NoteLabel.Visible = ValueLabel.Visible = FooterLabel.Visible = false;
         // The user name is placed between quotes exactly as passed, so an empty name shows as a
         // pair of empty quotes.
         messageLabel.Text = "Adding new user \"" + userName + "\"...";

@@ -157,7 +157,7 @@ public sealed partial class MonitoredItemSelection : Form
                         node.Nodes.Add(sub);
 
                         // Is this one monitored?
-                        node.Checked = (FindMonitoredItem(f) == null ? false : true);
+                        node.Checked = FindMonitoredItem(f) != null;
 
                         treeView_SubForums.Nodes.Add(node);
                     }
@@ -172,7 +172,7 @@ public sealed partial class MonitoredItemSelection : Form
             }
             else
                 // Error!
-                parsingFinished();
+                showParsingError();
 
             // Turn everything back on.
             treeView_SubForums.Enabled = true;
@@ -210,9 +210,9 @@ public sealed partial class MonitoredItemSelection : Form
     /// <summary>
     /// Displays an error box about parsing.
     /// </summary>
-    private void parsingFinished()
+    private void showParsingError()
     {
-        DialogResult dr = MessageBox.Show(ErrorMessages.GetMessage(forum.LastError), "Normeria Monitor Selection", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        MessageBox.Show(ErrorMessages.GetMessage(forum.LastError), "Normeria Monitor Selection", MessageBoxButtons.OK, MessageBoxIcon.Warning);
     }
 
     /// <summary>
@@ -335,7 +335,7 @@ public sealed partial class MonitoredItemSelection : Form
             else
             {
                 // Error! The placeholder child stays, so expanding the node again retries.
-                parsingFinished();
+                showParsingError();
             }
 
             // loadNode is cleared so a later poll cannot rebuild a stale node.
@@ -369,7 +369,7 @@ public sealed partial class MonitoredItemSelection : Form
             else
             {
                 // Error!
-                parsingFinished();
+                showParsingError();
                 // Clearing the selection after a failed read lets the user pick the same node
                 // again to retry; AfterSelect fires only when the selection changes.
                 treeView_SubForums.SelectedNode = null;
@@ -408,7 +408,7 @@ public sealed partial class MonitoredItemSelection : Form
                 n.Nodes.Add(sub);
 
                 // Update the state.
-                n.Checked = FindMonitoredItem(i) == null ? false : true;
+                n.Checked = FindMonitoredItem(i) != null;
 
                 // Add to the tree.
                 node.Nodes.Add(n);
@@ -445,7 +445,7 @@ public sealed partial class MonitoredItemSelection : Form
             {
                 ListViewItem item = new ListViewItem(thread.Name);
                 item.Tag = thread;
-                item.Checked = (FindMonitoredItem(thread) == null ? false : true);
+                item.Checked = FindMonitoredItem(thread) != null;
                 listView_Threads.Items.Add(item);
             }
         }

@@ -42,7 +42,7 @@ public sealed class NotificationDialog : FadingForm
         base.AutoScaleDimensions = new SizeF(6f, 13f);
         base.AutoScaleMode = AutoScaleMode.Font;
         this.BackgroundImage = (Image) manager.GetObject("$this.BackgroundImage");
-        base.ClientSize = new Size(0xf8, 0x59);
+        base.ClientSize = new Size(248, 89);
         base.Name = "ConfirmDownload";
         this.Text = "ConfirmImage";
         base.ResumeLayout(false);
