@@ -53,16 +53,16 @@ static extern int SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int X, int Y
     private System.Windows.Forms.Timer fadeTimer;
 
     [System.Diagnostics.DebuggerStepThrough()]
-    protected override void Dispose(bool e)
+    protected override void Dispose(bool disposing)
     {
-        if (e)
+        if (disposing)
         {
             if (components != null)
             {
                 components.Dispose();
             }
         }
-        base.Dispose(e);
+        base.Dispose(disposing);
     }
     private System.Windows.Forms.Button closeButton;
     #endregion

@@ -9,11 +9,11 @@
     private FolderType category;
     public FolderNodeInfo(string label,int count,FolderType category) {SetLabel(label);SetCount(count);SetCategory(category);}
     public string GetDomain() {return label;}
-    public void SetLabel(string e) {label = e;}
+    public void SetLabel(string label) {this.label = label;}
     public int GetCount() {return count;}
-    public void SetCount(int e) {count = e;}
+    public void SetCount(int count) {this.count = count;}
     public FolderType GetFolderType() {return category;}
-    public void SetCategory(FolderType e) {category = e;}
+    public void SetCategory(FolderType category) {this.category = category;}
     /// <summary>
     /// The stored format text receives the label as {0} and the count as {1}; a null label prints
     /// as empty.

@@ -37,16 +37,16 @@ public sealed partial class ItemDetailForm : System.Windows.Forms.Form
     private System.Windows.Forms.Label detailLabel;
 
     [System.Diagnostics.DebuggerStepThrough()]
-    protected override void Dispose(bool e)
+    protected override void Dispose(bool disposing)
     {
-        if (e)
+        if (disposing)
         {
             if (components != null)
             {
                 components.Dispose();
             }
         }
-        base.Dispose(e);
+        base.Dispose(disposing);
     }
     #endregion
 

@@ -5,9 +5,9 @@ public sealed class ItemSelectedEventArgs : EventArgs
     /// <summary>
     /// The item is stored as given, with no null check, and GetItem returns that same reference.
     /// </summary>
-    public ItemSelectedEventArgs(DralaTia.HyperlinkListBoxItem e)
+    public ItemSelectedEventArgs(DralaTia.HyperlinkListBoxItem item)
     {
-        SetItem(e);
+        SetItem(item);
     }
     [System.Diagnostics.DebuggerNonUserCode()]
     public DralaTia.HyperlinkListBoxItem GetItem()
@@ -15,8 +15,8 @@ public sealed class ItemSelectedEventArgs : EventArgs
         return this.item;
     }
     [System.Diagnostics.DebuggerNonUserCode()]
-    private void SetItem(DralaTia.HyperlinkListBoxItem e)
+    private void SetItem(DralaTia.HyperlinkListBoxItem item)
     {
-        this.item = e;
+        this.item = item;
     }
 }

@@ -29,16 +29,16 @@ public sealed partial class LoadingForm : FadingForm
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    protected override void Dispose(bool e)
+    protected override void Dispose(bool disposing)
     {
-        if (e)
+        if (disposing)
         {
             if (components != null)
             {
                 components.Dispose();
             }
         }
-        base.Dispose(e);
+        base.Dispose(disposing);
     }
     private ClientSession session;
     #endregion

@@ -412,7 +412,7 @@ public sealed partial class MainForm : Form
   {
     if ((Settings.GetInstance().StartupFlags() & Settings.SettingFlags.StartingUpForTheFirstTime) == Settings.SettingFlags.StartingUpForTheFirstTime)
     {
-      AboutForm welcome = new AboutForm();
+      IE6Detected welcome = new IE6Detected();
       welcome.ShowDialog();
       Settings settings = Settings.GetInstance();
       // XOR clears the flag only because the check above proved it was set.

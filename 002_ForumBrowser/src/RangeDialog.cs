@@ -29,16 +29,16 @@ public sealed partial class RangeDialog : System.Windows.Forms.Form
     /// Disposing the components container frees the designer-made parts that were added to it.
     /// </summary>
     [System.Diagnostics.DebuggerStepThrough()]
-    protected override void Dispose(bool e)
+    protected override void Dispose(bool disposing)
     {
-        if (e)
+        if (disposing)
         {
             if (components != null)
             {
                 components.Dispose();
             }
         }
-        base.Dispose(e);
+        base.Dispose(disposing);
     }
     #endregion
 

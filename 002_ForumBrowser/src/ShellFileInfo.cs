@@ -123,10 +123,10 @@ public sealed partial class ShellFileInfo
 		FileInfoBlock fileInformation = new FileInfoBlock();
 		// This is the byte size of the block, passed as the buffer size argument, not a set of
 		// flags.
-		uint FileInformationFlags = (uint)Marshal.SizeOf(fileInformation.GetType());
+		uint fileInformationSize = (uint)Marshal.SizeOf(fileInformation.GetType());
 		
 		//invoke the shell function to obtain file information
-		int Retval = SHGetFileInfo(m_FileName, 0, ref fileInformation, FileInformationFlags, (uint)m_IconType);
+		int Retval = SHGetFileInfo(m_FileName, 0, ref fileInformation, fileInformationSize, (uint)m_IconType);
 		
 		//make sure the function was successful
 		if(Retval != 0)

@@ -24,8 +24,7 @@ namespace Normeria
 
             System.Reflection.AssemblyName asn = new System.Reflection.AssemblyName(assembN);
             // Returns null when no matching type is loadable, which makes deserialization fail.
-            System.Type tyCtor = Type.GetType(theTypeName + ", " + asn.Name);
-            return tyCtor;
+            return Type.GetType(theTypeName + ", " + asn.Name);
         }
     }
     #endregion

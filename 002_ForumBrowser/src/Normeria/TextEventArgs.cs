@@ -11,9 +11,9 @@ namespace Normeria
         /// Stays as passed, so it is null when the caller passes null.
         /// </summary>
         private string text = string.Empty;
-        public TextEventArgs(string e)
+        public TextEventArgs(string text)
         {
-            text = e;
+            this.text = text;
         }
         public string GetText()
         {

@@ -5,10 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Although named AboutForm, this dialog warns that an outdated browser was found and lists the
-/// newer browsers required.
+/// Warns that an outdated browser was found and lists the newer browsers required.
 /// </summary>
-public sealed class AboutForm : System.Windows.Forms.Form
+public sealed class IE6Detected : System.Windows.Forms.Form
 {
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.Button okButton;
@@ -20,7 +19,7 @@ public sealed class AboutForm : System.Windows.Forms.Form
     private System.Windows.Forms.PictureBox modernIePictureBox;
     private System.Windows.Forms.PictureBox ie6PictureBox;
     private System.Windows.Forms.PictureBox firefoxPictureBox;
-    public AboutForm()
+    public IE6Detected()
     {
         InitializeComponent();
     }
@@ -29,7 +28,7 @@ public sealed class AboutForm : System.Windows.Forms.Form
     [System.Diagnostics.DebuggerStepThrough()]
     private void InitializeComponent()
     {
-        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AboutForm));
+        System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(IE6Detected));
         this.okButton = new System.Windows.Forms.Button();
         this.mainLabel = new System.Windows.Forms.Label();
         this.requirementLabel = new System.Windows.Forms.Label();
@@ -166,28 +165,28 @@ public sealed class AboutForm : System.Windows.Forms.Form
     /// <summary>
     /// The load handler is empty, so showing the dialog runs nothing besides the designer setup.
     /// </summary>
-    private void IE6Detected_Load(object e, System.EventArgs @as)
+    private void IE6Detected_Load(object sender, System.EventArgs e)
     {
     }
 
     [System.Diagnostics.DebuggerStepThrough()]
-    protected override void Dispose(bool e)
+    protected override void Dispose(bool disposing)
     {
-        if (e)
+        if (disposing)
         {
             if (components != null)
             {
                 components.Dispose();
             }
         }
-        base.Dispose(e);
+        base.Dispose(disposing);
     }
 
     /// <summary>
     /// The button is labelled Cancel but acts as the accept button; clicking it or pressing Enter
     /// only closes the dialog.
     /// </summary>
-    private void OK_Button_Click(object e, EventArgs @as)
+    private void OK_Button_Click(object sender, EventArgs e)
     {
         Close();
     }
