@@ -205,7 +205,7 @@ public sealed class ClientSession : Form
 	/// <summary>
 	/// Installs the available update, restoring the original files on failure
 	/// </summary>
-	private void CopyBuildFilesToTemp()
+	private void InstallBuild()
 	{
 		if (Directory.Exists(tempDir))
 		{
@@ -216,7 +216,7 @@ public sealed class ClientSession : Form
 			}
 			catch(Exception ex)
 			{
-				RemoveMainFilesFromTemp();
+				RestoreMainFilesFromTemp();
 				throw ex;
 			}
 		}
@@ -311,9 +311,9 @@ public sealed class ClientSession : Form
 	}
 
 	/// <summary>
-	/// Removes the installed files from the main application directory
+	/// Replaces the installed files in the main application directory with the old ones kept in tempDir
 	/// </summary>
-	private void RemoveMainFilesFromTemp()
+	private void RestoreMainFilesFromTemp()
 	{
 		DirectoryInfo dInfo = new DirectoryInfo(tempDir);
 		FileInfo[] diFiles = dInfo.GetFiles();
@@ -419,7 +419,7 @@ public sealed class ClientSession : Form
 
 	private void bgwDownload_DoWork(object sender, DoWorkEventArgs e)
 	{
-		CopyBuildFilesToTemp();
+		InstallBuild();
 		e.Cancel = bgwDownload.CancellationPending;
 	}
 

@@ -2,37 +2,37 @@ public sealed partial class RangeDialog
 {
     public void SetMinutes(int minutes)
     {
-        rangeStart = minutes;
-        startUpDown.Value = minutes;
+        this.minutes = minutes;
+        minutesUpDown.Value = minutes;
     }
 
     public void SetSeconds(int seconds)
     {
-        rangeEnd = seconds;
-        endUpDown.Value = seconds;
+        this.seconds = seconds;
+        secondsUpDown.Value = seconds;
     }
 
     public int GetMinutes()
     {
-        return (int)startUpDown.Value;
+        return (int)minutesUpDown.Value;
     }
 
     public int GetSeconds()
     {
-        return (int)endUpDown.Value;
+        return (int)secondsUpDown.Value;
     }
 
     private void InitializeComponent()
     {
         this.okButton = new System.Windows.Forms.Button();
         this.cancelButton = new System.Windows.Forms.Button();
-        this.startLabel = new System.Windows.Forms.Label();
-        this.startUpDown = new System.Windows.Forms.NumericUpDown();
-        this.endLabel = new System.Windows.Forms.Label();
-        this.endUpDown = new System.Windows.Forms.NumericUpDown();
+        this.minutesLabel = new System.Windows.Forms.Label();
+        this.minutesUpDown = new System.Windows.Forms.NumericUpDown();
+        this.secondsLabel = new System.Windows.Forms.Label();
+        this.secondsUpDown = new System.Windows.Forms.NumericUpDown();
         this.descriptionLabel = new System.Windows.Forms.Label();
-        ((System.ComponentModel.ISupportInitialize)(this.startUpDown)).BeginInit();
-        ((System.ComponentModel.ISupportInitialize)(this.endUpDown)).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)(this.minutesUpDown)).BeginInit();
+        ((System.ComponentModel.ISupportInitialize)(this.secondsUpDown)).BeginInit();
         this.SuspendLayout();
         // 
         // descriptionLabel
@@ -42,33 +42,33 @@ public sealed partial class RangeDialog
         this.descriptionLabel.Name = "descriptionLabel";
         this.descriptionLabel.Text = "Check this watch every:";
         // 
-        // startLabel
+        // minutesLabel
         // 
-        this.startLabel.AutoSize = true;
-        this.startLabel.Location = new System.Drawing.Point(80, 38);
-        this.startLabel.Name = "startLabel";
-        this.startLabel.Text = "minutes";
+        this.minutesLabel.AutoSize = true;
+        this.minutesLabel.Location = new System.Drawing.Point(80, 38);
+        this.minutesLabel.Name = "minutesLabel";
+        this.minutesLabel.Text = "minutes";
         // 
-        // startUpDown
+        // minutesUpDown
         // 
-        this.startUpDown.Location = new System.Drawing.Point(12, 36);
-        this.startUpDown.Maximum = new decimal(new int[] { 59, 0, 0, 0 });
-        this.startUpDown.Name = "startUpDown";
-        this.startUpDown.Size = new System.Drawing.Size(60, 20);
+        this.minutesUpDown.Location = new System.Drawing.Point(12, 36);
+        this.minutesUpDown.Maximum = new decimal(new int[] { 59, 0, 0, 0 });
+        this.minutesUpDown.Name = "minutesUpDown";
+        this.minutesUpDown.Size = new System.Drawing.Size(60, 20);
         // 
-        // endLabel
+        // secondsLabel
         // 
-        this.endLabel.AutoSize = true;
-        this.endLabel.Location = new System.Drawing.Point(208, 38);
-        this.endLabel.Name = "endLabel";
-        this.endLabel.Text = "seconds";
+        this.secondsLabel.AutoSize = true;
+        this.secondsLabel.Location = new System.Drawing.Point(208, 38);
+        this.secondsLabel.Name = "secondsLabel";
+        this.secondsLabel.Text = "seconds";
         // 
-        // endUpDown
+        // secondsUpDown
         // 
-        this.endUpDown.Location = new System.Drawing.Point(140, 36);
-        this.endUpDown.Maximum = new decimal(new int[] { 59, 0, 0, 0 });
-        this.endUpDown.Name = "endUpDown";
-        this.endUpDown.Size = new System.Drawing.Size(60, 20);
+        this.secondsUpDown.Location = new System.Drawing.Point(140, 36);
+        this.secondsUpDown.Maximum = new decimal(new int[] { 59, 0, 0, 0 });
+        this.secondsUpDown.Name = "secondsUpDown";
+        this.secondsUpDown.Size = new System.Drawing.Size(60, 20);
         // 
         // okButton
         // 
@@ -91,15 +91,15 @@ public sealed partial class RangeDialog
         this.AcceptButton = this.okButton;
         this.CancelButton = this.cancelButton;
         this.ClientSize = new System.Drawing.Size(270, 105);
-        this.Controls.AddRange(new System.Windows.Forms.Control[] { this.descriptionLabel, this.startUpDown, this.startLabel, this.endUpDown, this.endLabel, this.okButton, this.cancelButton });
+        this.Controls.AddRange(new System.Windows.Forms.Control[] { this.descriptionLabel, this.minutesUpDown, this.minutesLabel, this.secondsUpDown, this.secondsLabel, this.okButton, this.cancelButton });
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
         this.MaximizeBox = false;
         this.MinimizeBox = false;
         this.Name = "RangeDialog";
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
         this.Text = "Refresh interval";
-        ((System.ComponentModel.ISupportInitialize)(this.startUpDown)).EndInit();
-        ((System.ComponentModel.ISupportInitialize)(this.endUpDown)).EndInit();
+        ((System.ComponentModel.ISupportInitialize)(this.minutesUpDown)).EndInit();
+        ((System.ComponentModel.ISupportInitialize)(this.secondsUpDown)).EndInit();
         this.ResumeLayout(false);
         this.PerformLayout();
     }

@@ -2,11 +2,10 @@ using System.Windows.Forms;
 public sealed partial class RangeDialog : System.Windows.Forms.Form
 {
     /// <summary>
-    /// Start and end are kept as plain ints, and nothing here checks that the start is not past the
-    /// end.
+    /// Minutes and seconds are kept as plain ints, as they were set.
     /// </summary>
-    private int rangeStart;
-    private int rangeEnd;
+    private int minutes;
+    private int seconds;
     public RangeDialog(){
         InitializeComponent();
     }
@@ -15,14 +14,14 @@ public sealed partial class RangeDialog : System.Windows.Forms.Form
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.Button okButton;
     private System.Windows.Forms.Button cancelButton;
-    private System.Windows.Forms.Label startLabel;
+    private System.Windows.Forms.Label minutesLabel;
     /// <summary>
-    /// Start and end are picked with separate numeric boxes, so the two values can be changed
+    /// Minutes and seconds are picked with separate numeric boxes, so the two values can be changed
     /// independently.
     /// </summary>
-    private System.Windows.Forms.NumericUpDown startUpDown;
-    private System.Windows.Forms.Label endLabel;
-    private System.Windows.Forms.NumericUpDown endUpDown;
+    private System.Windows.Forms.NumericUpDown minutesUpDown;
+    private System.Windows.Forms.Label secondsLabel;
+    private System.Windows.Forms.NumericUpDown secondsUpDown;
     private System.Windows.Forms.Label descriptionLabel;
 
     /// <summary>

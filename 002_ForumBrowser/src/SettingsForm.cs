@@ -100,7 +100,7 @@ public sealed class SettingsForm : Form
             else
             {
                 // With an empty host, NoProxy is forced to true and the stored host is left
-                // unchanged. This overrides the value written at line 90.
+                // unchanged. This overrides the NoProxy value saved above.
                 settings.NoProxy(true);
             }
             // ProxyPort is saved only if nothing above it in this block threw.
@@ -127,7 +127,7 @@ public sealed class SettingsForm : Form
         startWatching.Checked = Settings.GetInstance().StartWatching();
         checkForUpdatesOnStart.Checked = Settings.GetInstance().CheckForUpdatesOnStart();
         // The toggle is set before the interval values. Its CheckedChanged handler copies the
-        // refresh interval into the post interval, and lines 125-126 then overwrite that copy with
+        // refresh interval into the post interval, and the post lines below then overwrite that copy with
         // the stored post values.
         pollTimeToggle.Checked = Settings.GetInstance().UseRefreshForPosts();
         // Setting Value raises ValueChanged, so the minute floor and the copy into the post fields
@@ -162,7 +162,7 @@ public sealed class SettingsForm : Form
         BrowserDetection detection = new BrowserDetection();
         BrowserDetection.Browser preferred = Settings.GetInstance().PreferredBrowser();
 
-        // The Default option is always added first, so index 0 is the fallback at line 200.
+        // The Default option is always added first, so index 0 is the fallback below.
         BrowserOption defaultOption = new BrowserOption(StringResources.GetResourceString(-1017170559), BrowserDetection.Browser.Default);
         browserList.Items.Add(defaultOption);
         if (preferred == BrowserDetection.Browser.Default)
@@ -181,8 +181,8 @@ public sealed class SettingsForm : Form
         }
         else
         {
-            // The checkbox is only disabled, not cleared. Its checked state is still saved at line
-            // 108.
+            // The checkbox is only disabled, not cleared. Its checked state is still saved by
+            // SaveSettings.
             internetExplorerOption.Enabled = false;
         }
 
