@@ -63,9 +63,9 @@ public sealed class ForumWatcher : SaveableItem, IXmlSerializable
 		// takes them from the reply settings. For example, 2 minutes and 15 seconds gives a timer
 		// interval of 135000 ms.
 		if (this.page is Forum)
-			interval = new TimeSpan(0, Settings.GetInstance().RefreshHours(), Settings.GetInstance().RefreshMinutes());
+			interval = new TimeSpan(0, Settings.GetInstance().RefreshMinutes(), Settings.GetInstance().RefreshSeconds());
 		else
-			interval = new TimeSpan(0, Settings.GetInstance().PostRefreshHours(), Settings.GetInstance().PostRefreshMinutes());
+			interval = new TimeSpan(0, Settings.GetInstance().PostRefreshMinutes(), Settings.GetInstance().PostRefreshSeconds());
 
 		refreshTimer = new System.Timers.Timer();
 		refreshTimer.Interval = interval.TotalMilliseconds;

@@ -80,10 +80,10 @@ public sealed class SettingsForm : Form
         settings.UseRefreshForPosts(pollTimeToggle.Checked);
         // The NumericUpDown values are decimals with integer steps. The maxima (10079 hours, 59
         // minutes) keep them well inside Int32.
-        settings.RefreshHours(Convert.ToInt32(pollTimeoutHour.Value));
-        settings.RefreshMinutes(Convert.ToInt32(pollTimeoutMinute.Value));
-        settings.PostRefreshHours(Convert.ToInt32(pollFloodHour.Value));
-        settings.PostRefreshMinutes(Convert.ToInt32(pollFloodMinute.Value));
+        settings.RefreshMinutes(Convert.ToInt32(pollTimeoutHour.Value));
+        settings.RefreshSeconds(Convert.ToInt32(pollTimeoutMinute.Value));
+        settings.PostRefreshMinutes(Convert.ToInt32(pollFloodHour.Value));
+        settings.PostRefreshSeconds(Convert.ToInt32(pollFloodMinute.Value));
         settings.AlertSeconds(Convert.ToInt32(alertSeconds.Value));
         settings.PlaySound(playSound.Checked);
         settings.SoundFile(soundFile.Text);
@@ -132,10 +132,10 @@ public sealed class SettingsForm : Form
         pollTimeToggle.Checked = Settings.GetInstance().UseRefreshForPosts();
         // Setting Value raises ValueChanged, so the minute floor and the copy into the post fields
         // can already run here, before the stored minutes are loaded.
-        pollTimeoutHour.Value = Convert.ToInt32(Settings.GetInstance().RefreshHours());
-        pollTimeoutMinute.Value = Convert.ToInt32(Settings.GetInstance().RefreshMinutes());
-        pollFloodHour.Value = Convert.ToInt32(Settings.GetInstance().PostRefreshHours());
-        pollFloodMinute.Value = Convert.ToInt32(Settings.GetInstance().PostRefreshMinutes());
+        pollTimeoutHour.Value = Convert.ToInt32(Settings.GetInstance().RefreshMinutes());
+        pollTimeoutMinute.Value = Convert.ToInt32(Settings.GetInstance().RefreshSeconds());
+        pollFloodHour.Value = Convert.ToInt32(Settings.GetInstance().PostRefreshMinutes());
+        pollFloodMinute.Value = Convert.ToInt32(Settings.GetInstance().PostRefreshSeconds());
         pollFloodHour.Enabled = pollFloodMinute.Enabled = label5.Enabled = label8.Enabled = label9.Enabled = !pollTimeToggle.Checked;
         // Stored values are clamped after loading, so an interval under 30 minutes is never shown
         // when the hours are zero. For example, 0 h 10 min becomes 0 h 30 min, while 1 h 0 min is

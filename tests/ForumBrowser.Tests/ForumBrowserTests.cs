@@ -17,8 +17,8 @@ namespace ForumBrowser.Tests
             Settings settings = new Settings();
             settings.CloseToTray(true); settings.StartWithWindows(false); settings.StartWatching(true);
             settings.CheckForUpdatesOnStart(false); settings.UseRefreshForPosts(true);
-            settings.RefreshHours(0); settings.RefreshMinutes(45);
-            settings.PostRefreshHours(2); settings.PostRefreshMinutes(90);
+            settings.RefreshMinutes(0); settings.RefreshSeconds(45);
+            settings.PostRefreshMinutes(2); settings.PostRefreshSeconds(90);
             settings.AlertSeconds(7); settings.PlaySound(true);
             settings.SoundFile("/sounds/new thread.wav"); settings.PlayNotifySound(false);
             settings.NotifySoundFile("/sounds/post.wav"); settings.NoProxy(false);
@@ -46,14 +46,14 @@ namespace ForumBrowser.Tests
             Settings expected = Filled();
             Assert.Equal(
                 new object[] { expected.CloseToTray(), expected.StartWithWindows(), expected.StartWatching(), expected.CheckForUpdatesOnStart(),
-                    expected.UseRefreshForPosts(), expected.RefreshHours(), expected.RefreshMinutes(), expected.PostRefreshHours(),
-                    expected.PostRefreshMinutes(), expected.AlertSeconds(), expected.PlaySound(), expected.SoundFile(),
+                    expected.UseRefreshForPosts(), expected.RefreshMinutes(), expected.RefreshSeconds(), expected.PostRefreshMinutes(),
+                    expected.PostRefreshSeconds(), expected.AlertSeconds(), expected.PlaySound(), expected.SoundFile(),
                     expected.PlayNotifySound(), expected.NotifySoundFile(), expected.NoProxy(), expected.ProxyHost(), expected.ProxyPort(),
                     expected.InternetExplorerIntegration(), expected.FirefoxIntegration(), expected.OperaIntegration(), expected.PreferredBrowser(),
                     expected.StartupFlags() },
                 new object[] { read.CloseToTray(), read.StartWithWindows(), read.StartWatching(), read.CheckForUpdatesOnStart(),
-                    read.UseRefreshForPosts(), read.RefreshHours(), read.RefreshMinutes(), read.PostRefreshHours(),
-                    read.PostRefreshMinutes(), read.AlertSeconds(), read.PlaySound(), read.SoundFile(),
+                    read.UseRefreshForPosts(), read.RefreshMinutes(), read.RefreshSeconds(), read.PostRefreshMinutes(),
+                    read.PostRefreshSeconds(), read.AlertSeconds(), read.PlaySound(), read.SoundFile(),
                     read.PlayNotifySound(), read.NotifySoundFile(), read.NoProxy(), read.ProxyHost(), read.ProxyPort(),
                     read.InternetExplorerIntegration(), read.FirefoxIntegration(), read.OperaIntegration(), read.PreferredBrowser(),
                     read.StartupFlags() });
@@ -74,17 +74,17 @@ namespace ForumBrowser.Tests
         {
             string file = Path.GetTempFileName();
             Settings saved = Filled();
-            saved.RefreshMinutes(10);
-            saved.PostRefreshHours(0);
-            saved.PostRefreshMinutes(5);
+            saved.RefreshSeconds(10);
+            saved.PostRefreshMinutes(0);
+            saved.PostRefreshSeconds(5);
             saved.AlertSeconds(0);
             saved.Save(file);
             Settings read = new Settings();
             read.Load(file);
             File.Delete(file);
 
-            Assert.Equal(30, read.RefreshMinutes());
-            Assert.Equal(30, read.PostRefreshMinutes());
+            Assert.Equal(30, read.RefreshSeconds());
+            Assert.Equal(30, read.PostRefreshSeconds());
             Assert.Equal(1, read.AlertSeconds());
         }
 

@@ -18,10 +18,10 @@ namespace ForumBrowser {
         private bool _startWatching;
         private bool _checkForUpdatesOnStart;
         private bool _useRefreshForPosts;
-        private int _refreshHours;
         private int _refreshMinutes;
-        private int _postRefreshHours;
+        private int _refreshSeconds;
         private int _postRefreshMinutes;
+        private int _postRefreshSeconds;
         private int _alertSeconds;
         private bool _playSound;
         private string _soundFile;
@@ -72,29 +72,29 @@ namespace ForumBrowser {
         public void UseRefreshForPosts(bool useRefreshForPosts) {
             this._useRefreshForPosts = useRefreshForPosts;
         }
-        public int RefreshHours() {
-            return this._refreshHours;
-        }
-        public void RefreshHours(int refreshHours) {
-            this._refreshHours = refreshHours;
-        }
         public int RefreshMinutes() {
             return this._refreshMinutes;
         }
         public void RefreshMinutes(int refreshMinutes) {
             this._refreshMinutes = refreshMinutes;
         }
-        public int PostRefreshHours() {
-            return this._postRefreshHours;
+        public int RefreshSeconds() {
+            return this._refreshSeconds;
         }
-        public void PostRefreshHours(int postRefreshHours) {
-            this._postRefreshHours = postRefreshHours;
+        public void RefreshSeconds(int refreshSeconds) {
+            this._refreshSeconds = refreshSeconds;
         }
         public int PostRefreshMinutes() {
             return this._postRefreshMinutes;
         }
         public void PostRefreshMinutes(int postRefreshMinutes) {
             this._postRefreshMinutes = postRefreshMinutes;
+        }
+        public int PostRefreshSeconds() {
+            return this._postRefreshSeconds;
+        }
+        public void PostRefreshSeconds(int postRefreshSeconds) {
+            this._postRefreshSeconds = postRefreshSeconds;
         }
         public int AlertSeconds() {
             return this._alertSeconds;
@@ -213,12 +213,12 @@ namespace ForumBrowser {
             this.StartWatching(true);
             this.CheckForUpdatesOnStart(true);
             this.UseRefreshForPosts(true);
-            // Refresh hours default to 5 with minutes 0. Unlike SetSettings, no 30-minute minimum
-            // is applied here, because it only matters for 0 hours.
-            this.RefreshHours(5);
-            this.PostRefreshHours(5);
-            this.RefreshMinutes(0);
-            this.PostRefreshMinutes(0);
+            // Refresh minutes default to 5 with seconds 0. Unlike SetSettings, no 30-second minimum
+            // is applied here, because it only matters for 0 minutes.
+            this.RefreshMinutes(5);
+            this.PostRefreshMinutes(5);
+            this.RefreshSeconds(0);
+            this.PostRefreshSeconds(0);
             this.AlertSeconds(3);
             this.PlaySound(true);
             // The two sound files both start from the same resource string.
@@ -247,18 +247,18 @@ namespace ForumBrowser {
             this.StartWatching(settings.StartWatching());
             this.CheckForUpdatesOnStart(settings.CheckForUpdatesOnStart());
             this.UseRefreshForPosts(settings.UseRefreshForPosts());
-            this.RefreshHours(settings.RefreshHours());
-            this.PostRefreshHours(settings.PostRefreshHours());
             this.RefreshMinutes(settings.RefreshMinutes());
             this.PostRefreshMinutes(settings.PostRefreshMinutes());
-            // 0 hours requires at least 30 minutes. For example, 0 hours with a
-            // stored 10 minutes becomes 30, while 5 hours with 0 minutes stays 0. The check
+            this.RefreshSeconds(settings.RefreshSeconds());
+            this.PostRefreshSeconds(settings.PostRefreshSeconds());
+            // 0 minutes requires at least 30 seconds. For example, 0 minutes with a
+            // stored 10 seconds becomes 30, while 5 minutes with 0 seconds stays 0. The check
             // runs after both values are copied, so it sees the incoming pair.
-            if (RefreshHours() == 0 && RefreshMinutes() < 30) {
-                RefreshMinutes(30);
+            if (RefreshMinutes() == 0 && RefreshSeconds() < 30) {
+                RefreshSeconds(30);
             }
-            if (PostRefreshHours() == 0 && PostRefreshMinutes() < 30) {
-                PostRefreshMinutes(30);
+            if (PostRefreshMinutes() == 0 && PostRefreshSeconds() < 30) {
+                PostRefreshSeconds(30);
             }
             // An alert time of 0 is never kept and is turned into 1. Any other value, including a
             // negative one, passes through unchanged.
@@ -311,10 +311,10 @@ namespace ForumBrowser {
             writer.WriteAttributeString("DeleteCookiesOnExit", XmlConvert.ToString(this.StartWatching()));
             writer.WriteAttributeString("DeleteFlashCacheOnExit", XmlConvert.ToString(this.CheckForUpdatesOnStart()));
             writer.WriteAttributeString("DeleteFilesStoredForOfflineUse", XmlConvert.ToString(this.UseRefreshForPosts()));
-            writer.WriteAttributeString("MaxPostsPerPageThreshold", XmlConvert.ToString(this.RefreshHours()));
-            writer.WriteAttributeString("MaxThreadsPerPageThreshold", XmlConvert.ToString(this.PostRefreshHours()));
-            writer.WriteAttributeString("MaxPagesPerTopicThreshold", XmlConvert.ToString(this.RefreshMinutes()));
-            writer.WriteAttributeString("MaxPagesPerForumThreshold", XmlConvert.ToString(this.PostRefreshMinutes()));
+            writer.WriteAttributeString("MaxPostsPerPageThreshold", XmlConvert.ToString(this.RefreshMinutes()));
+            writer.WriteAttributeString("MaxThreadsPerPageThreshold", XmlConvert.ToString(this.PostRefreshMinutes()));
+            writer.WriteAttributeString("MaxPagesPerTopicThreshold", XmlConvert.ToString(this.RefreshSeconds()));
+            writer.WriteAttributeString("MaxPagesPerForumThreshold", XmlConvert.ToString(this.PostRefreshSeconds()));
             writer.WriteAttributeString("DefaultProviderIndex", XmlConvert.ToString(this.AlertSeconds()));
             writer.WriteAttributeString("KeepConnectionAlive", XmlConvert.ToString(this.PlaySound()));
             // EncodeName escapes characters that are not valid in an XML name, and ReadXml
@@ -355,10 +355,10 @@ namespace ForumBrowser {
             this.StartWatching(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteCookiesOnExit"))));
             this.CheckForUpdatesOnStart(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteFlashCacheOnExit"))));
             this.UseRefreshForPosts(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("DeleteFilesStoredForOfflineUse"))));
-            this.RefreshHours(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPostsPerPageThreshold"))));
-            this.PostRefreshHours(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxThreadsPerPageThreshold"))));
-            this.RefreshMinutes(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPagesPerTopicThreshold"))));
-            this.PostRefreshMinutes(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPagesPerForumThreshold"))));
+            this.RefreshMinutes(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPostsPerPageThreshold"))));
+            this.PostRefreshMinutes(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxThreadsPerPageThreshold"))));
+            this.RefreshSeconds(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPagesPerTopicThreshold"))));
+            this.PostRefreshSeconds(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("MaxPagesPerForumThreshold"))));
             this.AlertSeconds(int.Parse(XmlConvert.DecodeName(reader.GetAttribute("DefaultProviderIndex"))));
             this.PlaySound(Boolean.Parse(XmlConvert.DecodeName(reader.GetAttribute("KeepConnectionAlive"))));
             this.SoundFile(XmlConvert.DecodeName(reader.GetAttribute("ProxyURI")));
